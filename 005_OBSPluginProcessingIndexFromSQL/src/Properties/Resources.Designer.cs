@@ -1,0 +1,210 @@
+namespace OBSPluginProcessingIndexFromSQL.Properties {
+    /// <summary>
+    ///   Une classe de ressource fortement typée pour la recherche des chaînes localisées, etc.
+    /// </summary>
+    // Cette classe a été générée automatiquement par la classe StronglyTypedResourceBuilder
+    // à l'aide d'un outil, tel que ResGen ou Visual Studio.
+    // Pour ajouter ou supprimer un membre, modifiez votre fichier .ResX, puis exécutez ResGen
+    // avec l'option /str ou régénérez votre projet VS.
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    internal class Resources {
+        
+        private static global::System.Resources.ResourceManager resourceMan;
+        
+        private static global::System.Globalization.CultureInfo resourceCulture;
+        
+        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+        internal Resources() {
+        }
+        
+        /// <summary>
+        ///   Retourne l'instance ResourceManager mise en cache utilisée par cette classe.
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("OBSPluginProcessingIndexFromSQL.Properties.Resources", typeof(Resources).Assembly);
+                    resourceMan = temp;
+                }
+                return resourceMan;
+            }
+        }
+        
+        /// <summary>
+        ///   Remplace la propriété CurrentUICulture du thread actuel pour toutes
+        ///   les recherches de ressources à l'aide de cette classe de ressource fortement typée.
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Globalization.CultureInfo Culture {
+            get {
+                return resourceCulture;
+            }
+            set {
+                resourceCulture = value;
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une ressource de type System.Drawing.Bitmap localisée.
+        /// </summary>
+        internal static System.Drawing.Bitmap btn_vista_cancel_hover_130_30 {
+            get {
+                object obj = ResourceManager.GetObject("btn-vista-cancel-hover-130-30", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une ressource de type System.Drawing.Bitmap localisée.
+        /// </summary>
+        internal static System.Drawing.Bitmap btn_vista_cancel_Off_130_30 {
+            get {
+                object obj = ResourceManager.GetObject("btn-vista-cancel-Off-130-30", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une ressource de type System.Drawing.Bitmap localisée.
+        /// </summary>
+        internal static System.Drawing.Bitmap btn_vista_delete_hover_130_30 {
+            get {
+                object obj = ResourceManager.GetObject("btn-vista-delete-hover-130-30", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une ressource de type System.Drawing.Bitmap localisée.
+        /// </summary>
+        internal static System.Drawing.Bitmap btn_vista_delete_Off_130_30 {
+            get {
+                object obj = ResourceManager.GetObject("btn-vista-delete-Off-130-30", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une ressource de type System.Drawing.Bitmap localisée.
+        /// </summary>
+        internal static System.Drawing.Bitmap btn_vista_new_hover_130_30 {
+            get {
+                object obj = ResourceManager.GetObject("btn-vista-new-hover-130-30", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une ressource de type System.Drawing.Bitmap localisée.
+        /// </summary>
+        internal static System.Drawing.Bitmap btn_vista_new_Off_130_30 {
+            get {
+                object obj = ResourceManager.GetObject("btn-vista-new-Off-130-30", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une ressource de type System.Drawing.Bitmap localisée.
+        /// </summary>
+        internal static System.Drawing.Bitmap btn_vista_ok_hover_130_30 {
+            get {
+                object obj = ResourceManager.GetObject("btn-vista-ok-hover-130-30", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une ressource de type System.Drawing.Bitmap localisée.
+        /// </summary>
+        internal static System.Drawing.Bitmap btn_vista_ok_Off_130_30 {
+            get {
+                object obj = ResourceManager.GetObject("btn-vista-ok-Off-130-30", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une ressource de type System.Drawing.Bitmap localisée.
+        /// </summary>
+        internal static System.Drawing.Bitmap btn_vista_select_hover_130_30 {
+            get {
+                object obj = ResourceManager.GetObject("btn-vista-select-hover-130-30", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une ressource de type System.Drawing.Bitmap localisée.
+        /// </summary>
+        internal static System.Drawing.Bitmap btn_vista_select_Off_130_30 {
+            get {
+                object obj = ResourceManager.GetObject("btn-vista-select-Off-130-30", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une ressource de type System.Drawing.Bitmap localisée.
+        /// </summary>
+        internal static System.Drawing.Bitmap btn_vista_test_hover_130_30 {
+            get {
+                object obj = ResourceManager.GetObject("btn-vista-test-hover-130-30", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une ressource de type System.Drawing.Bitmap localisée.
+        /// </summary>
+        internal static System.Drawing.Bitmap btn_vista_test_Off_130_30 {
+            get {
+                object obj = ResourceManager.GetObject("btn-vista-test-Off-130-30", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une ressource de type System.Drawing.Bitmap localisée.
+        /// </summary>
+        internal static System.Drawing.Bitmap croix_128 {
+            get {
+                object obj = ResourceManager.GetObject("croix_128", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une ressource de type System.Drawing.Bitmap localisée.
+        /// </summary>
+        internal static System.Drawing.Bitmap Green {
+            get {
+                object obj = ResourceManager.GetObject("Green", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une ressource de type System.Drawing.Bitmap localisée.
+        /// </summary>
+        internal static System.Drawing.Bitmap Red {
+            get {
+                object obj = ResourceManager.GetObject("Red", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une ressource de type System.Drawing.Bitmap localisée.
+        /// </summary>
+        internal static System.Drawing.Bitmap valider_128 {
+            get {
+                object obj = ResourceManager.GetObject("valider_128", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using GalaSoft.MvvmLight;
+using DRADEZA;
+
+namespace OBSPluginOutputOBPortal
+{
+    /// <summary>
+    /// Base class for the view models. It raises PropertyChanged by name, so the names passed in
+    /// must match the property names exactly or bindings won't refresh.
+    /// </summary>
+    public class PropertyChangedClass : System.ComponentModel.INotifyPropertyChanged
+    {
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        protected void OnPropertyChanged(string propertyName)
+        {
+            if (PropertyChanged != null)
+            {
+                PropertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+}
