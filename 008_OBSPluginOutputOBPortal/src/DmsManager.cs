@@ -1,6 +1,6 @@
 using System;
 using DRADEZA;
-using DRADEZA.EnumModel;
+using static DRADEZA.EnumModel;
 using System.Net;
 using System.Linq;
 using System.Windows.Forms;

@@ -1,5 +1,5 @@
 using DRADEZA;
-using DRADEZA.EnumModel;
+using static DRADEZA.EnumModel;
 using OPI;
 using System;
 using System.Collections.Generic;

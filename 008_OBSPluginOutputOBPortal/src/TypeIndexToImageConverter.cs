@@ -1,5 +1,5 @@
 using DRADEZA;
-using DRADEZA.EnumModel;
+using static DRADEZA.EnumModel;
 using System;
 using System.Windows.Data;
 using System.Windows.Media.Imaging;

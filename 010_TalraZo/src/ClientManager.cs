@@ -25,13 +25,13 @@ namespace TalraZo
 		{
 			try
 			{
-				if (File.Exists(WELVITORConst.CLIENT_FILE))
+				if (File.Exists(OBSConst.CLIENT_FILE))
 				{
 					// A file that fails to deserialize falls into the catch, which replaces it
 					// with an empty client and overwrites the file.
-					Client = ObjectXMLSerializer<Client>.Load(WELVITORConst.CLIENT_FILE);
+					Client = ObjectXMLSerializer<Client>.Load(OBSConst.CLIENT_FILE);
 					previousEmail = Client.Mail;
-					LogFileManager.Info(string.Format("Client file is loaded {0} ", new FileInfo(WELVITORConst.CLIENT_FILE).Name), typeof(ClientManager), null);
+					LogFileManager.Info(string.Format("Client file is loaded {0} ", new FileInfo(OBSConst.CLIENT_FILE).Name), typeof(ClientManager), null);
 				}
 				else
 				{
@@ -44,7 +44,7 @@ namespace TalraZo
 			{
 				Client = new Client();
 				saveClientInXML(false);
-				LogFileManager.Error(string.Format("Error of loading client file {0}, New client file is loaded", new FileInfo(WELVITORConst.CLIENT_FILE).Name), typeof(ClientManager), ex);
+				LogFileManager.Error(string.Format("Error of loading client file {0}, New client file is loaded", new FileInfo(OBSConst.CLIENT_FILE).Name), typeof(ClientManager), ex);
 			}
 		}
 
@@ -52,7 +52,7 @@ namespace TalraZo
 		{
 			try
 			{
-				ObjectXMLSerializer<Client>.Save(Client, WELVITORConst.CLIENT_FILE);
+				ObjectXMLSerializer<Client>.Save(Client, OBSConst.CLIENT_FILE);
 				// Updated only after the save succeeds; a failed save leaves the previous value.
 				previousEmail = Client.Mail;
 				LogFileManager.Info(string.Format("{0}", I18n._("customer.saved")), typeof(ClientManager), null);

@@ -99,10 +99,10 @@ namespace TalraZo
 				// logs it and the dialog stays open.
 				Uri url = new Uri(
 							System.Configuration.ConfigurationManager.AppSettings["LicenseWebsite"] +
-							"?ActivationKey=" + ProductManager.Products.Products[WELVITORConst.PRODUCT_NAME_LICENCE].ActivationKey +
+							"?ActivationKey=" + ProductManager.Products.Products[OBSConst.PRODUCT_NAME_LICENCE].ActivationKey +
 							"&MachineID=" + LicenceManager.MachineID +
 							"&MachineName=" + Environment.MachineName +
-							"&ProductName=" + ProductManager.Products.Products[WELVITORConst.PRODUCT_NAME_LICENCE].Name +
+							"&ProductName=" + ProductManager.Products.Products[OBSConst.PRODUCT_NAME_LICENCE].Name +
 							"&lang=" + Application.CurrentCulture +
 							"&Full Name : " + ClientManager.Client.FullName +
 							"&Company=" + ClientManager.Client.Company +
@@ -161,7 +161,7 @@ namespace TalraZo
 			this.txtDemoKey.Name = "txtDemoKey";
 			this.txtDemoKey.ReadOnly = true;
 			resources.ApplyResources(this, "$this");
-			base.Icon = new global::System.Drawing.Icon(WELVITORConst.ProductIco);
+			base.Icon = new global::System.Drawing.Icon(OBSConst.ProductIco);
 			this.AutoScaleMode = AutoScaleMode.Font;
 			this.BackColor = global::System.Drawing.Color.White;
 			base.Controls.Add(this.tableLayoutPanel1);

@@ -67,7 +67,7 @@ namespace TalraZo
 			resources.ApplyResources(this.uctActivateLicence, "uctActivateLicence");
 			this.uctActivateLicence.Name = "uctActivateLicence";
 			resources.ApplyResources(this, "$this");
-			base.Icon = new global::System.Drawing.Icon(WELVITORConst.ProductIco);
+			base.Icon = new global::System.Drawing.Icon(OBSConst.ProductIco);
 			this.AutoScaleMode = AutoScaleMode.Font;
 			this.BackColor = global::System.Drawing.Color.White;
 			base.Controls.Add(this.uctActivateLicence);

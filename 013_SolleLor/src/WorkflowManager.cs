@@ -56,7 +56,7 @@ namespace SolleLor
                         string status = string.Empty;
                         // Only the exact status string "ON" counts as running. Any other value, or
                         // a false return, leaves the local runtime untouched.
-                        if (this.remoteOperation.GetWorkflowStatus(wfr.Workflow.Name, ref status) && status == "ON")
+                        if (this.remoteOperation.GetWorkflowStatus(wfr.Workflow.Name, out status) && status == "ON")
                             this.StartVirtualWorkflow(wfr);
                     }
                 }

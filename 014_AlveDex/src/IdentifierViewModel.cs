@@ -9,7 +9,7 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using WELVITORPluginConfigurationLAD;
-using DRADEZA.EnumModel;
+using static DRADEZA.EnumModel;
 using OPI;
 
 

@@ -3,7 +3,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using GalaSoft.MvvmLight.Messaging;
 using DRADEZA;
-using DRADEZA.EnumModel;
+using static DRADEZA.EnumModel;
 using OBSPluginConfigurationLAD;
 using OPI;
 

@@ -1,6 +1,6 @@
 using System.Windows;
 using GalaSoft.MvvmLight.Messaging;
-using DRADEZA.EnumModel;
+using static DRADEZA.EnumModel;
 using OBSPluginConfigurationLAD;
 
 namespace AlveDex

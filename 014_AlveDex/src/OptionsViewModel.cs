@@ -1,7 +1,7 @@
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
 using DRADEZA;
-using DRADEZA.EnumModel;
+using static DRADEZA.EnumModel;
 using OPI;
 using System;
 using System.Collections.Generic;

@@ -511,19 +511,19 @@ namespace VelvaTec
 
         private void CustomUI()
         {
-            this.Icon = new Icon(WELVITORConst.ProductIco);
-            this.grpBarCodeProType.ForeColor = WELVITORConst.gbxForeColor;
-            this.grpBarCodeProValues.ForeColor = WELVITORConst.gbxForeColor;
-            this.grpxZones.ForeColor = WELVITORConst.gbxForeColor;
-            this.grpxFilter.ForeColor = WELVITORConst.gbxForeColor;
-            this.grpxDecoupe.ForeColor = WELVITORConst.gbxForeColor;
-            this.grpxAdvanced.ForeColor = WELVITORConst.gbxForeColor;
-            this.groupBoxOptions.ForeColor = WELVITORConst.gbxForeColor;
-            this.groupBoxOptions2DBarcode.ForeColor = WELVITORConst.gbxForeColor;
-            this.groupBoxEANUPCBarcode.ForeColor = WELVITORConst.gbxForeColor;
-            this.groupBoxOptionsCodabar.ForeColor = WELVITORConst.gbxForeColor;
-            this.btnValider.BackgroundImage = Image.FromFile(WELVITORConst.btnOKBackgroundImage);
-            this.btnCancel.BackgroundImage = Image.FromFile(WELVITORConst.btnCancelBackgroundImage);
+            this.Icon = new Icon(OBSConst.ProductIco);
+            this.grpBarCodeProType.ForeColor = OBSConst.gbxForeColor;
+            this.grpBarCodeProValues.ForeColor = OBSConst.gbxForeColor;
+            this.grpxZones.ForeColor = OBSConst.gbxForeColor;
+            this.grpxFilter.ForeColor = OBSConst.gbxForeColor;
+            this.grpxDecoupe.ForeColor = OBSConst.gbxForeColor;
+            this.grpxAdvanced.ForeColor = OBSConst.gbxForeColor;
+            this.groupBoxOptions.ForeColor = OBSConst.gbxForeColor;
+            this.groupBoxOptions2DBarcode.ForeColor = OBSConst.gbxForeColor;
+            this.groupBoxEANUPCBarcode.ForeColor = OBSConst.gbxForeColor;
+            this.groupBoxOptionsCodabar.ForeColor = OBSConst.gbxForeColor;
+            this.btnValider.BackgroundImage = Image.FromFile(OBSConst.btnOKBackgroundImage);
+            this.btnCancel.BackgroundImage = Image.FromFile(OBSConst.btnCancelBackgroundImage);
         }
 
         /// <summary>
@@ -566,22 +566,22 @@ namespace VelvaTec
 
         private void btnValider_MouseHover(object sender, EventArgs e)
         {
-            this.btnValider.BackgroundImage = Image.FromFile(WELVITORConst.btnOKBackgroundImageMouseHover);
+            this.btnValider.BackgroundImage = Image.FromFile(OBSConst.btnOKBackgroundImageMouseHover);
         }
 
         private void btnValider_MouseLeave(object sender, EventArgs e)
         {
-            this.btnValider.BackgroundImage = Image.FromFile(WELVITORConst.btnOKBackgroundImage);
+            this.btnValider.BackgroundImage = Image.FromFile(OBSConst.btnOKBackgroundImage);
         }
 
         private void btnCancel_MouseHover(object sender, EventArgs e)
         {
-            this.btnCancel.BackgroundImage = Image.FromFile(WELVITORConst.btnCancelBackgroundImageMouseHover);
+            this.btnCancel.BackgroundImage = Image.FromFile(OBSConst.btnCancelBackgroundImageMouseHover);
         }
 
         private void btnCancel_MouseLeave(object sender, EventArgs e)
         {
-            this.btnCancel.BackgroundImage = Image.FromFile(WELVITORConst.btnCancelBackgroundImage);
+            this.btnCancel.BackgroundImage = Image.FromFile(OBSConst.btnCancelBackgroundImage);
         }
 
         private void btnCancel_Click(object sender, EventArgs e)

@@ -15,7 +15,7 @@ namespace OPI
     /// </summary>
     public static class LogFileManager
     {
-        public static void Debug(string logMessage, Type type, Exception ex)
+        public static void Debug(string logMessage, Type type, Exception ex = null)
         {
             ILog log4net = LogManager.GetLogger(type);
             // Frame 1 is the method that called this one, so the prefix names the caller, e.g.
@@ -26,7 +26,7 @@ namespace OPI
 
             log4net.Debug("[" + methodName + "]" + logMessage, ex);
         }
-        public static void Info(string logMessage, Type type, Exception ex)
+        public static void Info(string logMessage, Type type, Exception ex = null)
         {
             ILog log4net = LogManager.GetLogger(type);
             var currentMethod = (new StackTrace()).GetFrame(1).GetMethod();
@@ -36,7 +36,7 @@ namespace OPI
             log4net.Info("[" + methodName + "] \n" + logMessage, ex);
         }
 
-        public static void Error(string logMessage, Type type, Exception ex)
+        public static void Error(string logMessage, Type type, Exception ex = null)
         {
             ILog log4net = LogManager.GetLogger(type);
             var currentMethod = (new StackTrace()).GetFrame(1).GetMethod();
@@ -45,7 +45,7 @@ namespace OPI
             log4net.Error("[" + methodName + "]" + logMessage, ex);
         }
 
-        public static void Fatal(string logMessage, Type type, Exception ex)
+        public static void Fatal(string logMessage, Type type, Exception ex = null)
         {
             ILog log4net = LogManager.GetLogger(type);
             var currentMethod = (new StackTrace()).GetFrame(1).GetMethod();
@@ -54,7 +54,7 @@ namespace OPI
             log4net.Fatal("[" + methodName + "]" + logMessage, ex);
         }
 
-        public static void Warn(string logMessage, Type type, Exception ex)
+        public static void Warn(string logMessage, Type type, Exception ex = null)
         {
             ILog log4net = LogManager.GetLogger(type);
             var currentMethod = (new StackTrace()).GetFrame(1).GetMethod();

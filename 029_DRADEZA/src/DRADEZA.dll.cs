@@ -1,4 +1,3 @@
-using AlfrescoOB;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -230,7 +229,7 @@ namespace DRADEZA
         {
             try
             {
-                OpenBeePortalSetting oOBPS = new OpenBeePortalSetting();
+                SyviRioPortalSetting oOBPS = new SyviRioPortalSetting();
                 oOBPS.DbAdress = ipAdress.Trim();
                 // The API key is stored encrypted, and only when one is given. Otherwise it keeps
                 // the class default.
@@ -247,7 +246,7 @@ namespace DRADEZA
 
                 // The old file is deleted first, so the saved file holds only the values set here.
                 Utility.DeleteFile(fullPath);
-                OPI.ObjectXMLSerializer<OpenBeePortalSetting>.Save(oOBPS, fullPath);
+                OPI.ObjectXMLSerializer<SyviRioPortalSetting>.Save(oOBPS, fullPath);
                 return true;
             }
             catch (Exception ex)
@@ -257,25 +256,25 @@ namespace DRADEZA
             }
         }
 
-        public static OpenBeePortalSetting oOBPSetting;
+        public static SyviRioPortalSetting oOBPSetting;
 
         /// <summary>
         /// Loads the portal settings and creates the workspace folder if needed. It returns null
         /// when the settings file does not exist.
         /// </summary>
-        public static OpenBeePortalSetting LoadOBPSettings()
+        public static SyviRioPortalSetting LoadOBPSettings()
         {
             string sWorkspacePath, fullPath;
             sWorkspacePath = OBSConst.OBS_WORKSPACE_FOLDER + OBSConst.DMSV4_NAME + @"\";
             fullPath = OBSConst.DMSV4_SETTING_FILE;
-            OpenBeePortalSetting oOBPS = null;
+            SyviRioPortalSetting oOBPS = null;
 
             if (!System.IO.Directory.Exists(sWorkspacePath))
                 System.IO.Directory.CreateDirectory(sWorkspacePath);
 
             if (System.IO.File.Exists(fullPath))
             {
-                oOBPS = OPI.ObjectXMLSerializer<OpenBeePortalSetting>.Load(fullPath);
+                oOBPS = OPI.ObjectXMLSerializer<SyviRioPortalSetting>.Load(fullPath);
                 string pwd = oOBPS.DbPwd;
                 string apiKey = oOBPS.DbApiKey;
                 // Values are decrypted only when they are marked as encrypted, so plain values are
@@ -298,7 +297,7 @@ namespace DRADEZA
         /// Returns true only when the settings load and have a non-empty address. A missing file
         /// yields null, which ends in the catch and returns false.
         /// </summary>
-        public static bool IsPortalConfigured(ref OpenBeePortalSetting obpSettings)
+        public static bool IsPortalConfigured(ref SyviRioPortalSetting obpSettings)
         {
             try
             {
@@ -326,7 +325,7 @@ namespace DRADEZA
             fullPath = OBSConst.DMSV4_SETTING_FILE;
             try
             {
-                OpenBeePortalSetting obps;
+                SyviRioPortalSetting obps;
                 if (!System.IO.Directory.Exists(sWorkspacePath))
                     System.IO.Directory.CreateDirectory(sWorkspacePath);
 

@@ -56,12 +56,12 @@ namespace DRADEZA
         /// </summary>
         public string FtpPort
         {
-            // An empty or null port reads as WELVITORConst.DEFAULT_FTP_PORT. A new instance stores
+            // An empty or null port reads as OBSConst.DEFAULT_FTP_PORT. A new instance stores
             // an empty port, so it reports the default until a port is set.
             get
             {
                 if (String.IsNullOrEmpty(_ftpPort))
-                    return WELVITORConst.DEFAULT_FTP_PORT;
+                    return OBSConst.DEFAULT_FTP_PORT;
 
                 return _ftpPort;
             }
@@ -78,7 +78,7 @@ namespace DRADEZA
                 if (!String.IsNullOrEmpty(_usePassive.ToString()))
                     return _usePassive;
 
-                return WELVITORConst.DEFAULT_FTP_USEPASSIVE;
+                return OBSConst.DEFAULT_FTP_USEPASSIVE;
             }
             set { _usePassive = value; }
         }

@@ -8,6 +8,7 @@ using log4net;
 
 namespace DRADEZA
 {
+    using Document = iTextSharp.text.Document;
     /// <summary>
     /// Outils de manipulation des paramètres des fichiers PDF
     /// </summary>

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using DRADEZA.EnumModel;
+using static DRADEZA.EnumModel;
 
 namespace DRADEZA
 {

@@ -7,7 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using GenericSql;
-using Microsoft.Data.Odbc;
+using System.Data.Odbc;
 using OPI;
 
 namespace DRADEZA

@@ -87,7 +87,7 @@ namespace DRADEZA
 
                 appConfig.AutoNumbering = true;
                 appConfig.ID = "WELVITOR";
-                appConfig.Name = WELVITORConst.MFP_APPLICATON_NAME;
+                appConfig.Name = OBSConst.MFP_APPLICATON_NAME;
                 appConfig.Node = "WELVITOR";
                 appConfig.Server.Address = Utility.IpAddress;
                 appConfig.Server.Port = _openApiServerPort;
@@ -114,36 +114,36 @@ namespace DRADEZA
                     appConfig.FunctionVersion.Minor = "0";
                 }
                 appConfig.LogoIcon = new IconRegistrationItem();
-                appConfig.LogoIcon.IconFilePath = WELVITORConst.MFPPnl;
+                appConfig.LogoIcon.IconFilePath = OBSConst.MFPPnl;
                 appConfig.CommonIcons = new IconRegistrationItemCollection();
                 IconRegistrationItem iconItem = new IconRegistrationItem();
                 iconItem.IconNumber = 1;
-                iconItem.IconFilePath = WELVITORConst.MFPPnl;
+                iconItem.IconFilePath = OBSConst.MFPPnl;
                 appConfig.CommonIcons.Add(iconItem);
 
                 IconRegistrationItem iconTexte = new IconRegistrationItem();
                 iconTexte.IconNumber = 2;
-                iconTexte.IconFilePath = WELVITORConst.OPEN_API_ICONES_FOLDER + "texte.pnl";
+                iconTexte.IconFilePath = OBSConst.OPEN_API_ICONES_FOLDER + "texte.pnl";
                 appConfig.CommonIcons.Add(iconTexte);
 
                 IconRegistrationItem iconDate = new IconRegistrationItem();
                 iconDate.IconNumber = 3;
-                iconDate.IconFilePath = WELVITORConst.OPEN_API_ICONES_FOLDER + "date.pnl"; ;
+                iconDate.IconFilePath = OBSConst.OPEN_API_ICONES_FOLDER + "date.pnl"; ;
                 appConfig.CommonIcons.Add(iconDate);
 
                 IconRegistrationItem iconListe = new IconRegistrationItem();
                 iconListe.IconNumber = 4;
-                iconListe.IconFilePath = WELVITORConst.OPEN_API_ICONES_FOLDER + "liste.pnl"; ;
+                iconListe.IconFilePath = OBSConst.OPEN_API_ICONES_FOLDER + "liste.pnl"; ;
                 appConfig.CommonIcons.Add(iconListe);
 
                 IconRegistrationItem iconNombre = new IconRegistrationItem();
                 iconNombre.IconNumber = 5;
-                iconNombre.IconFilePath = WELVITORConst.OPEN_API_ICONES_FOLDER + "nombre.pnl"; ;
+                iconNombre.IconFilePath = OBSConst.OPEN_API_ICONES_FOLDER + "nombre.pnl"; ;
                 appConfig.CommonIcons.Add(iconNombre);
 
                 IconRegistrationItem iconDecimal = new IconRegistrationItem();
                 iconDecimal.IconNumber = 6;
-                iconDecimal.IconFilePath = WELVITORConst.OPEN_API_ICONES_FOLDER + "decimal.pnl"; ;
+                iconDecimal.IconFilePath = OBSConst.OPEN_API_ICONES_FOLDER + "decimal.pnl"; ;
                 appConfig.CommonIcons.Add(iconDecimal);
 
                 // Capacity is set after the six icons are added, so it matches the count and does
@@ -253,7 +253,7 @@ namespace DRADEZA
                 // result: "4"+"10" gives 410. A parse failure leaves the path empty.
                 if (int.Parse(Convert.ToString(appConfig.FunctionVersion.Major) + Convert.ToString(appConfig.FunctionVersion.Minor)) >= 35)
                 {
-                    slkFilePath = WELVITORConst.SLK_FILE;
+                    slkFilePath = OBSConst.SLK_FILE;
                 }
             }
             catch (Exception e)
@@ -268,9 +268,9 @@ namespace DRADEZA
             try
             {
 
-                if (mcmFacade.SetExternalAppsButtonName(WELVITORConst.mfpPanelName) == ConnectionResult.Success)
+                if (mcmFacade.SetExternalAppsButtonName(OBSConst.mfpPanelName) == ConnectionResult.Success)
                 {
-                    LogFileManager.Info("Panel button name set to " + WELVITORConst.mfpPanelName, typeof(MFPManager));
+                    LogFileManager.Info("Panel button name set to " + OBSConst.mfpPanelName, typeof(MFPManager));
                 }
                 else
                 {
@@ -303,7 +303,7 @@ namespace DRADEZA
                 returnSSLandPort(mfp.IpAdress, ref _SSL, ref _PORT);
                             
                 MainControlManagerFacade setupManagerFacade = new MainControlManagerFacade(mfp.IpAdress);
-                setupManagerFacade.InitCommonLibrarySetting(LogLevel.NIP, WELVITORConst.LOG_FOLDER);
+                setupManagerFacade.InitCommonLibrarySetting(LogLevel.NIP, OBSConst.LOG_FOLDER);
                 if (!ScanFunctionVersion.Contains("."))
                 {
                     // An empty version becomes ".0", which has no mapping and produces an error.
@@ -437,7 +437,7 @@ namespace DRADEZA
                     string appName = string.Empty;
                     foreach (ApplicationInfo app in response)
                     {
-                        if (app.Name == WELVITORConst.MFP_APPLICATON_NAME)
+                        if (app.Name == OBSConst.MFP_APPLICATON_NAME)
                         {
                             appName = app.Name;
                             if (setupManagerFacade.DeleteApplication(app.No) == ConnectionResult.Failure)
@@ -562,9 +562,9 @@ namespace DRADEZA
                 {
                     return false;
                 }
-                if (setupManagerFacade.SetExternalAppsButtonName(WELVITORConst.mfpPanelName) == ConnectionResult.Success)
+                if (setupManagerFacade.SetExternalAppsButtonName(OBSConst.mfpPanelName) == ConnectionResult.Success)
                 {
-                    LogFileManager.Info("Panel button name set to " + WELVITORConst.mfpPanelName, typeof(MFPManager));
+                    LogFileManager.Info("Panel button name set to " + OBSConst.mfpPanelName, typeof(MFPManager));
                     return true;
                 }
                 LogFileManager.Info("Failed to set Panel Button Name", typeof(MFPManager));

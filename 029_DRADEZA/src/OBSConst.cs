@@ -4,12 +4,8 @@ using System.Drawing;
 using System.IO;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using SOLLELOR.Common.Constants;
-using SOLLELOR.Common.Enumerations;
-using SOLLELOR.Toolkits.Utils;
 using OpenBeeApi.Utils;
 using OPI;
-using OPI.Enumerations;
 
 namespace DRADEZA
 {
@@ -27,7 +23,7 @@ namespace DRADEZA
         public static string SOLLELOR = "SolleLor";
         /// <summary>
         /// Everything path-related below builds on this value. GetBinFolder always returns a folder
-        /// that ends in a backslash, so fields below append file and folder names with no
+        /// that ends in the directory separator, so fields below append file and folder names with no
         /// separator.
         /// </summary>
         public static string BinFolder = GetBinFolder();
@@ -35,7 +31,7 @@ namespace DRADEZA
         public static string LOG_FOLDER = BIN_FOLDER + @"Log\";
         public static string MSMQInstaller = BIN_FOLDER + "MSMQW81.bat";
         /// <summary>
-        /// The trailing backslash makes the first GetDirectoryName strip only that backslash. The
+        /// The trailing separator makes the first GetDirectoryName strip only that separator. The
         /// second one drops the Bin folder. Example: "C:\P\OB\OBS\Bin\" gives
         /// "C:\P\OB\OBS\Configuration\".
         /// </summary>
@@ -52,7 +48,7 @@ namespace DRADEZA
         public static bool IS_EXE_SUPPORT = _customization.isExeSupport;
         public static string support_mail_licence = _customization.support_mail_licence;
         public static string lblUrlText = _customization.lblUrlText;
-        public static string ResourcesFolder = BinFolder + @"Ressources\";
+        public static string ResourcesFolder = BinFolder + "Ressources" + Path.DirectorySeparatorChar;
         public static string ProductIco = ResourcesFolder + "product.ico";
         public static string MainPhoto = ResourcesFolder + @"main-photo_490x490px.jpg";
         public static string ProductAbout = ResourcesFolder + @"product_about.jpg";
@@ -319,9 +315,9 @@ namespace DRADEZA
         /// Same two-step trim as ConfigurationFolder. Example: "C:\P\OB\OBS\Bin\" gives
         /// "C:\P\OB\OBS\".
         /// </summary>
-        public static string BASE_FOLDER = Path.GetDirectoryName(Path.GetDirectoryName(BIN_FOLDER)) + @"\";
+        public static string BASE_FOLDER = Path.GetDirectoryName(Path.GetDirectoryName(BIN_FOLDER)) + Path.DirectorySeparatorChar;
         /// <summary>
-        /// BASE_FOLDER ends in a backslash, so this trims one more level. Example: "C:\P\OB\OBS\"
+        /// BASE_FOLDER ends in the directory separator, so this trims one more level. Example: "C:\P\OB\OBS\"
         /// gives "C:\P\OB\".
         /// </summary>
         public static string OB_FOLDER = Path.GetDirectoryName(Path.GetDirectoryName(BASE_FOLDER)) + @"\";
@@ -472,6 +468,15 @@ namespace DRADEZA
         public static string OBSPluginOutputOBPortalV4 = @"OBSPluginOutputOBPortalV4";
         public static string OBSPluginOutputFolderNaming = @"OBSPluginOutputFolderNaming";
         public static string OBSPluginOutputDocumentNaming = @"OBSPluginOutputDocumentNaming";
+        /// <summary>
+        /// Plugin attribute names kept in Plugins.xml by PluginAttributesManager.
+        /// </summary>
+        public const string VISIBLE = "VISIBLE";
+        public const string ISCONFIGURED = "ISCONFIGURED";
+        /// <summary>
+        /// First portal version that takes a list with its sublists nested inside it.
+        /// </summary>
+        public const string dmsSince6104 = "6.10.4";
         public static string ObsPluginOutputWindowsFolder = @"OBSPluginOutputWindowsFolder";
         public static string ObsPluginOutputFentaVik = @"OBSPluginOutputFentaVik";
         public static string ObsPluginOutputFtp = @"OBSPluginOutputFtp";
@@ -895,8 +900,8 @@ namespace DRADEZA
 
         /// <summary>
         /// Resolves the application's Bin folder. It prefers the root folder recorded under the
-        /// SolleLor key and falls back to the executable's folder. The result always ends in a
-        /// backslash, and every other path in this class depends on that.
+        /// SolleLor key and falls back to the executable's folder. The result always ends in the
+        /// directory separator, and every other path in this class depends on that.
         /// </summary>
         public static string GetBinFolder()
         {
@@ -906,8 +911,8 @@ namespace DRADEZA
                 ExeFolder = OPI.Utils.GetRootFolderFromRegKey(SOLLELOR);
                 // An empty result means the key gave no folder, so the startup path is used
                 // instead. A non-empty result gets "\Bin\" appended.
-                if (ExeFolder != "") ExeFolder = ExeFolder + @"\Bin\";
-                else ExeFolder = Application.StartupPath + "\\";
+                if (ExeFolder != "") ExeFolder = Path.Combine(ExeFolder, "Bin") + Path.DirectorySeparatorChar;
+                else ExeFolder = Application.StartupPath + Path.DirectorySeparatorChar;
 
                 return ExeFolder;
             }
@@ -916,7 +921,7 @@ namespace DRADEZA
                 // Any failure is logged and the startup folder is returned instead. This keeps the
                 // type initialiser from failing over a registry problem.
                 OPI.LogFileManager.Fatal(ex.Message, typeof(OBSConst), ex);
-                ExeFolder = Application.StartupPath + "\\";
+                ExeFolder = Application.StartupPath + Path.DirectorySeparatorChar;
 
                 return ExeFolder;
             }

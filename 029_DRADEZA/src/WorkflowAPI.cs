@@ -6,9 +6,8 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using OPI;
-using SDKSequenceSetupLibrary;
 using System.ServiceProcess;
-using SechargeSelect.Model;
+using System.Xml.Serialization;
 
 namespace DRADEZA
 {

@@ -12,7 +12,7 @@ using System.Runtime.InteropServices;
 using ABBYYEngine;
 using GalaSoft.MvvmLight.Messaging;
 using DRADEZA;
-using DRADEZA.EnumModel;
+using static DRADEZA.EnumModel;
 using OPI;
 using AlveDex;
 using MessageBox = System.Windows.Forms.MessageBox;

@@ -10,7 +10,7 @@ using System.Data.SqlClient;
 using System.Drawing;
 using System.Windows.Forms;
 using GenericSql;
-using Microsoft.Data.Odbc;
+using System.Data.Odbc;
 using System.Collections.Generic;
 
 namespace Viewer.Control

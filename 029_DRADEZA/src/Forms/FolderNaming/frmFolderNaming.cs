@@ -205,25 +205,25 @@ namespace DRADEZA.Forms.FolderNaming
 
         private void CustomUI()
         {
-            Icon = new Icon(WELVITORConst.ProductIco);
+            Icon = new Icon(OBSConst.ProductIco);
 
             // groupBoxs
-            groupBox1.ForeColor = WELVITORConst.gbxForeColor;
-            grBx1.ForeColor = WELVITORConst.gbxForeColor;
-            groupBoxMinMajNaming.ForeColor = WELVITORConst.gbxForeColor;
-            grBxIndex.ForeColor = WELVITORConst.gbxForeColor;
-            gbxListNaming.ForeColor = WELVITORConst.gbxForeColor;
-            groupBox2.ForeColor = WELVITORConst.gbxForeColor;
+            groupBox1.ForeColor = OBSConst.gbxForeColor;
+            grBx1.ForeColor = OBSConst.gbxForeColor;
+            groupBoxMinMajNaming.ForeColor = OBSConst.gbxForeColor;
+            grBxIndex.ForeColor = OBSConst.gbxForeColor;
+            gbxListNaming.ForeColor = OBSConst.gbxForeColor;
+            groupBox2.ForeColor = OBSConst.gbxForeColor;
 
             // boutons naming
-            btnAddIndex.BackgroundImage = Image.FromFile(WELVITORConst.btnToRightBackgroundImage);
-            btnAddAll.BackgroundImage = Image.FromFile(WELVITORConst.btnAllToRightBackgroundImage);
-            btnRemove.BackgroundImage = Image.FromFile(WELVITORConst.btnToLeftBackgroundImage);
-            btnRemoveAll.BackgroundImage = Image.FromFile(WELVITORConst.btnAllToLeftBackgroundImage);
-            btnUp.BackgroundImage = Image.FromFile(WELVITORConst.btnUpBackgroundImage);
-            btnDown.BackgroundImage = Image.FromFile(WELVITORConst.btnDownBackgroundImage);
-            btnValider.BackgroundImage = Image.FromFile(WELVITORConst.btnOKBackgroundImage);
-            btnCancel.BackgroundImage = Image.FromFile(WELVITORConst.btnCancelBackgroundImage);
+            btnAddIndex.BackgroundImage = Image.FromFile(OBSConst.btnToRightBackgroundImage);
+            btnAddAll.BackgroundImage = Image.FromFile(OBSConst.btnAllToRightBackgroundImage);
+            btnRemove.BackgroundImage = Image.FromFile(OBSConst.btnToLeftBackgroundImage);
+            btnRemoveAll.BackgroundImage = Image.FromFile(OBSConst.btnAllToLeftBackgroundImage);
+            btnUp.BackgroundImage = Image.FromFile(OBSConst.btnUpBackgroundImage);
+            btnDown.BackgroundImage = Image.FromFile(OBSConst.btnDownBackgroundImage);
+            btnValider.BackgroundImage = Image.FromFile(OBSConst.btnOKBackgroundImage);
+            btnCancel.BackgroundImage = Image.FromFile(OBSConst.btnCancelBackgroundImage);
         }
         private void Traduction()
         {
@@ -786,7 +786,7 @@ namespace DRADEZA.Forms.FolderNaming
                 {
                     if (idx.IsMandatory)
                         listIndex.Items.Add(new ListViewItem(idx.Name));
-                    else if (PluginAttributesManager.IsAttributeHasValue(@"WELVITORPluginOutputFolderNaming", "FOLDERISINCLUDE", "true"))
+                    else if (PluginAttributesManager.IsAttributeHasValue(@"OBSPluginOutputFolderNaming", "FOLDERISINCLUDE", "true"))
                         listIndex.Items.Add(new ListViewItem(idx.Name));
                 }
             }
@@ -797,68 +797,68 @@ namespace DRADEZA.Forms.FolderNaming
         //changement d'icone des boutons Folder Naming
         private void btnAddIndex_MouseHover(object sender, EventArgs e)
         {
-            btnAddIndex.BackgroundImage = Image.FromFile(WELVITORConst.btnToRightBackgroundImageMouseHover);
+            btnAddIndex.BackgroundImage = Image.FromFile(OBSConst.btnToRightBackgroundImageMouseHover);
         }
         private void btnAddIndex_MouseLeave(object sender, EventArgs e)
         {
-            btnAddIndex.BackgroundImage = Image.FromFile(WELVITORConst.btnToRightBackgroundImage);
+            btnAddIndex.BackgroundImage = Image.FromFile(OBSConst.btnToRightBackgroundImage);
         }
         private void btnAddAll_MouseHover(object sender, EventArgs e)
         {
-            btnAddAll.BackgroundImage = Image.FromFile(WELVITORConst.btnAllToRightBackgroundImageMouseHover);
+            btnAddAll.BackgroundImage = Image.FromFile(OBSConst.btnAllToRightBackgroundImageMouseHover);
         }
         private void btnAddAll_MouseLeave(object sender, EventArgs e)
         {
-            btnAddAll.BackgroundImage = Image.FromFile(WELVITORConst.btnAllToRightBackgroundImage);
+            btnAddAll.BackgroundImage = Image.FromFile(OBSConst.btnAllToRightBackgroundImage);
         }
         private void btnRemove_MouseHover(object sender, EventArgs e)
         {
-            btnRemove.BackgroundImage = Image.FromFile(WELVITORConst.btnToLeftBackgroundImageMouseHover);
+            btnRemove.BackgroundImage = Image.FromFile(OBSConst.btnToLeftBackgroundImageMouseHover);
         }
         private void btnRemove_MouseLeave(object sender, EventArgs e)
         {
-            btnRemove.BackgroundImage = Image.FromFile(WELVITORConst.btnToLeftBackgroundImage);
+            btnRemove.BackgroundImage = Image.FromFile(OBSConst.btnToLeftBackgroundImage);
 
         }
         private void btnRemoveAll_MouseHover(object sender, EventArgs e)
         {
-            btnRemoveAll.BackgroundImage = Image.FromFile(WELVITORConst.btnAllToLeftBackgroundImageMouseHover);
+            btnRemoveAll.BackgroundImage = Image.FromFile(OBSConst.btnAllToLeftBackgroundImageMouseHover);
         }
         private void btnRemoveAll_MouseLeave(object sender, EventArgs e)
         {
-            btnRemoveAll.BackgroundImage = Image.FromFile(WELVITORConst.btnAllToLeftBackgroundImage);
+            btnRemoveAll.BackgroundImage = Image.FromFile(OBSConst.btnAllToLeftBackgroundImage);
         }
         private void btnUp_MouseHover(object sender, EventArgs e)
         {
-            btnUp.BackgroundImage = Image.FromFile(WELVITORConst.btnUpBackgroundImageMouseOver);
+            btnUp.BackgroundImage = Image.FromFile(OBSConst.btnUpBackgroundImageMouseOver);
         }
         private void btnUp_MouseLeave(object sender, EventArgs e)
         {
-            btnUp.BackgroundImage = Image.FromFile(WELVITORConst.btnUpBackgroundImage);
+            btnUp.BackgroundImage = Image.FromFile(OBSConst.btnUpBackgroundImage);
         }
         private void btnDown_MouseHover(object sender, EventArgs e)
         {
-            btnDown.BackgroundImage = Image.FromFile(WELVITORConst.btnDownBackgroundImageMouseOver);
+            btnDown.BackgroundImage = Image.FromFile(OBSConst.btnDownBackgroundImageMouseOver);
         }
         private void btnDown_MouseLeave(object sender, EventArgs e)
         {
-            btnDown.BackgroundImage = Image.FromFile(WELVITORConst.btnDownBackgroundImage);
+            btnDown.BackgroundImage = Image.FromFile(OBSConst.btnDownBackgroundImage);
         }
         private void btnValider_MouseHover(object sender, EventArgs e)
         {
-            btnValider.BackgroundImage = Image.FromFile(WELVITORConst.btnOKBackgroundImageMouseHover);
+            btnValider.BackgroundImage = Image.FromFile(OBSConst.btnOKBackgroundImageMouseHover);
         }
         private void btnValider_MouseLeave(object sender, EventArgs e)
         {
-            btnValider.BackgroundImage = Image.FromFile(WELVITORConst.btnOKBackgroundImage);
+            btnValider.BackgroundImage = Image.FromFile(OBSConst.btnOKBackgroundImage);
         }
         private void btnCancel_MouseHover(object sender, EventArgs e)
         {
-            btnCancel.BackgroundImage = Image.FromFile(WELVITORConst.btnCancelBackgroundImageMouseHover);
+            btnCancel.BackgroundImage = Image.FromFile(OBSConst.btnCancelBackgroundImageMouseHover);
         }
         private void btnCancel_MouseLeave(object sender, EventArgs e)
         {
-            btnCancel.BackgroundImage = Image.FromFile(WELVITORConst.btnCancelBackgroundImage);
+            btnCancel.BackgroundImage = Image.FromFile(OBSConst.btnCancelBackgroundImage);
         }
 
         private void txtStaticItem_KeyDown(object sender, KeyEventArgs e)
