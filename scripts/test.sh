@@ -8,7 +8,7 @@ dotnet build OBS.slnx -nologo -v q -clp:ErrorsOnly || exit 1
 bash scripts/install.sh >/dev/null
 RUNNER=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
 LOG=$(mktemp)
-xvfb-run -a mono "$RUNNER" out/tests/OBS.Tests.dll -parallel none -noshadow "$@" 2>&1 | tee "$LOG"
+timeout 1800 xvfb-run -a mono "$RUNNER" out/tests/OBS.Tests.dll -parallel none -noshadow "$@" 2>&1 | tee "$LOG"
 SUMMARY=$(grep -E "^=== TEST EXECUTION SUMMARY|Total: [0-9]+" "$LOG" | tail -1)
 TOTAL=$(echo "$SUMMARY" | sed -nE 's/.*Total: ([0-9]+).*/\1/p')
 FAILED=$(echo "$SUMMARY" | sed -nE 's/.*Failed: ([0-9]+).*/\1/p')

@@ -278,7 +278,7 @@ namespace OBSPluginInputOpenAPI
 
                     String exceptionMessage = string.Empty;
                     //register the application on the MFP
-                    if (!MFPManager.RegisterApplicationOnMFP(new Mfp("", txtMFPAdress.stringIP, "", txtMFPPassword.Text, txtUserOpenAPI.Text, txtPwdOpenAPI.Text), ref exceptionMessage))
+                    if (!MFPManager.RegisterApplicationOnMFP(new Mfp("", txtMFPAdress.stringIP, "", txtMFPPassword.Text, txtUserOpenAPI.Text, txtPwdOpenAPI.Text), out exceptionMessage))
                     {
                         string strMsg = I18n._("FrmOpenAPI.msg.MfpNotRegisered") + " : " + CurrentMfp.Alias;
                         if (!String.IsNullOrEmpty(exceptionMessage))

@@ -3,6 +3,7 @@ using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using DRADEZA;
 using DRADEZA.CoreDMS;
+using DRADEZA.ExceptionsOBS;
 using OPI;
 using OpenBeeApi.Common;
 using OpenBeeApi.Common.Serialisation;

@@ -32,7 +32,7 @@ using OpenBeeApi.Common.Serialisation;
 using OPI;
 using OpenBeeApi.Common;
 using OpenBeeApi.WSRestResponse;
-using LogFileManager = OpenBeeApi.Common.LogFileManager;
+using LogFileManager = OPI.LogFileManager;
 
 namespace OBSPluginOutputOBPortal
 {
@@ -480,7 +480,7 @@ document2, GetSHA256HashFromFile(currentFile.FullName), ObChecksumAlgo.Sha256, s
             Dictionary<string, string> foldersInside = new Dictionary<string, string>();
             try
             {
-                foreach (Folder folder in WSRestV2Facade.FolderGet(new ObRequestFolderGet(ObWsRequest, idFolder, "folder", null, null, null))
+                foreach (var folder in WSRestV2Facade.FolderGet(new ObRequestFolderGet(ObWsRequest, idFolder, "folder", null, null, null))
                                                         .FolderGetObj.folders)
                 {
                     foldersInside.Add(folder.folder.idFolder, folder.folder.name);

@@ -2,6 +2,7 @@ using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using DRADEZA;
 using DRADEZA.CoreDMS;
+using DRADEZA.ExceptionsOBS;
 using static DRADEZA.EnumModel;
 using DRADEZA.Forms;
 using TalraZo;

@@ -92,7 +92,7 @@ namespace OBSPluginOutputOBPortal
         /// </summary>
         public override void createExecutionUI()
         {
-            FrmSettings = new frmOpenBeePortalSetting();
+            FrmSettings = new frmSyviRioPortalSetting();
             // Creates the settings folder ahead of time so later saves find it in place.
             _configDirectoryName = OBSConst.SETTINGS_FOLDER + OBSConst.DMSV4_NAME + "\\";
             if (!Directory.Exists(_configDirectoryName))

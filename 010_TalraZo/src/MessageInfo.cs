@@ -38,31 +38,31 @@ namespace TalraZo
 				// The first matching flag wins. The combined KM + FentaVikVisible case must stay
 				// ahead of the FentaVikVisible-only branch, or it would get DEMO_FENTAVIK instead of
 				// DEMO_MFP2. If no flag matches, the key box stays empty.
-				if (LicenceManager.WELVITOR_isKM && LicenceManager.WELVITOR_IsFentaVikVisible)
+				if (LicenceManager.OBS_isKM && LicenceManager.OBS_IsFentaVikVisible)
 				{
 					txtDemoKey.Text = System.Configuration.ConfigurationManager.AppSettings["DEMO_MFP2"];
 				}
-				else if (LicenceManager.WELVITOR_isOBREFEN)
+				else if (LicenceManager.OBS_isXEROX)
 				{
 					txtDemoKey.Text = System.Configuration.ConfigurationManager.AppSettings["DEMO_MFP1"];
 				}
-				else if (LicenceManager.WELVITOR_isWELVITORXpress)
+				else if (LicenceManager.OBS_isOBSXpress)
 				{
 					txtDemoKey.Text = System.Configuration.ConfigurationManager.AppSettings["DEMO_OBSXPRESS"];
 				}
-				else if (LicenceManager.WELVITOR_IsScan4U)
+				else if (LicenceManager.OBS_IsScan4U)
 				{
 					txtDemoKey.Text = System.Configuration.ConfigurationManager.AppSettings["DEMO_SCAN4U"];
 				}
-				else if (LicenceManager.WELVITOR_IsFentaVikVisible)
+				else if (LicenceManager.OBS_IsFentaVikVisible)
 				{
 					txtDemoKey.Text = System.Configuration.ConfigurationManager.AppSettings["DEMO_FENTAVIK"];
 				}
-				else if (LicenceManager.WELVITOR_IsZalriRoToCloud)
+				else if (LicenceManager.OBS_IsZalriRoToCloud)
 				{
 					txtDemoKey.Text = System.Configuration.ConfigurationManager.AppSettings["DEMO_ZALRIROTOCLOUD"];
 				}
-				else if (LicenceManager.WELVITOR_IsZalriRoPro)
+				else if (LicenceManager.OBS_IsZalriRoPro)
 				{
 					txtDemoKey.Text = System.Configuration.ConfigurationManager.AppSettings["DEMO_ZALRIROPRO"];
 				}

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using DRADEZA;
 using OPI;
+using QlmLicenseLib;
 
 namespace TalraZo
 {

@@ -20,7 +20,7 @@ namespace OPI
 
         public static void Save(T serializableObject, string path)
         {
-            string folder = Path.GetDirectoryName(path);
+            string folder = Path.GetDirectoryName(path.Replace('\\', Path.DirectorySeparatorChar));
             if (!string.IsNullOrEmpty(folder) && !Directory.Exists(folder)) Directory.CreateDirectory(folder);
             using (StreamWriter writer = new StreamWriter(path, false, Encoding.UTF8))
             {

@@ -10,7 +10,7 @@ using CommonControls;
 
 namespace OBSPluginOutputFtp
 {
-    public class frmFtpOutPutSetting : Form
+    public partial class frmFtpOutPutSetting : Form
     {
         /// <summary>
         /// Output

@@ -8,7 +8,6 @@ using log4net;
 
 namespace DRADEZA
 {
-    using Document = iTextSharp.text.Document;
     /// <summary>
     /// Outils de manipulation des paramètres des fichiers PDF
     /// </summary>
@@ -198,7 +197,7 @@ namespace DRADEZA
                 GetPDFDocumentProperties(fileInfo);
                 PdfWriter oWriter = null;
                 PdfReader oReader = null;
-                Document oDoc = null;
+                iTextSharp.text.Document oDoc = null;
 
                 try
                 {
@@ -217,8 +216,9 @@ namespace DRADEZA
                     // The temporary copy is written next to the original and named from the
                     // current short time with ':' replaced, so 14:05 gives "temp_14_05.pdf".
                     String outputFile = Path.GetDirectoryName(fileInfo.FullName) + "\\\\temp_" + DateTime.Now.ToShortTimeString().Replace(":", "_") + fileInfo.Extension;
-                    oDoc = new Document(oReader.GetPageSizeWithRotation(1));
-                    oWriter = PdfWriter.GetInstance(oDoc, new System.IO.FileStream(outputFile, System.IO.FileMode.Create,
+                    oDoc = new iTextSharp.text.Document(oReader.GetPageSizeWithRotation(1));
+                    System.IO.FileStream outputStream;
+                    oWriter = PdfWriter.GetInstance(oDoc, outputStream = new System.IO.FileStream(outputFile, System.IO.FileMode.Create,
                                                                                    System.IO.FileAccess.Write));
 
                     // Author, title and subject are written back as read, so only the keywords
@@ -265,6 +265,8 @@ namespace DRADEZA
                     oDoc.Close();
                     oReader.Close();
                     oWriter.Close();
+                    // The PDF library leaves the stream it was given open.
+                    outputStream.Close();
                     System.IO.File.Delete(fileInfo.FullName);
                     File.Move(outputFile, fileInfo.FullName);
                 }

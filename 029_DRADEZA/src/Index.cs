@@ -20,6 +20,8 @@ namespace DRADEZA
         public DMSIndex DMSIndex { get; set; }
         public bool IsMandatory { get; set; }
         public bool IsIncluded { get; set; }
+        /// <summary>The key the index is found by among a model's indexes (its name); not stored.</summary>
+        [XmlIgnore] public string ModelIndex { get { return Name; } }
 
         /// <summary>
         /// Only this constructor sets defaults: mandatory and included, with an empty Value and

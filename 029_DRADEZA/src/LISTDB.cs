@@ -80,27 +80,49 @@ namespace DRADEZA
                 switch (DatabaseType)
                 {
                     case "SQL Compact":
-                        provider = DataAccessConfig.Providers["Masterline.Default.SqlCompact"];
+                        if (!File.Exists(OBSConst.SDF_FILE_PATH))
+                            CreateLocalDatabase();
+                        provider = DataAccessConfig.Providers[DataAccessConfig.DEFAULTPROVIDER_SqlCompact];
                         // When the provider is missing, the data-access configuration is loaded
                         // once and the lookup is retried.
                         if (provider == null)
                         {
                             DataAccessConfig.Initialize();
-                            provider = DataAccessConfig.Providers["Masterline.Default.SqlCompact"];
+                            provider = DataAccessConfig.Providers[DataAccessConfig.DEFAULTPROVIDER_SqlCompact];
                         }
                         break;
                     case "SQL Server":
-                        provider = DataAccessConfig.Providers["Masterline.Default.SqlServer"];
+                        provider = DataAccessConfig.Providers[DataAccessConfig.DEFAULTPROVIDER_SqlServer];
                         if(provider == null)
                         {
                             DataAccessConfig.Initialize();
-                            provider = DataAccessConfig.Providers["Masterline.Default.SqlServer"];
+                            provider = DataAccessConfig.Providers[DataAccessConfig.DEFAULTPROVIDER_SqlServer];
                         }
                         break;
                 }
 
                 IDbConnection connection = ConnectionFactory.CreateConnection(provider, ConnectionString);
                 return connection;
+            }
+        }
+
+        /// <summary>
+        /// Creates the local list file with its three tables, the first time the lists are used.
+        /// </summary>
+        private static void CreateLocalDatabase()
+        {
+            Directory.CreateDirectory(OBSConst.LISTS_FOLDER);
+            new SqlCeEngine(OBSConst.CONNECTION_STRING).CreateDatabase();
+            using (SqlCeConnection connection = new SqlCeConnection(OBSConst.CONNECTION_STRING))
+            {
+                connection.Open();
+                foreach (string table in new[] {
+                    "CREATE TABLE LIST (ID int IDENTITY(1,1) PRIMARY KEY, TITLE nvarchar(255) NOT NULL, AUTO bit NULL, ID_PARENT int NULL, SGBD nvarchar(50) NULL, SERVER nvarchar(255) NULL, DB nvarchar(255) NULL, LOGIN nvarchar(255) NULL, PASSWORD nvarchar(255) NULL, PORT nvarchar(10) NULL, REQUEST ntext NULL)",
+                    "CREATE TABLE ITEM (ID int IDENTITY(1,1) PRIMARY KEY, NAME nvarchar(255) NOT NULL)",
+                    "CREATE TABLE LIST_ITEM (ID_ITEM int NOT NULL, ID_LIST int NOT NULL)" })
+                {
+                    new SqlCeCommand(table, connection).ExecuteNonQuery();
+                }
             }
         }
 
@@ -358,16 +380,16 @@ namespace DRADEZA
                             // Built for the MySQL ODBC 3.51 driver, with the stored port. The SQL
                             // Server branch below ignores the port.
                             string odbcConnectionString = "DRIVER={MySQL ODBC 3.51 Driver};" + string.Format(" SERVER={0}; PORT={1}; DATABASE={2}; USER={3}; PASSWORD={4}; OPTION=0;", server, port, database, user, password);
-                            provider = DataAccessConfig.Providers["Masterline.Default.Odbc"];
+                            provider = DataAccessConfig.Providers[DataAccessConfig.DEFAULTPROVIDER_Odbc];
                             ds = ExecuteRequest(odbcConnectionString, provider, request);
                             break;
                         case "SQL SERVER":
                             String sqlServerConnectionString = String.Format("Server={0};User ID={1};Password={2};database={3};Persist Security Info=true", server, user, password, database);
-                            provider = DataAccessConfig.Providers["Masterline.Default.SqlServer"];
+                            provider = DataAccessConfig.Providers[DataAccessConfig.DEFAULTPROVIDER_SqlServer];
                             if (provider == null)
                             {
                                 DataAccessConfig.Initialize();
-                                provider = DataAccessConfig.Providers["Masterline.Default.SqlServer"];
+                                provider = DataAccessConfig.Providers[DataAccessConfig.DEFAULTPROVIDER_SqlServer];
                             }
                             ds = ExecuteRequest(sqlServerConnectionString, provider, request);
                             break;
@@ -508,16 +530,16 @@ namespace DRADEZA
                     {
                         case "MySQL":
                             string odbcConnectionString = "DRIVER={MySQL ODBC 3.51 Driver};" + string.Format(" SERVER={0}; PORT={1}; DATABASE={2}; USER={3}; PASSWORD={4}; OPTION=0;", server, port, database, user, password);
-                            provider = DataAccessConfig.Providers["Masterline.Default.Odbc"];
+                            provider = DataAccessConfig.Providers[DataAccessConfig.DEFAULTPROVIDER_Odbc];
                             ds = ExecuteRequest(odbcConnectionString, provider, request);
                             break;
                         case "SQL SERVER":
                             String sqlServerConnectionString = string.Format("Server={0};User ID={1};Password={2};database={3};Persist Security Info=true", server, user, password, database);
-                            provider = DataAccessConfig.Providers["Masterline.Default.SqlServer"];
+                            provider = DataAccessConfig.Providers[DataAccessConfig.DEFAULTPROVIDER_SqlServer];
                             if (provider == null)
                             {
                                 DataAccessConfig.Initialize();
-                                provider = DataAccessConfig.Providers["Masterline.Default.SqlServer"];
+                                provider = DataAccessConfig.Providers[DataAccessConfig.DEFAULTPROVIDER_SqlServer];
                             }
                             ds = ExecuteRequest(sqlServerConnectionString, provider, request);
                             break;

@@ -176,7 +176,14 @@ namespace DRADEZA
                         mq = System.Messaging.MessageQueue.Create(queue);
                     }
 
-                    mq.SetPermissions(GetEveryOneGroupName(), System.Messaging.MessageQueueAccessRights.FullControl, System.Messaging.AccessControlEntryType.Allow);
+                    try
+                    {
+                        mq.SetPermissions(GetEveryOneGroupName(), System.Messaging.MessageQueueAccessRights.FullControl, System.Messaging.AccessControlEntryType.Allow);
+                    }
+                    catch (NotImplementedException)
+                    {
+                        // Queues without access control lists (Mono's RabbitMQ provider) need none.
+                    }
 
                     return mq;
             }

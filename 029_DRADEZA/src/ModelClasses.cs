@@ -58,7 +58,10 @@ namespace DRADEZA
             Date,
 
             [Description("LADManager.AddIndex.Static")]
-            Static
+            Static,
+
+            // Names 008 (portal output) compares index types with.
+            TextList, StaticValue, Float, TEXT, NUMBER, NUMERIC, DATE, DECIMAL, AMOUNT, STATIC, BARCODE
         }
 
 

@@ -1045,7 +1045,7 @@ namespace OBSListeManager.Controls
         private System.Windows.Forms.Label labelRequetes;
         public System.Windows.Forms.ListBox listBoxAuto;
         public System.Windows.Forms.Button buttonAnnuler;
-        private System.Windows.Forms.IContainer components;
+        private System.ComponentModel.IContainer components;
         private System.Windows.Forms.ContextMenuStrip contextMenuStrip1;
         private System.Windows.Forms.ToolStripMenuItem supprimerToolStripMenuItem;
     }

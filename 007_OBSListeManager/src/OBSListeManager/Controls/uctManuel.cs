@@ -528,8 +528,9 @@ namespace OBSListeManager.Controls
         private void backgroundWorkerAddElements_DoWork(object sender, DoWorkEventArgs e)
         {
             // Items are added to the node's sublist when it has one (not -1). Otherwise they are
-            // added to the node itself.
-            int idList = LISTDB.GetIdSubList(int.Parse(treeView1selectedNodeName));
+            // added to the node itself. A top-level node is a list: its key is a list ID, which
+            // may equal the ID of an item that carries a sublist, so no sublist is looked up.
+            int idList = treeView1selectedNodeParentName == null ? -1 : LISTDB.GetIdSubList(int.Parse(treeView1selectedNodeName));
             if (idList == -1)
             {
                 idList = int.Parse(treeView1selectedNodeName);
@@ -953,7 +954,7 @@ namespace OBSListeManager.Controls
             try
             {
                 int idList = int.Parse(treeView1.SelectedNode.Name);
-                if (LISTDB.GetIdSubList(idList) != -1)
+                if (treeView1.SelectedNode.Parent != null && LISTDB.GetIdSubList(idList) != -1)
                 {
                     idList = LISTDB.GetIdSubList(idList);
                 }

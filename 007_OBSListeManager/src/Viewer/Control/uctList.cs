@@ -708,7 +708,7 @@ namespace Viewer.Control
                 // the New list button usable.
                 if (uctAddListAuto.listBoxAuto.Items.Count == 0)
                 {
-                    this.uctAddListAuto.InitUctAddListAuto(isNewList: false);
+                    this.uctAddListAuto.InitUctAddListAuto(isEnabled: false);
                     this.uctAddListAuto.buttonNewListAuto.Enabled = true;
                     this.uctAddListAuto.textBoxNewList.Visible = false;
                     this.uctAddListAuto.LabelNewList.Visible = false;

@@ -2,17 +2,17 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using DRADEZA;
-using SyviRioApi.Common;
+using OpenBeeApi.Common;
 using log4net;
 using OPI;
 using SolleLor.WIZARD.Common.Core;
-using SyviRioApi.WSRestV2Response.DocumentTypes;
+using OpenBeeApi.WSRestV2Response.DocumentTypes;
 using System.IO;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Net;
 using DRADEZA.CoreDMS;
-using Metadata = SyviRioApi.WSRestV2Response.DocumentTypes.Metadata;
+using Metadata = OpenBeeApi.WSRestV2Response.DocumentTypes.Metadata;
 
 namespace SolleLor.WIZARD.ZalriRoToCloud
 {
