@@ -4,7 +4,10 @@
 #  - registers the MariaDB ODBC driver under the name the code asks for ("MySQL ODBC 3.51 Driver")
 #    in /etc/odbcinst.ini;
 #  - starts mariadbd when it is not running (listening on 127.0.0.1);
-#  - creates the database obs_test and the user obs/obs on 127.0.0.1.
+#  - creates the database obs_test and the user obs/obs on 127.0.0.1;
+#  - registers the DSN OBS_MariaDB (that database through that driver) in /etc/odbc.ini, and in
+#    Mono's registry under HKLM\Software\ODBC\ODBC.INI\ODBC Data Sources, where 005's settings
+#    form lists the DSNs (as Windows' ODBC administrator writes them).
 set -uo pipefail
 
 DRIVER_NAME="MySQL ODBC 3.51 Driver"
@@ -35,4 +38,16 @@ GRANT ALL PRIVILEGES ON obs_test.* TO 'obs'@'127.0.0.1';
 GRANT ALL PRIVILEGES ON obs_test.* TO 'obs'@'localhost';
 FLUSH PRIVILEGES;
 SQL
-echo "mariadb running: database obs_test, user obs on 127.0.0.1, ODBC driver \"$DRIVER_NAME\""
+
+DSN_NAME="OBS_MariaDB"
+if ! grep -qF "[$DSN_NAME]" /etc/odbc.ini 2>/dev/null; then
+  printf '\n[%s]\nDescription=MariaDB database obs_test\nDriver=%s\nServer=127.0.0.1\nPort=3306\nDatabase=obs_test\n' \
+    "$DSN_NAME" "$DRIVER_NAME" >> /etc/odbc.ini
+fi
+REG_KEY="/etc/mono/registry/LocalMachine/software/odbc/odbc.ini/odbc data sources"
+mkdir -p "$REG_KEY"
+[ -f "$REG_KEY/values.xml" ] || printf '<values>\n</values>\n' > "$REG_KEY/values.xml"
+if ! grep -qF "name=\"$DSN_NAME\"" "$REG_KEY/values.xml"; then
+  sed -i "s|</values>|<value name=\"$DSN_NAME\"\ntype=\"string\">$DRIVER_NAME</value>\n</values>|" "$REG_KEY/values.xml"
+fi
+echo "mariadb running: database obs_test, user obs on 127.0.0.1, ODBC driver \"$DRIVER_NAME\", DSN $DSN_NAME"

@@ -9,3 +9,4 @@ fi
 rabbitmqctl status >/dev/null 2>&1 && echo "rabbitmq-server running" || echo "rabbitmq-server did not start"
 # MariaDB on 127.0.0.1 with the ODBC driver name the lists use (scripts/mariadb.sh).
 bash "$(dirname "$0")/mariadb.sh"
+bash "$(dirname "$0")/postgres.sh"

@@ -21,10 +21,11 @@ namespace OBS.Tests
     [Collection("workspace")]
     public class CommonControlsTests : IDisposable
     {
-        private const string User = "obs";
-        private const string Password = "secret";
-        private readonly string root;
-        private readonly int port;
+        // Internal: FtpPluginTests runs its plugins against this class's server.
+        internal const string User = "obs";
+        internal const string Password = "secret";
+        internal readonly string root;
+        internal readonly int port;
         private readonly Process server;
 
         public CommonControlsTests()
@@ -41,8 +42,9 @@ namespace OBS.Tests
             port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
 
+            // -w: the user may also write (FtpPluginTests downloads-and-deletes and uploads).
             server = Process.Start(new ProcessStartInfo("/usr/bin/python3",
-                string.Format("-m pyftpdlib -i 127.0.0.1 -p {0} -d \"{1}\" -u {2} -P {3}", port, root, User, Password))
+                string.Format("-m pyftpdlib -w -i 127.0.0.1 -p {0} -d \"{1}\" -u {2} -P {3}", port, root, User, Password))
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true,

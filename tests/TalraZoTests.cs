@@ -148,12 +148,13 @@ namespace OBS.Tests
         [Fact]
         public void ConversionsOfferedAreThoseOfActivatedPlugins()
         {
-            addPlugins(new TestConversion("TestConversionFree", true, "TIF", "PDF"),
-                       new TestConversion("TestConversionPaid", false, "TIF", "WORD"));
+            // Formats of their own, so that the plugins built in the bin folder do not answer.
+            addPlugins(new TestConversion("TestConversionFree", true, "TST", "TSTPDF"),
+                       new TestConversion("TestConversionPaid", false, "TST", "TSTWORD"));
 
-            Assert.Equal(new[] { "TIF", "PDF" }, LicenceManager.GetConversionTypes("TIF").Where(t => t == "TIF" || t == "PDF" || t == "WORD"));
-            Assert.Equal("TestConversionFree", LicenceManager.GetAppropriateConversionPlugin("tif", "Pdf")?.Name);
-            Assert.Null(LicenceManager.GetAppropriateConversionPlugin("TIF", "WORD"));
+            Assert.Equal(new[] { "TST", "TSTPDF" }, LicenceManager.GetConversionTypes("TST"));
+            Assert.Equal("TestConversionFree", LicenceManager.GetAppropriateConversionPlugin("tst", "TstPdf")?.Name);
+            Assert.Null(LicenceManager.GetAppropriateConversionPlugin("TST", "TSTWORD"));
         }
 
         [Fact]

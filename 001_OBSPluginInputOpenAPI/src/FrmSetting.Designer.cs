@@ -46,8 +46,8 @@ namespace OBSPluginInputOpenAPI
             this.cmdValider = new System.Windows.Forms.Button();
             this.cmbMFP = new System.Windows.Forms.ComboBox();
             this.btnClose = new System.Windows.Forms.Button();
-            this.uctIpAdresses1 = new OBSPluginInputOpenAPI.uctIpAdresses();
-            this.uctSSLMFPs1 = new OBSPluginInputOpenAPI.uctSSLMFPs();
+            this.uctIpAdresses1 = new global::OBSPluginInputOpenAPI.uctIpAdresses();
+            this.uctSSLMFPs1 = new global::OBSPluginInputOpenAPI.uctSSLMFPs();
             this.grpMFPList.SuspendLayout();
             this.grpMFPSettings.SuspendLayout();
             this.SuspendLayout();

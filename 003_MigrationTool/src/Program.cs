@@ -317,7 +317,7 @@ namespace MigrationTool {
                     {
                         // Only plugins that have no Outputs list yet are converted, so a workflow
                         // that was already migrated is not rebuilt.
-                        if (outPlug.Outputs == null)
+                        if (outPlug.Outputs == null || outPlug.Outputs.Count == 0) // the XmlSerializer reads a missing Outputs element as an empty list
                         {
                             string RootFolder1 = outPlug.Config["RootFolder"];
                             string InputType1 = outPlug.Config["InputType"];

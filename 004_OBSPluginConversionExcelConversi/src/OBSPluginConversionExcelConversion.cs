@@ -215,7 +215,7 @@ namespace OBSPluginConversionExcelConversion
 
             try
             {
-                if (!File.Exists(srcFile))
+                if (!System.IO.File.Exists(srcFile))
                 {
                     // A missing source gives null, which sends the document to the error queue.
                     return null;
@@ -250,7 +250,7 @@ namespace OBSPluginConversionExcelConversion
                 // argument is quoted so paths with spaces survive.
                 if (Utility.ExecuteProcessHiddenAndWaitForExit(OBSConst.OBSConversionUtilityExe, "\"" + srcFile + "\" \"" + htmlFile + "\" \"" + convertType + "\" \"" + docType + "\" \"" + docQuality + "\" \"" + lang + "\" \"" + false.ToString() + "\" \"" + false.ToString() + "\""))
                 {
-                    if (File.Exists(htmlFile))
+                    if (System.IO.File.Exists(htmlFile))
                     {
                         returnFile = new FileInfo(htmlFile);
                     }
@@ -271,11 +271,11 @@ namespace OBSPluginConversionExcelConversion
 
                     if (Utility.ExecuteProcessHiddenAndWaitForExit(OBSConst.OBSConversionUtilityExe, "\"" + srcFile + "\" \"" + ocrFile + "\" \"" + convertType + "\" \"" + docType + "\" \"" + docQuality + "\" \"" + lang + "\" \"" + false.ToString() + "\" \"" + false.ToString() + "\""))
                     {
-                        if (File.Exists(ocrFile))
+                        if (System.IO.File.Exists(ocrFile))
                         {
                             // The recognized text is read fully into memory before the temporary
                             // file is removed.
-                            outOCRFileText = File.ReadAllText(ocrFile);
+                            outOCRFileText = System.IO.File.ReadAllText(ocrFile);
                         }
                     }
 

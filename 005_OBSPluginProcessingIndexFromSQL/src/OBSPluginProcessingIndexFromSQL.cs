@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using OPI;
 using DRADEZA;
 using System.Data;
-using OBSPluginOutputOBPortal;
 using System.Reflection;
 using OBSPluginProcessingIndexFromSQL.Properties;
 using System.Linq;
@@ -120,7 +119,7 @@ namespace OBSPluginProcessingIndexFromSQL
             try
             {
                 Plugin plugin = PluginAPI.PluginOutputOBPortal;
-                if (plugin != null && plugin.GetType() == typeof(OBSPluginOutputOBPortal.OBSPluginOutputOBPortal) && plugin.Outputs != null && plugin.Outputs.Any())
+                if (plugin != null && plugin.GetType().FullName == "OBSPluginOutputOBPortal.OBSPluginOutputOBPortal" /* by name: a plugin does not reference another plugin */ && plugin.Outputs != null && plugin.Outputs.Any())
                 {
                     foreach (PortalOutput output in plugin.Outputs)
                     {

@@ -306,6 +306,7 @@ namespace OBSPluginProcessingIndexFromSQL
 
             var connectionString = default(string);
             GenericSql.Provider provider = null;
+            if (!GenericSql.DataAccessConfig.Initialized) GenericSql.DataAccessConfig.Initialize(); // the providers, when nothing has read them yet
             // Every type except CompactSQL requires a server. ODBC requires at least one DSN in
             // the list. Any other value leaves the provider null.
             switch (comboBoxSgbdSemiAuto.SelectedItem.ToString())

@@ -208,7 +208,7 @@ namespace OBSPluginConversionWordConversion
             try
             {
                 // on verifie que le fichier existe
-                if (!File.Exists(srcFile))
+                if (!System.IO.File.Exists(srcFile))
                 {
                     return null;
                 }
@@ -229,7 +229,7 @@ namespace OBSPluginConversionWordConversion
                 }
 
                 // conversion en word
-                if (Utility.ExecuteProcessHiddenAndWaitForExit(OBSConst.OBSConversionUtilityExe, "\"" + srcFile + "\" \"" + destName + "\" \"" + docformat + "\" \"" + destination + "\" \"" + HMIDocQuality + "\" \"" + currentLang + "\" \"" + false + "\" \"" + false + "\"") && File.Exists(destName))
+                if (Utility.ExecuteProcessHiddenAndWaitForExit(OBSConst.OBSConversionUtilityExe, "\"" + srcFile + "\" \"" + destName + "\" \"" + docformat + "\" \"" + destination + "\" \"" + HMIDocQuality + "\" \"" + currentLang + "\" \"" + false + "\" \"" + false + "\"") && System.IO.File.Exists(destName))
                 {
                     fichierConverti = new FileInfo(destName);
                 }
@@ -244,9 +244,9 @@ namespace OBSPluginConversionWordConversion
 
                     docformat = "OCR";
 
-                    if (Utility.ExecuteProcessHiddenAndWaitForExit(OBSConst.OBSConversionUtilityExe, "\"" + srcFile + "\" \"" + outputFile + "\" \"" + docformat + "\" \"" + destination + "\" \"" + HMIDocQuality + "\" \"" + currentLang + "\" \"" + false + "\" \"" + false + "\"") && File.Exists(outputFile))
+                    if (Utility.ExecuteProcessHiddenAndWaitForExit(OBSConst.OBSConversionUtilityExe, "\"" + srcFile + "\" \"" + outputFile + "\" \"" + docformat + "\" \"" + destination + "\" \"" + HMIDocQuality + "\" \"" + currentLang + "\" \"" + false + "\" \"" + false + "\"") && System.IO.File.Exists(outputFile))
                     {
-                        outOCRFileText = File.ReadAllText(outputFile);
+                        outOCRFileText = System.IO.File.ReadAllText(outputFile);
                     }
 
                     // The temporary file is deleted whether or not the OCR run succeeded.

@@ -227,7 +227,7 @@ namespace OBSPluginOutputFentaVik
                             windowsOutput.FolderNaming = new Naming(CurrentOutput.FolderNaming);
                             // The form is built without being shown, only to compute the display
                             // text of the stored folder naming.
-                            frmFolderNaming frmFolderNaming = new frmFolderNaming(ref windowsOutput, pluginListIndex);
+                            frmFolderNaming frmFolderNaming = new frmFolderNaming(ref windowsOutput, pluginListIndex, new List<Index>());
                             ((frmOBSPluginFentaVik)AdminUI).UctDocFolderNaming.FolderNaming = frmFolderNaming.NameText;
                             CurrentOutput.DocumentNaming = new Naming(windowsOutput.DocumentNaming);
                             CurrentOutput.FolderNaming = new Naming(windowsOutput.FolderNaming);
@@ -495,7 +495,7 @@ namespace OBSPluginOutputFentaVik
             {
                 // The stored output is reloaded only when the shared naming form has not already
                 // been configured in this session.
-                if (!frmFolderNaming.IsConfigured && CurrentOutput.IsConfiguredModel)
+                if (!DRADEZA.Forms.FolderNaming.frmFolderNaming.IsConfigured && CurrentOutput.IsConfiguredModel)
                 {
                     GetCurrentOutput();
                 }
@@ -506,7 +506,7 @@ namespace OBSPluginOutputFentaVik
                 windowsOutput.FolderNaming = new Naming(CurrentOutput.FolderNaming);
                 // The naming form may change windowsOutput through the ref parameter. Both namings
                 // are copied back afterwards so CurrentOutput reflects the edit.
-                frmFolderNaming frmFolderNaming = new frmFolderNaming(ref windowsOutput, pluginListIndex);
+                frmFolderNaming frmFolderNaming = new frmFolderNaming(ref windowsOutput, pluginListIndex, new List<Index>());
                 frmFolderNaming.ShowDialog();
                 CurrentOutput.DocumentNaming = new Naming(windowsOutput.DocumentNaming);
                 CurrentOutput.FolderNaming = new Naming(windowsOutput.FolderNaming);
@@ -523,7 +523,7 @@ namespace OBSPluginOutputFentaVik
         {
             if (((frmOBSPluginFentaVik)AdminUI).UctDocFolderNaming.HasDocNaming)
             {
-                if (!frmDocumentNaming.IsConfigured && CurrentOutput.IsConfiguredModel)
+                if (!DRADEZA.frmDocumentNaming.IsConfigured && CurrentOutput.IsConfiguredModel)
                 {
                     GetCurrentOutput();
                 }
@@ -532,7 +532,7 @@ namespace OBSPluginOutputFentaVik
                 WindowsOutput windowsOutput = new WindowsOutput();
                 windowsOutput.DocumentNaming = new Naming(CurrentOutput.DocumentNaming);
                 windowsOutput.FolderNaming = new Naming(CurrentOutput.FolderNaming);
-                frmDocumentNaming frmDocumentNaming = new frmDocumentNaming(ref windowsOutput, pluginListIndex);
+                frmDocumentNaming frmDocumentNaming = new frmDocumentNaming(ref windowsOutput, pluginListIndex, new List<Index>());
                 frmDocumentNaming.ShowDialog();
                 CurrentOutput.DocumentNaming = new Naming(windowsOutput.DocumentNaming);
                 CurrentOutput.FolderNaming = new Naming(windowsOutput.FolderNaming);
@@ -805,12 +805,12 @@ namespace OBSPluginOutputFentaVik
                                 // holds the staging folder. ElementAt(0) throws when no such
                                 // element exists, and the catch below then cancels the document.
                                 var configParameter = from conf in
-                                                          XDocument.Parse(File.ReadAllText(txtConfigXml)).Descendants("config").Descendants("sources").Descendants(
+                                                          XDocument.Parse(System.IO.File.ReadAllText(txtConfigXml)).Descendants("config").Descendants("sources").Descendants(
                                                               "pilote")
                                                       select new { emp = conf.Element("config").Value };
                                 if (!string.IsNullOrEmpty((configParameter.ElementAt(0)).emp))
                                 {
-                                    var batFileParameter = File.ReadAllLines((configParameter.ElementAt(0)).emp);
+                                    var batFileParameter = System.IO.File.ReadAllLines((configParameter.ElementAt(0)).emp);
                                     // The second line of that file must have the form key=value,
                                     // and the value is the staging folder. For example,
                                     // "dir=C:\stage" gives folderPath[1] = "C:\stage". A line
@@ -958,7 +958,7 @@ namespace OBSPluginOutputFentaVik
                 // The XML index is written before the document is copied. File.Copy throws if the
                 // target already exists, which lands in the catch and reports an access error for
                 // the folder.
-                File.Copy(doc.File.FullName, renamedDocumentPath + doc.File.Extension);
+                System.IO.File.Copy(doc.File.FullName, renamedDocumentPath + doc.File.Extension);
 
                 LogFileManager.Info(
                     string.Format("OutPutFentaVik-->Document Uploaded : {0} - XML Document Uploaded : {1} - WorkFlowName : {2} - Indexes Values : {3}", new FileInfo(renamedDocumentPath + doc.File.Extension).Name, new FileInfo((fileName + ".xml")).Name, doc.WorkflowName, Utility.GetDocumentIndexeToString(doc.Indexes)), GetType());
@@ -999,7 +999,7 @@ namespace OBSPluginOutputFentaVik
 
                 // The loop stops at the first counter free for both names. If inv0.xml or inv0.pdf
                 // exists it tries inv1, then inv2, and so on, with no upper bound.
-                while (File.Exists(RetString) || File.Exists(RenamedDocumentPath))
+                while (System.IO.File.Exists(RetString) || System.IO.File.Exists(RenamedDocumentPath))
                 {
                     RetString = outPutPath + Path.GetFileNameWithoutExtension(xmlFile) + incr + xmlInfo.Extension;
 
@@ -1034,17 +1034,17 @@ namespace OBSPluginOutputFentaVik
                 {
                     // XPS sources are moved, not copied, and their last four characters (".xps")
                     // are replaced with ".pdf".
-                    File.Move(doc.File.FullName, cancelDirectory.FullName + doc.File.Name.Remove(doc.File.Name.Length - 4, 4) + ".pdf");
+                    System.IO.File.Move(doc.File.FullName, cancelDirectory.FullName + doc.File.Name.Remove(doc.File.Name.Length - 4, 4) + ".pdf");
                 }
                 else
                 {
                     string newFilePath = cancelDirectory.FullName + Path.GetFileNameWithoutExtension(doc.File.Name);
                     // Other files are copied, and a counter is added only on a name clash. If
                     // "a.pdf" exists the copy becomes "a0.pdf", then "a1.pdf", and so on.
-                    if (File.Exists(newFilePath + doc.File.Extension))
+                    if (System.IO.File.Exists(newFilePath + doc.File.Extension))
                     {
                         int i = 0;
-                        while (File.Exists(newFilePath + i + doc.File.Extension))
+                        while (System.IO.File.Exists(newFilePath + i + doc.File.Extension))
                         {
                             i++;
                         }
@@ -1056,7 +1056,7 @@ namespace OBSPluginOutputFentaVik
                         newFilePath = newFilePath + doc.File.Extension;
                     }
 
-                    File.Copy(doc.File.FullName, newFilePath);
+                    System.IO.File.Copy(doc.File.FullName, newFilePath);
                 }
             }
             catch (Exception ex)

@@ -1422,6 +1422,7 @@ namespace SolleLor
                 }
 
                 _uctProductActivation.HomePage = _uctHomePage;
+                _uctProductActivation.FrmWizard = new WIZARD.frmWizardOBSExpress(); // shown by the activation once an Xpress licence is activated
                 plUCT.Controls.Clear();
                 _uctProductActivation.Parent = plUCT;
                 _uctProductActivation.Dock = DockStyle.Fill;

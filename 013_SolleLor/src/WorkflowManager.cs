@@ -103,7 +103,7 @@ namespace SolleLor
                     // channel twice throws. If another channel is already registered, this one is
                     // never registered and the proxy below goes through the existing one.
                     if (System.Runtime.Remoting.Channels.ChannelServices.RegisteredChannels.Count() == 0)
-                        System.Runtime.Remoting.Channels.ChannelServices.RegisterChannel(this.channel, true);
+                        System.Runtime.Remoting.Channels.ChannelServices.RegisterChannel(this.channel, false); // Mono's TcpChannel is not securable: true throws
                     // Activator.GetObject only builds a proxy and does not connect. Connection
                     // failures surface on the first remote method call, not here.
                     remoteOperation = (IObsRemoteOperations)Activator.GetObject(typeof(IObsRemoteOperations),
@@ -131,7 +131,7 @@ namespace SolleLor
             catch (Exception e)
             {
                 LogFileManager.Error("Starting WELDERIA Service : Failed ", GetType(), e);
-                return false;
+                return e is NotImplementedException; // Mono cannot query services: the remote call itself tells whether the service answers
             }
         }
         public void UpdateWorkflowInformations()

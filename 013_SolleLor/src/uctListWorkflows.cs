@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DRADEZA;
-using ManagerCustomization;
 
 namespace SolleLor
 {
@@ -99,7 +98,7 @@ namespace SolleLor
                         if (plugin.isAdministrated())
                         {
                             string visibility = "";
-                            PluginAttributesManager.GetValueOfAttribute(plugin.Name, "VISIBLE", out visibility);
+                            PluginAttributesManager.GetValueOfAttribute(plugin.Name, "VISIBLE", ref visibility);
                             try
                             {
                                 // A missing or non-boolean VISIBLE value makes bool.Parse throw;
@@ -119,7 +118,7 @@ namespace SolleLor
                     else
                     {
                         string visibility = "";
-                        PluginAttributesManager.GetValueOfAttribute(plugin.Name, "VISIBLE", out visibility);
+                        PluginAttributesManager.GetValueOfAttribute(plugin.Name, "VISIBLE", ref visibility);
                         try
                         {
                             if (bool.Parse(visibility))
@@ -148,7 +147,7 @@ namespace SolleLor
                                 if (plugin.isAdministrated())
                                 {
                                     string visibility = "";
-                                    PluginAttributesManager.GetValueOfAttribute(plugin.Name, "VISIBLE", out visibility);
+                                    PluginAttributesManager.GetValueOfAttribute(plugin.Name, "VISIBLE", ref visibility);
                                     try
                                     {
                                         if (bool.Parse(visibility))
@@ -165,7 +164,7 @@ namespace SolleLor
                             else
                             {
                                 string visibility = "";
-                                PluginAttributesManager.GetValueOfAttribute(plugin.Name, "VISIBLE", out visibility);
+                                PluginAttributesManager.GetValueOfAttribute(plugin.Name, "VISIBLE", ref visibility);
                                 try
                                 {
                                     if (bool.Parse(visibility))

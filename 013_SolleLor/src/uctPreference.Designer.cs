@@ -64,7 +64,7 @@ namespace SolleLor
             this.linkConfigureAbbyyDictionary = new System.Windows.Forms.LinkLabel();
             this.checkBoxUseAbbyyDictionary = new System.Windows.Forms.CheckBox();
             this.checkBoxActivateProcess = new System.Windows.Forms.CheckBox();
-            this.uctProxy1 = new DRADEZA.Controls.uctProxy();
+            this.uctProxy1 = new OPI.ProxyUct();
             this.imageList2 = new System.Windows.Forms.ImageList(this.components);
             this.openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
             this.tableLayoutPanel1.SuspendLayout();
@@ -519,7 +519,7 @@ namespace SolleLor
         private System.Windows.Forms.CheckBox chkActivationModeService;
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.OpenFileDialog openFileDialog1;
-        private DRADEZA.Controls.uctProxy uctProxy1;
+        private OPI.ProxyUct uctProxy1;
         private System.Windows.Forms.CheckBox checkBoxAllowEditLists;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel2;
         private System.Windows.Forms.Label labelSelectSGBD;

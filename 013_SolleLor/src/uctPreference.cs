@@ -11,7 +11,6 @@ using System.Xml.Linq;
 using log4net;
 using OPI;
 using log4net.Config;
-using TalraZo.Tools;
 using ABBYYEngine;
 #endregion Dependancy
 

@@ -8,7 +8,7 @@ using System.Windows.Threading;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
-using WELVITORPluginConfigurationLAD;
+using OBSPluginConfigurationLAD;
 using static DRADEZA.EnumModel;
 using OPI;
 
@@ -51,7 +51,7 @@ namespace AlveDex
             IdentifierModel.PropertyChanged += IdentifierModelPropertyChanged;
             IdentifierModel.frmIdentifier = frmIdentifier;
             //Envoi du nouveau identificateur afin de le positionner sur les previews de la documentPreviewViewModel
-            Messenger.Default.Send<IdentifierModel, WELVITORPluginConfigurationLAD.uctDocumentPreview>(IdentifierModel);
+            Messenger.Default.Send<IdentifierModel, OBSPluginConfigurationLAD.uctDocumentPreview>(IdentifierModel);
             // A null identifier means a new one is being created, so zones left on the preview by
             // an earlier edit are cleared.
             if (identifierModel == null)
@@ -379,7 +379,7 @@ namespace AlveDex
             SaveCommand = new RelayCommand(DoSaveCommand, CanSaveCommand);
             AbortCommand = new RelayCommand(DoAbortCommand, CanAbort);
             ViewCommand = new RelayCommand(DoViewCommand, CanViewCommand);
-            Messenger.Default.Send<IdentifierViewModel, WELVITORPluginConfigurationLAD.uctDocumentPreview>(this);
+            Messenger.Default.Send<IdentifierViewModel, OBSPluginConfigurationLAD.uctDocumentPreview>(this);
             DisableControlsCommand = new RelayCommand(DoDisableControlsCommand, CanDisableCommand);
             // A null view model argument is ignored, so the field keeps its previous value, which
             // is null on a new instance.

@@ -224,7 +224,7 @@ namespace AlveDex
 
                 // workflowsNames is filled by ref here. DoSaveCommand reads the same field right
                 // after calling this, so it must stay a field and not become a local.
-                _isModelUsed = WorkflowAPI.IsModelUsed(idModel, ref workflowsNames);
+                _isModelUsed = WorkflowAPI.IsModelUsed(idModel, out workflowsNames);
                 InfoMessageDeleteModel = _isModelUsed ? String.Format(I18n._("AlveDex.ModelConfigurationViewModel.ModelUsedInRule"), workflowsNames ) : string.Empty; 
             }
             catch (Exception ex)

@@ -1,12 +1,10 @@
 using EnumModel = DRADEZA.EnumModel;
-using FrmEngine = DRADEZA.frmEngine;
 using FRMENGINELib;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using I18n = OPI.I18n;
 using IndexAPI = DRADEZA.IndexAPI;
-using Log = DRADEZA.Log;
 using LogFileManager = OPI.LogFileManager;
 using MessageBox = System.Windows.Forms.MessageBox;
 using System;

@@ -4,8 +4,6 @@ using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Ioc;
 using GalaSoft.MvvmLight.Messaging;
 using IndexAPI = DRADEZA.IndexAPI;
-using LibraryAPI = DRADEZA.LibraryAPI;
-using Log = DRADEZA.Log;
 using LogFileManager = OPI.LogFileManager;
 using System;
 using System.ComponentModel;

@@ -483,7 +483,7 @@ namespace OBSPluginProcessingSpoolPrint
                 Plugin portalManager = PluginAPI.PluginOutputOBPortal;
                 // Only applies when the portal plugin is present with that exact type and has at
                 // least one output.
-                if (portalManager != null && portalManager.GetType() == typeof(OBSPluginOutputOBPortal.OBSPluginOutputOBPortal) && portalManager.Outputs != null && portalManager.Outputs.Any())
+                if (portalManager != null && portalManager.GetType().FullName == OBSConst.OBSPluginOutputOBPortal + "." + OBSConst.OBSPluginOutputOBPortal && portalManager.Outputs != null && portalManager.Outputs.Any())
                 {
                     foreach (PortalOutput output in portalManager.Outputs)
                     {

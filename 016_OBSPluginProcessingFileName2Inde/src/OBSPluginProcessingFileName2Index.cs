@@ -7,7 +7,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using DRADEZA;
 using OPI;
-using OBSPluginOutputOBPortal;
 
 namespace OBSPluginProcessingFileName2Index
 {
@@ -273,6 +272,14 @@ namespace OBSPluginProcessingFileName2Index
             ValidateObsPluginOutputObPortal();
         }
 
+        /// <summary>
+        /// The Windows folder output is checked against the LAD models only (the host does it
+        /// through Utility.ValidateObsPluginOutputWindows); the file name indexes don't change it.
+        /// </summary>
+        public override void ValidateObsPluginOutputWindows()
+        {
+        }
+
         public override void ValidateObsPluginOutputObPortal()
         {
             try
@@ -280,7 +287,7 @@ namespace OBSPluginProcessingFileName2Index
                 Plugin pluginOutputObPortal = PluginAPI.PluginOutputOBPortal;
                 // Only an output plugin of the portal type that has at least one output is
                 // checked.
-                if (pluginOutputObPortal != null && pluginOutputObPortal.GetType() == typeof(OBSPluginOutputOBPortal.OBSPluginOutputOBPortal) && pluginOutputObPortal.Outputs != null && pluginOutputObPortal.Outputs.Any())
+                if (pluginOutputObPortal != null && pluginOutputObPortal.GetType().FullName == OBSConst.OBSPluginOutputOBPortal + "." + OBSConst.OBSPluginOutputOBPortal && pluginOutputObPortal.Outputs != null && pluginOutputObPortal.Outputs.Any())
                 {
                     foreach (PortalOutput portalOutput in pluginOutputObPortal.Outputs)
                     {
@@ -462,6 +469,12 @@ namespace OBSPluginProcessingFileName2Index
                 LogFileManager.Error("", GetType(), ex);
             }
         }
+
+        /// <summary>
+        /// Nothing to start without a queue: the runtime only calls start() on input plugins.
+        /// </summary>
+        public override void start()
+        { }
 
         /// <summary>
         /// Lance l'arrêt du plugin

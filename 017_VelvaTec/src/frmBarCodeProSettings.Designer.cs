@@ -55,10 +55,10 @@ namespace VelvaTec
             this.panelZones = new System.Windows.Forms.Panel();
             this.tableLayoutPanel2 = new System.Windows.Forms.TableLayoutPanel();
             this.grpxZones = new System.Windows.Forms.GroupBox();
-            this.zone1 = new VelvaTec.uctZoneCoordinates();
-            this.zone2 = new VelvaTec.uctZoneCoordinates();
-            this.zone3 = new VelvaTec.uctZoneCoordinates();
-            this.zone4 = new VelvaTec.uctZoneCoordinates();
+            this.zone1 = new global::VelvaTec.uctZoneCoordinates();
+            this.zone2 = new global::VelvaTec.uctZoneCoordinates();
+            this.zone3 = new global::VelvaTec.uctZoneCoordinates();
+            this.zone4 = new global::VelvaTec.uctZoneCoordinates();
             this.chkUseZones = new System.Windows.Forms.CheckBox();
             this.tabFilter = new System.Windows.Forms.TabPage();
             this.panelFilter = new System.Windows.Forms.Panel();

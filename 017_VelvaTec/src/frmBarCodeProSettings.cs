@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using OPI;
 using DRADEZA;
 using VelvaTec.Core.EnumClass;
+using CodePage = ABBYYEngine.AbbyyUtilities.CodePage;
 
 namespace VelvaTec
 {

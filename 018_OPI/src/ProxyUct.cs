@@ -11,7 +11,7 @@ namespace OPI
     public class ProxyUct : UserControl
     {
         private IContainer components;
-        private GroupBox gbxProxy;
+        public GroupBox gbxProxy;
         private Panel pnlProxy;
         private TextBox txtPassword;
         private Label lblPassword;

@@ -24,6 +24,12 @@ namespace OBSPluginConversionTIFFtoPDF
         private static Document doc = new Document();
         private static RandomAccessFileOrArray ra = null;
 
+        // Windows\Temp, the parent of the system directory; Mono has no system directory
+        // (Environment.SystemDirectory is empty), so the temp folder of Path.GetTempPath() stands in.
+        private static string TempFolder => string.IsNullOrEmpty(Environment.SystemDirectory)
+            ? Path.GetTempPath()
+            : Environment.SystemDirectory.Substring(0, Environment.SystemDirectory.LastIndexOf("\\")) + "\\Temp";
+
         public static bool ConvertToPdf(string sourceFile, string destinationFile, Dictionary<string, string> Config)
         {
             float lastX_Axis = 0;
@@ -42,7 +48,7 @@ namespace OBSPluginConversionTIFFtoPDF
 
                 // The path is built from the parent of the system directory, for example
                 // C:\Windows\System32 gives C:\Windows\Temp.
-                DirectoryInfo di = new DirectoryInfo(Environment.SystemDirectory.Substring(0, Environment.SystemDirectory.LastIndexOf("\\")) + "\\Temp");
+                DirectoryInfo di = new DirectoryInfo(TempFolder);
                 foreach (FileInfo file in di.GetFiles("*.tif"))
                 { 
 
@@ -57,6 +63,8 @@ namespace OBSPluginConversionTIFFtoPDF
                 Image gif = null;
                 Image pdfImage = null;
                 PdfWriter writer = null;
+                // iTextSharp.LGPLv2.Core's writer leaves its stream open: closed after doc.Close().
+                FileStream pdfStream = null;
                 bm = null;
 
                 doc = new Document();
@@ -68,11 +76,11 @@ namespace OBSPluginConversionTIFFtoPDF
                 {
                     // Truncate is used for an existing file because it throws when the file is
                     // missing; Create covers the other case.
-                    writer = PdfWriter.GetInstance(doc, new FileStream(destinationFile, FileMode.Truncate));
+                    writer = PdfWriter.GetInstance(doc, pdfStream = new FileStream(destinationFile, FileMode.Truncate));
                 }
                 else
                 {
-                    writer = PdfWriter.GetInstance(doc, new FileStream(destinationFile, FileMode.Create));
+                    writer = PdfWriter.GetInstance(doc, pdfStream = new FileStream(destinationFile, FileMode.Create));
                 }
 
 
@@ -107,7 +115,7 @@ namespace OBSPluginConversionTIFFtoPDF
                             doc.SetPageSize(new Rectangle(gif.Width, gif.Height));
                             // Each page reuses one temp path, so each page overwrites the previous
                             // page's file.
-                            path = Environment.SystemDirectory.Substring(0, Environment.SystemDirectory.LastIndexOf("\\")) + "\\Temp\\" + fi.Name;
+                            path = Path.Combine(TempFolder, fi.Name);
 
                             FileStream dummyFileStream = new FileStream(path, FileMode.Create, FileAccess.ReadWrite);
                             byte[] pageBytes = gif.RawData;
@@ -144,13 +152,15 @@ namespace OBSPluginConversionTIFFtoPDF
                         int pageCount = bm.GetFrameCount(FrameDimension.Page);
                         var cb = writer.DirectContent;
 
-                        path = Environment.SystemDirectory.Substring(0, Environment.SystemDirectory.LastIndexOf("\\")) + "\\Temp\\Temp" + fi.Name;
+                        path = Path.Combine(TempFolder, "Temp" + fi.Name);
                         //For pour parcourir les pages
                         for (int i = 0; i < pageCount; i++)
                         {
                             bm.SelectActiveFrame(FrameDimension.Page, i);
                             //Save de la page
-                            bm.Save(path, ImageFormat.Tiff);
+                            // A copy holds the active frame alone: Mono's libgdiplus saves every
+                            // frame from the first one.
+                            using (Bitmap page = new Bitmap(bm)) page.Save(path, ImageFormat.Tiff);
                             //image gif
                             gif = Image.GetInstance(path);
                             //On récupére en byte 
@@ -190,6 +200,7 @@ namespace OBSPluginConversionTIFFtoPDF
                             doc.NewPage();
                         }
                         doc.Close();
+                        pdfStream.Close();
                     }
 
                     if (ra != null)
@@ -215,6 +226,7 @@ namespace OBSPluginConversionTIFFtoPDF
                             doc.NewPage();
                         }
                         doc.Close();
+                        pdfStream.Close();
                     }
 
                     if (ra != null)

@@ -684,7 +684,7 @@ namespace OBSPluginOutputWindowsFolder
                     // one name.
                     xmlPath = xmlPath.Substring(0, xmlPath.LastIndexOf("."));
                     fileName = xmlPath;
-                    File.Copy(doc.File.FullName, fileName + doc.File.Extension, true);
+                    System.IO.File.Copy(doc.File.FullName, fileName + doc.File.Extension, true);
                     CreateXMLIndexFile(xmlPath, doc);
                 }
                 else
@@ -702,7 +702,7 @@ namespace OBSPluginOutputWindowsFolder
                     // There is no overwrite flag, so a file that appears between the name check
                     // and the copy makes File.Copy throw. The exception goes up to
                     // UploadDocToWinFoler, which reports the document as not archived.
-                    File.Copy(doc.File.FullName, fileName + doc.File.Extension);
+                    System.IO.File.Copy(doc.File.FullName, fileName + doc.File.Extension);
                     CreateXMLIndexFile(xmlPath, doc);
                 }
                 LogFileManager.Info(string.Format("OutPutWindowFolder-->Document Uploaded : {0} - XML Document Uploaded : {3} - WorkFlowName : {1} - Indexes Values : {2}", new FileInfo(fileName + doc.File.Extension).Name, doc.WorkflowName, GetDocumentIndexeToString(doc.Indexes), new FileInfo(xmlPath + ".xml").Name), this.GetType(), null);
@@ -716,7 +716,7 @@ namespace OBSPluginOutputWindowsFolder
                     // This works as long as the document extension is not empty; with no extension
                     // the trim would cut at a dot in a folder name instead.
                     fileName = fileName.Substring(0, fileName.LastIndexOf("."));
-                    File.Copy(doc.File.FullName, fileName + doc.File.Extension, true);
+                    System.IO.File.Copy(doc.File.FullName, fileName + doc.File.Extension, true);
                 }
                 else
                 {
@@ -725,7 +725,7 @@ namespace OBSPluginOutputWindowsFolder
                     // file created in the meantime makes it fail rather than be replaced.
                     fileName = Utility.GetValidFileName(fullDestdName + @"\" + fileName + doc.File.Extension);
                     fileName = fileName.Substring(0, fileName.LastIndexOf("."));
-                    File.Copy(doc.File.FullName, fileName + doc.File.Extension, false);
+                    System.IO.File.Copy(doc.File.FullName, fileName + doc.File.Extension, false);
                 }
                 LogFileManager.Info(string.Format("OutPutWindowFolder-->Document Uploaded : {0} - WorkFlowName : {1} - Indexes Values : {2}", new FileInfo(fileName + doc.File.Extension).Name, doc.WorkflowName, GetDocumentIndexeToString(doc.Indexes)), this.GetType(), null);
             }
@@ -755,7 +755,7 @@ namespace OBSPluginOutputWindowsFolder
                 var fullDocFilePathName = destDir + Path.GetFileNameWithoutExtension(docFile) + 0 + fileInfo.Extension;
                 path = destDir + Path.GetFileNameWithoutExtension(path) + fileExt.Extension;
                 int i = 0;
-                while (File.Exists(path) || File.Exists(fullDocFilePathName))
+                while (System.IO.File.Exists(path) || System.IO.File.Exists(fullDocFilePathName))
                 {
                     // Each pass tries the suffix i for both files and then increments it, e.g.
                     // "Inv420.xml"/"Inv420.pdf", then "Inv421.xml"/"Inv421.pdf". The returned path
@@ -1103,18 +1103,18 @@ namespace OBSPluginOutputWindowsFolder
                 // logged.
                 if (doc.File.FullName.ToLower().EndsWith(".xps"))
                 {
-                    File.Move(doc.File.FullName,
+                    System.IO.File.Move(doc.File.FullName,
                         dir.FullName + doc.File.Name.Remove(doc.File.Name.Length - 4, 4) + ".pdf");
                 }
                 else
                 {
                     var file = dir.FullName + Path.GetFileNameWithoutExtension(doc.File.Name);
-                    if (File.Exists(file + doc.File.Extension))
+                    if (System.IO.File.Exists(file + doc.File.Extension))
                     {
                         var i = 0;
                         // Numbered names start at 0 and take the first one free: "scan.pdf" taken
                         // gives "scan0.pdf", then "scan1.pdf", and so on.
-                        while (File.Exists(file + i + doc.File.Extension))
+                        while (System.IO.File.Exists(file + i + doc.File.Extension))
                         {
                             i++;
                         }
@@ -1127,7 +1127,7 @@ namespace OBSPluginOutputWindowsFolder
                     // Other files are copied, so the source stays in place for the queue. The name
                     // was checked just above, but a file appearing in the meantime still makes the
                     // copy fail, which is only logged.
-                    File.Copy(doc.File.FullName, file);
+                    System.IO.File.Copy(doc.File.FullName, file);
                 }
             }
             catch (Exception ex)

@@ -38,7 +38,7 @@ namespace OBSPluginOutputWindowsFolder
         /// </summary>
         private void InitializeComponent()
         {
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(OBSPluginOutputWindowsFolder.frmWindowsFolder));
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(global::OBSPluginOutputWindowsFolder.frmWindowsFolder));
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
             this.panel2 = new System.Windows.Forms.Panel();
             this.btnValider = new System.Windows.Forms.Button();

@@ -230,7 +230,8 @@ namespace OBSPluginInputFTPServer
             }
             // A single trailing separator is forced so the prefix test below cannot match a
             // sibling folder such as "TEMPO2" when the root is "TEMPO".
-            string tempFolderRoot = Path.GetFullPath(OBSConst.OBS_FOLDER_TEMPO).TrimEnd('\\', '/') + "\\";
+            // The platform's separator ends it: GetFullPath gives "/" paths under Mono.
+            string tempFolderRoot = Path.GetFullPath(OBSConst.OBS_FOLDER_TEMPO).TrimEnd('\\', '/') + Path.DirectorySeparatorChar;
             
             foreach (FTPfileInfo file in fileListingFTP)
             {

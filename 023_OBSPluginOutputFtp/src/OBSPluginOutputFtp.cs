@@ -531,10 +531,10 @@ namespace OBSPluginOutputFtp
                         if (IsDocumentToSend(documents[i]))
                         {
                             var errCode = string.Empty;
-                            // SendToFtp returns true on success, so this branch runs for a sent
-                            // document; the notification and re-queue below fire together with
-                            // success and carry the empty error code.
-                            if (SendToFtp(documents[i], out errCode))
+                            // SendToFtp returns true on success, so the failure branch is the
+                            // negated call (as 021 does): the notification and re-queue carry the
+                            // error code of a document that was not sent.
+                            if (!SendToFtp(documents[i], out errCode))
                             {
                                 // _isStarting is cleared by a successful upload and set again by
                                 // an upload exception, so it tracks whether the last upload in
@@ -662,7 +662,7 @@ namespace OBSPluginOutputFtp
                 // Avoids overwriting an earlier held copy: "doc.pdf" becomes "doc1.pdf", then
                 // "doc2.pdf", and so on.
                 int i = 1;
-                while (File.Exists(fileToMove))
+                while (System.IO.File.Exists(fileToMove))
                 {
                     fileToMove = subFolder + Path.GetFileNameWithoutExtension(document.File.FullName) + i + document.File.Extension;
                     i++;

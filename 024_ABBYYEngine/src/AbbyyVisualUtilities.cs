@@ -5,6 +5,7 @@ using System.Windows;
 using FREngine;
 using GalaSoft.MvvmLight.Messaging;
 using DRADEZA;
+using static DRADEZA.EnumModel;
 using OPI;
 using MessageBox = System.Windows.Forms.MessageBox;
 

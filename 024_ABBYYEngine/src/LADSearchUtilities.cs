@@ -54,7 +54,7 @@ namespace ABBYYEngine
                 GetIndexZones(doc, index, abbyyOcrEngine, coefXResolution, coefYResolution,ref page);
                 // In proximity mode a keyword zone that does not yield a valid search zone ends
                 // the search with no value.
-                if (index.KeyWordMode == EnumModel.KeyWordMode.Proximity && !string.IsNullOrEmpty(index.KeyWord) && !Zone.IsNullOrEmpty(index.KeyWordZone) && !AbbyyVisualUtilities.ValidateCalculateSearchZone(index, abbyyOcrEngine, page)) // si pas de zone dans le document, on arrête de suite
+                if (index.KeyWordMode == EnumModel.KeyWordMode.Proximity && !string.IsNullOrEmpty(index.KeyWord) && !Zone.IsNullOrEmpty(index.KeyWordZone) && !AbbyyVisualUtilities.ValidateCalculateSearchZone(index, abbyyOcrEngine, page, false)) // si pas de zone dans le document, on arrête de suite
                     return value;
 
                 GetIndexValues(index, abbyyOcrEngine, page);

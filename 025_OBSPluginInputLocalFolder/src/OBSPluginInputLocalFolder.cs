@@ -210,7 +210,9 @@ namespace OBSPluginInputLocalFolder
             {
                 DirectoryInfo dir = new DirectoryInfo(this.Config["path"]);
                 // Config["format"] has no dot; for example "TIF" gives the pattern "*.TIF".
-                FileInfo[] allFiles = dir.GetFiles("*." + this.Config["format"], searchOpt);
+                // Windows matches "*.TIF" without case, and a three-letter extension as a prefix
+                // (".tiff" too); Mono's pattern is case-sensitive, so the extension is compared here.
+                FileInfo[] allFiles = dir.GetFiles("*", searchOpt).Where(f => f.Extension.StartsWith("." + this.Config["format"], StringComparison.OrdinalIgnoreCase)).ToArray();
                 // Sorted by creation time, so the oldest files are taken first when the cap cuts
                 // the list short.
                 Array.Sort(allFiles,

@@ -90,7 +90,7 @@ namespace ObsWELDERIAService
             try
             {
                 //Registers TCP Channel for listening
-                ChannelServices.RegisterChannel(new TcpChannel(int.Parse(PreferencesManager.GetValueOfAttribute("PORT_TCP"))), true);
+                ChannelServices.RegisterChannel(new TcpChannel(int.Parse(PreferencesManager.GetValueOfAttribute("PORT_TCP"))), false); // Mono's TcpChannel is not securable: true throws
 
                 //Registers Remote Object
                 RemotingConfiguration.RegisterWellKnownServiceType(typeof(RemoteOperation), "RemoteOperation", System.Runtime.Remoting.WellKnownObjectMode.Singleton);
@@ -288,7 +288,7 @@ namespace ObsWELDERIAService
                 wr.stop();
             }
             if (WfManager.StartedWorkflowRuntimes != null) { 
-            WfManager.StartedWorkflowRuntimes.RemoveAll(wr => wr.ExecutionState == "ON");
+            WfManager.StartedWorkflowRuntimes.RemoveAll(wr => wr.ExecutionState == "OFF"); // stop() above set them OFF: those left here would be started again by the runner
         }
         }
 

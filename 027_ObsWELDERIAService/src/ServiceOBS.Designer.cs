@@ -16,7 +16,7 @@ namespace ObsWELDERIAService
         private void InitializeComponent()
         {
             components = new System.ComponentModel.Container();
-            this.ServiceName = "OBSBGRDService";
+            this.ServiceName = DRADEZA.OBSConst.OBS_SESSION_SERVICE;
         }
     }
 }

@@ -61,6 +61,8 @@ namespace ObsWELDERIAService
         protected override void OnStop()
         {
             oMasterWorker = null;
+            // The runner loops while its thread is a plain running one: marked background it ends after its pass and no longer holds the process (the .wf files keep IsStarted for the recovery).
+            if (MasterWorker.WfManager != null && MasterWorker.WfManager.StartWorkflowsThread != null) MasterWorker.WfManager.StartWorkflowsThread.IsBackground = true;
             this.timer.Stop();
         }
 

@@ -686,7 +686,7 @@ namespace ObsWELDERIAService
                                 doc.MSQTryTimeCount = MSMQConfigurationManager.oMSMQSettings.MaxTryTimes + 1;
                                 // An error message is sent only when none is set yet, so documents
                                 // that already carry an error are not reported twice.
-                                if (doc.MSQErrorMsg.Trim() == "")
+                                if ((doc.MSQErrorMsg ?? "").Trim() == "") // a document read from a folder has no message yet (null)
                                 {
                                     doc.MSQErrorMsg = OPI.I18n._("Runtime.Error.Archiving");//"Erreur lors de l'archivage de ce document.";
                                     MSMQsender msqSender = new MSMQsender();

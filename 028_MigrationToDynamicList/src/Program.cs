@@ -32,6 +32,8 @@ namespace MigrationToDynamicList
                 // logged.
                 if (listsFounds == true)
                 {
+                    // The lists file is made on first use; a migration may come before that.
+                    if (!File.Exists(OBSConst.SDF_FILE_PATH)) LISTDB.CreateLocalDatabase();
                     // Sorting by file name fixes the insert order, and with it the ids each list
                     // receives.
                     listsNames.Sort();

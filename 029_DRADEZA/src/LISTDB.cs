@@ -109,7 +109,7 @@ namespace DRADEZA
         /// <summary>
         /// Creates the local list file with its three tables, the first time the lists are used.
         /// </summary>
-        private static void CreateLocalDatabase()
+        public static void CreateLocalDatabase()
         {
             Directory.CreateDirectory(OBSConst.LISTS_FOLDER);
             new SqlCeEngine(OBSConst.CONNECTION_STRING).CreateDatabase();
@@ -1540,7 +1540,7 @@ namespace DRADEZA
             {
 
                 _commandText = "SELECT count(*) from LIST where ID in (SELECT DISTINCT LIST_ITEM.ID_LIST FROM LIST INNER JOIN LIST_ITEM ON LIST.ID_PARENT = LIST_ITEM.ID_ITEM) and ID=" + idListToDelete;
-                score = (int)DBHelper.ExecuteScalar(_connection, CommandType.Text, _commandText);
+                score = Convert.ToInt32(DBHelper.ExecuteScalar(_connection, CommandType.Text, _commandText)); // count(*) is Int64 on other servers
             }
             catch (Exception ex)
             {
@@ -1564,7 +1564,7 @@ namespace DRADEZA
             try
             {
                 _commandText = "SELECT count(*) from LIST WHERE ID_PARENT = " + idItemToDelete;
-                score = (int)DBHelper.ExecuteScalar(_connection, CommandType.Text, _commandText);
+                score = Convert.ToInt32(DBHelper.ExecuteScalar(_connection, CommandType.Text, _commandText)); // count(*) is Int64 on other servers
             }
             catch (Exception ex)
             {

@@ -23,7 +23,13 @@ namespace DRADEZA
         public enum AccessMode
         {
             Read,
-            Edit
+            Edit,
+            // The screen states of 014's model configuration (not stored in model files).
+            New,
+            Modify,
+            AccessModeAdd,
+            View,
+            Lpr
         }
 
         /// <summary>
@@ -37,7 +43,12 @@ namespace DRADEZA
             /// </summary>
             Day = 'D',
             Month = 'M',
-            Year = 'Y'
+            Year = 'Y',
+            // The letters as 014 writes them: the same values, so either name's first letter is
+            // the format letter.
+            D = Day,
+            M = Month,
+            Y = Year
         }
 
         public enum IndexType
@@ -60,8 +71,38 @@ namespace DRADEZA
             [Description("LADManager.AddIndex.Static")]
             Static,
 
-            // Names 008 (portal output) compares index types with.
-            TextList, StaticValue, Float, TEXT, NUMBER, NUMERIC, DATE, DECIMAL, AMOUNT, STATIC, BARCODE
+            // The names below each carry a Description: 014 lists every member with its
+            // Description and stops at the first without one.
+
+            // Names 008 (portal output) compares index types with (by name: ToString).
+            [Description("LADManager.AddIndex.TextList")] TextList,
+            [Description("LADManager.AddIndex.StaticValue")] StaticValue,
+            [Description("LADManager.AddIndex.Float")] Float,
+            [Description("LADManager.AddIndex.TEXT")] TEXT,
+            [Description("LADManager.AddIndex.NUMBER")] NUMBER,
+            [Description("LADManager.AddIndex.NUMERIC")] NUMERIC,
+            [Description("LADManager.AddIndex.DATE")] DATE,
+            [Description("LADManager.AddIndex.DECIMAL")] DECIMAL,
+            [Description("LADManager.AddIndex.AMOUNT")] AMOUNT,
+            [Description("LADManager.AddIndex.STATIC")] STATIC,
+            [Description("LADManager.AddIndex.BARCODE")] BARCODE,
+
+            // Types 024's LAD search reads (Float above too; Fixed: the model's own value, no
+            // search).
+            [Description("LADManager.AddIndex.Integer")] Integer,
+            [Description("LADManager.AddIndex.Long")] Long,
+            [Description("LADManager.AddIndex.Fixed")] Fixed,
+
+            // Types 014's index screens name (DATE and DECIMAL above too).
+            [Description("LADManager.AddIndex.KeyWord")] KeyWord,
+            [Description("LADManager.AddIndex.simple")] simple,
+            [Description("LADManager.AddIndex.list")] list,
+            [Description("LADManager.AddIndex.value")] value,
+            [Description("LADManager.AddIndex.IndexBarcode")] IndexBarcode,
+            [Description("LADManager.AddIndex.FREE_INPUT")] FREE_INPUT,
+
+            // 030 compares index types with this name.
+            [Description("LADManager.AddIndex.Digit")] Digit
         }
 
 
@@ -71,7 +112,22 @@ namespace DRADEZA
         public enum SearchMode
         {
             ByPage,
-            ByZone
+            ByZone,
+            // The other names the parts give the same two modes (same values: a model file
+            // written under one name is read under the others; files get the first name).
+            // Whole page: 024 FullPage, 014 WholePage, SearchModePage, Page, Enchainee.
+            FullPage = ByPage,
+            WholePage = ByPage,
+            SearchModePage = ByPage,
+            Page = ByPage,
+            Enchainee = ByPage,
+            // In a zone (the keyword search zone): 024 KeyWord, 014 InSelectedZone,
+            // SearchModeZone, PageExtentPercent, KEY_WORD.
+            KeyWord = ByZone,
+            InSelectedZone = ByZone,
+            SearchModeZone = ByZone,
+            PageExtentPercent = ByZone,
+            KEY_WORD = ByZone
         }
         /// <summary>
         /// Represent the different positions of a zone.
@@ -81,7 +137,9 @@ namespace DRADEZA
             Right,
             Left,
             Top,
-            Buttom
+            Buttom,
+            // 024's spelling of the same position.
+            Bottom = Buttom
         }
 
         /// <summary>
@@ -91,7 +149,11 @@ namespace DRADEZA
         {
             Default,
             Asc,
-            Desc
+            Desc,
+            // The text read orders 024 compares the LadIndexTextReadOrder option with (by name).
+            LTR,
+            RTL,
+            TTB
         }
 
         /// <summary>
@@ -112,7 +174,21 @@ namespace DRADEZA
             /// <summary>
             /// The keyword must appear on the defined zone
             /// </summary>
-            ByZone
+            ByZone,
+            // The other names the parts give these modes (same values, as for SearchMode).
+            // 024 CalculateSearchZone: Line, PortionOfPage, Zone; the zone placed beside the
+            // keyword (PositionZone + SearchZone) is also 024 Proximity and 014 KeyWordRelative,
+            // recherche, IN_ZONE.
+            Line = ByLine,
+            PortionOfPage = ByBlock,
+            Zone = ByZone,
+            Proximity = ByZone,
+            KeyWordRelative = ByZone,
+            recherche = ByZone,
+            IN_ZONE = ByZone,
+            // 024: the keyword is taken out of the text read (not written by 014).
+            Contains,
+            StartWith
         }
     }
     #endregion

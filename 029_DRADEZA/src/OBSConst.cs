@@ -406,7 +406,7 @@ namespace DRADEZA
         /// below sit directly in the workspace folder.
         /// </summary>
         public static string DMS_SETTING_FILE = SETTINGS_FOLDER + DMS_NAME + @"\DMS.setting";
-        public static string DMSV4_SETTING_FILE = OBS_WORKSPACE_FOLDER + DMSV4_NAME + @"\DMSV4.setting";
+        public static string DMSV4_SETTING_FILE = OBS_WORKSPACE_FOLDER + DMSV4_NAME + @"\DMSv4.setting"; // the name SaveOBPSetting writes and the watchers wait for (case matters here)
         public static string DOCUSHARE_SETTING_FILE = OBS_WORKSPACE_FOLDER + DOCUSHARE_NAME + @"\Docushare.setting";
         public static string SHAREPOINT_SETTING_FILE = OBS_WORKSPACE_FOLDER + SHAREPOINT_NAME + @"\SHAREPOINT.setting";
         public static string SEMANTIC_FILE = CONFIGURATION_FOLDER + @"semantic.xml";

@@ -237,7 +237,7 @@ namespace DRADEZA
                 {
                     if (_notifyIcon == null)
                     {
-                        _notifyIcon = new NotifyIcon();
+                        _notifyIcon = new NotifyIcon(); GC.SuppressFinalize(_notifyIcon); // kept for the process: finalized at unload it would call a display already closed (Mono)
                         try
                         {
                             _notifyIcon.Icon = new Icon(LocalPath(OBSConst.ProductIco));
@@ -308,7 +308,7 @@ namespace DRADEZA
                 string arguments = Path.GetFileNameWithoutExtension(interpreter ?? string.Empty).Equals("cmd", StringComparison.OrdinalIgnoreCase)
                     ? "/c \"" + batch + "\""
                     : "\"" + batch + "\"";
-                ProcessStartInfo startInfo = new ProcessStartInfo(interpreter, arguments);
+                ProcessStartInfo startInfo = BuildStartInfo(interpreter, arguments); // a bare interpreter is looked for in the bin folder first (the cmd.exe stand-in is there)
                 startInfo.UseShellExecute = false;
                 startInfo.CreateNoWindow = true;
                 startInfo.WindowStyle = ProcessWindowStyle.Hidden;

@@ -91,7 +91,7 @@ namespace OBSPluginProcessingIndexManagerPro
             textBox.Mask = mask;
             // The prefill only applies to Date fields, and the format chosen depends on the
             // tooltip text and not on the mask; an unknown tooltip leaves the box empty.
-            if (typeIndex == DRADEZA.TheIndexTypes.Date)
+            if (typeIndex == TheIndexTypes.Date)
             {
                 string prefilledDate = "";
                 if (prefillDate)
@@ -1278,7 +1278,7 @@ namespace OBSPluginProcessingIndexManagerPro
                 // then made the thread culture below.
                 CultureInfo culture = (CultureInfo)Thread.CurrentThread.CurrentCulture.Clone(); // Culture régionale du poste
 
-                if (indexType == DRADEZA.TheIndexTypes.Date)
+                if (indexType == TheIndexTypes.Date)
                 {
                     switch (mask)
                     {
@@ -1317,7 +1317,7 @@ namespace OBSPluginProcessingIndexManagerPro
                     }
                 }
 
-                if (indexType == DRADEZA.TheIndexTypes.Decimal)
+                if (indexType == TheIndexTypes.Decimal)
                 {
                     decimalSeparator = culture.NumberFormat.NumberDecimalSeparator;
                 }
@@ -1403,7 +1403,7 @@ namespace OBSPluginProcessingIndexManagerPro
                 textBox.ContextMenuStrip = new ContextMenuStrip();
                 textBox.ContextMenuStrip = c;
                 textBox.Mask = mask;
-                if(typeIndex == DRADEZA.TheIndexTypes.Date)
+                if(typeIndex == TheIndexTypes.Date)
                 {
                     // Date masks in this overload always use '/', so "0000-00-00" becomes
                     // "0000/00/00".

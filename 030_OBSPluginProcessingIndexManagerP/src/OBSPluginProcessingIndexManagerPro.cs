@@ -444,7 +444,7 @@ namespace OBSPluginProcessingIndexManagerPro
                 Plugin plugin = PluginAPI.PluginOutputOBPortal;
                 // Checks only when the portal output plugin is of the expected type and has
                 // outputs; otherwise nothing is changed.
-                if (plugin != null && plugin.GetType() == typeof(OBSPluginOutputOBPortal.OBSPluginOutputOBPortal) &&
+                if (plugin != null && plugin.GetType().FullName == OBSConst.OBSPluginOutputOBPortal + "." + OBSConst.OBSPluginOutputOBPortal &&
                     plugin.Outputs != null && plugin.Outputs.Any())
                 {
                     foreach (PortalOutput output in plugin.Outputs)

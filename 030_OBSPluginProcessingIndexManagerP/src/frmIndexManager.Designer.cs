@@ -30,7 +30,7 @@ namespace OBSPluginProcessingIndexManagerPro
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmIndexManager));
             this.panelIndexManager = new System.Windows.Forms.Panel();
-            this.uctIndex1 = new OBSPluginProcessingIndexManagerPro.uctIndex();
+            this.uctIndex1 = new global::OBSPluginProcessingIndexManagerPro.uctIndex();
             this.panelIndexManager.SuspendLayout();
             this.SuspendLayout();
             // 

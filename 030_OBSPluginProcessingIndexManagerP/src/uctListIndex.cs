@@ -1,5 +1,5 @@
 using DRADEZA;
-using DRADEZA.WorkflowAPI;
+using static DRADEZA.WorkflowAPI;
 using OBSPluginProcessingIndexManagerPro.Forms;
 using System;
 using System.Collections.Generic;
@@ -391,7 +391,7 @@ namespace OBSPluginProcessingIndexManagerPro
                     ListOfSubcontrols = new List<Index>();
                 if (!ListOfSubcontrols.Exists(idx => ((idx as Index).Type == "SubListIndex") && (idx.Properties["PARENT_LIST_NAME"].Equals(indexText))))
                 {
-                    ListOfSubcontrols.AddRange(Workflow.WorkflowConfiguration.ListIndex.FindAll(idx => ((idx as Index).Type == "SubListIndex") && (idx.Properties["PARENT_LIST_NAME"].Equals(indexText))));
+                    ListOfSubcontrols.AddRange(WorkflowAPI.Workflow.WorkflowConfiguration.ListIndex.FindAll(idx => ((idx as Index).Type == "SubListIndex") && (idx.Properties["PARENT_LIST_NAME"].Equals(indexText))));
                 }
             }
             catch (Exception e)

@@ -1,7 +1,6 @@
 using DRADEZA;
 using System;
 using System.Windows.Forms;
-using OBSPluginProcessingIndexManagerPro.CodeFont;
 using System.Collections.Generic;
 using OPI;
 

@@ -247,8 +247,7 @@ namespace GenericSql
                                     DataAccessConfig.DEFAULTPROVIDER_Odbc);
 
             // Built-in providers are added before configuration is read, so a configured provider
-            // with the same name makes the Add in the providers handler throw instead of replacing
-            // the built-in one.
+            // with the same name replaces the built-in one (the providers handler sets it by name).
             _Providers.Add(p.Name,p);
 
             // -------

@@ -44,9 +44,9 @@ namespace GenericSql
             {
                 GenericSql.Provider P = (GenericSql.Provider)XS.Deserialize(new XmlNodeReader(ProviderNode));
 
-                // Add throws on a duplicate name, including a name already used by a built-in
-                // provider.
-                DataAccessConfig.Providers.Add(P.Name,P);
+                // A configured provider takes the place of a built-in one of the same name (Add
+                // threw there), so a provider name the code asks for can be pointed elsewhere.
+                DataAccessConfig.Providers[P.Name] = P;
             } // for
 
             // -------

@@ -10,6 +10,9 @@ using System.Windows.Forms;
 
 namespace SolleLor.WIZARD
 {
+    // First class of the file, so that the build embeds frmWizardOBSExpress.resx under this form's name.
+    public partial class frmWizardOBSExpress { }
+
     /// <summary>
     /// Data manager used by the Wizard model.
     /// </summary>
@@ -430,7 +433,7 @@ namespace SolleLor.WIZARD
                 // char.Parse requires separator to be exactly one character, otherwise it throws
                 // and the catch returns originString unchanged. A null originString takes the same
                 // path and returns null.
-                string[] words = originString.Split(char.Parse(separator), StringSplitOptions.RemoveEmptyEntries);
+                string[] words = originString.Split(new[] { char.Parse(separator) }, StringSplitOptions.RemoveEmptyEntries);
                 string tempString = "";
                 for (int i = 0; i < words.Length; i++)
                 {
@@ -515,7 +518,7 @@ namespace SolleLor.WIZARD
     /// <summary>
     /// Wizard form hosting the seven pages and the navigation between them
     /// </summary>
-    public class frmWizardOBSExpress : Form
+    public partial class frmWizardOBSExpress : Form
     {
         private uctFirstPage firstPage;
         private uctSecondPage secondPage;

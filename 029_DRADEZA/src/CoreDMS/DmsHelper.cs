@@ -264,7 +264,7 @@ namespace DRADEZA.CoreDMS
 
                 // The list-edit path applies only when no item name is given. Passing oldItemName
                 // sends the call to the item-edit path below, even if oldListName is also set.
-                if (actualDMSListsV3 != null && actualDMSListsV3.Any() && string.IsNullOrEmpty(oldItemName))
+                if (actualDMSListsV3 != null && string.IsNullOrEmpty(oldItemName)) // also on a portal that has no list yet, to add its first one
                 {
                     if (!string.IsNullOrEmpty(oldListName) || !string.IsNullOrEmpty(listName))
                     {

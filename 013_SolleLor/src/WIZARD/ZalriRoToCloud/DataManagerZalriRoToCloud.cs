@@ -12,10 +12,14 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Net;
 using DRADEZA.CoreDMS;
+using DRADEZA.ExceptionsOBS;
 using Metadata = OpenBeeApi.WSRestV2Response.DocumentTypes.Metadata;
 
 namespace SolleLor.WIZARD.ZalriRoToCloud
 {
+    // Inside the namespace so that it wins over the Xpress wizard's static SolleLor.WIZARD.DataManager.
+    using DataManager = SolleLor.WIZARD.Common.Core.DataManager;
+
     public class DataManagerZalriRoToCloud : DataManager
     {
         static bool BackgroundWorkerIsBusy = false;

@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DRADEZA;
+using OPI;
+using SolleLor;
+using TalraZo;
+using Xunit;
+
+namespace OBS.Tests
+{
+    /// <summary>
+    /// The desktop program's pages, started as Program.Main starts them (licence refused here).
+    /// </summary>
+    [Collection("workspace")]
+    public class DesktopTests
+    {
+        public DesktopTests()
+        {
+            OBSPreferences.init();
+            I18n.Init("FR-FR", "FR-FR", OBSConst.I18N_FILE, OBSConst.PRODUCT_NAME, OBSConst.IsZalriRoPro);
+            PaysManager.init();
+            LicenceManager.init();
+            MSMQConfigurationManager.LoadSettings();
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+        }
+
+        [Fact]
+        public void MainWindowOpensOnTheActivationPageWithTheMenusOff()
+        {
+            using (frmMain mainWindow = new frmMain())
+            {
+                frmMain.UctListWorkflows = new uctListWorkflows();
+                frmMain.UctWorkflowCreation = new uctWorflowCreation();
+                mainWindow.Initialise();
+                mainWindow.Show();
+                Application.DoEvents();
+
+                Panel page = Field<Panel>(mainWindow, "plUCT");
+                Assert.Contains(page.Controls.Cast<Control>(), c => c is uctProductActivation);
+                Assert.False(Field<ToolStripMenuItem>(mainWindow, "menuActions").Enabled);
+                Assert.False(Field<ToolStripMenuItem>(mainWindow, "menuToolsPluginManager").Enabled);
+                mainWindow.Hide();
+            }
+        }
+
+        [Fact]
+        public void WorkflowListHasARuntimePerSavedWorkflow()
+        {
+            Workflow workflow = new Workflow { Name = "DesktopListed" };
+            string file = OBSConst.WORKFLOWS_FOLDER + workflow.Name + ".wf";
+            WorkflowAPI.createXMLFromWorkflow(workflow, file);
+            try
+            {
+                uctListWorkflows list = new uctListWorkflows();
+                list.UpdateWorkflows();
+                Assert.Contains(list.WfManager.Workflows, w => w.Name == "DesktopListed");
+                Assert.Contains(list.WfManager.WorkflowRunTimes, r => r.Workflow.Name == "DesktopListed");
+                Assert.Equal(0, list.TestWorkflowsStarted());
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void QueueMonitorAndAboutPagesOpen()
+        {
+            using (uctMSQMonitor monitor = new uctMSQMonitor())
+            {
+                Assert.Equal(6, monitor.Controls.OfType<DataGridView>().Single().Columns.Count);
+            }
+            using (frmAbout about = new frmAbout())
+            {
+                about.Show();
+                Application.DoEvents();
+                Label version = Field<Label>(about, "lblSplash");
+                Assert.StartsWith(ManagerFrmMain.VersionMajor + "." + ManagerFrmMain.VersionMinor + ".", version.Text);
+                about.Hide();
+            }
+        }
+    }
+}

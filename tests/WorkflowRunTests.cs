@@ -1,0 +1,568 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using DRADEZA;
+using OPI;
+using TalraZo;
+using Xunit;
+using Index = DRADEZA.Index;
+
+namespace OBS.Tests
+{
+    /// <summary>
+    /// The first workflow that runs: 025 folder input, 016 file name and 015 spool processing, 020
+    /// TIFF to PDF, 021 Windows folder output, driven as the desktop program's runtime (013
+    /// WorkflowRunTime, not in service mode) joins them. The plugins are constructed directly: the
+    /// licence refuses the paid ones.
+    /// </summary>
+    [Collection("workspace")]
+    public class WorkflowRunTests : IDisposable
+    {
+        private const string FileName2Index = "File Name To Index";
+        private readonly string root;
+        private readonly string input;
+        private readonly string output;
+        private readonly List<string> workflowFiles = new List<string>();
+
+        public WorkflowRunTests()
+        {
+            OBSPreferences.init();
+            I18n.Init("FR-FR", "FR-FR", OBSConst.I18N_FILE, OBSConst.PRODUCT_NAME, OBSConst.IsZalriRoPro);
+            PluginAPI.ListIndex = new List<Index>();
+            root = Path.Combine(Path.GetTempPath(), "obswf" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            input = Path.Combine(root, "in");
+            output = Path.Combine(root, "out");
+            Directory.CreateDirectory(input);
+            Directory.CreateDirectory(output);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(root, true);
+            workflowFiles.ForEach(File.Delete);
+        }
+
+        // ---------- the host ----------
+
+        /// <summary>
+        /// 013 WorkflowRunTime for one poll: start() gives every plugin the workflow's indexes and
+        /// finalizePlugin, registers the input and lets it fill the queue; update() runs the
+        /// processing plugins that come before indexing on the batch; TraiterDocument then takes
+        /// each document through plugins 1..n-1 (a plugin without outputs on the document itself,
+        /// an output plugin on a copy after the keywords are saved; no conversion when the output
+        /// keeps the input format with DocType "Default"), moves ignored documents to Cancel and
+        /// deletes the source files.
+        /// </summary>
+        private class Runtime : IObserver
+        {
+            private readonly Workflow workflow;
+            private readonly Plugin[] plugins;
+            private PluginInput input;
+
+            public Runtime(Workflow workflow, params Plugin[] plugins)
+            {
+                this.workflow = workflow;
+                this.plugins = plugins;
+                timerInput = new System.Timers.Timer(5000);
+            }
+
+            public void Start()
+            {
+                for (int i = 0; i < plugins.Length; i++)
+                {
+                    plugins[i].ExecutionUserInterfaceTitle = workflow.Name;
+                    plugins[i].ListIndex = workflow.WorkflowConfiguration.ListIndex;
+                    plugins[i].finalizePlugin(new object[] { workflow });
+                    if (plugins[i] is PluginProcessing)
+                        ((PluginProcessing)plugins[i]).IncludeManualIndexing = workflow.WorkflowConfiguration.WorkflowPlugins[i].IncludeManualIndexing;
+                }
+                input = (PluginInput)plugins[0];
+                input.register(this);
+                input.Config = workflow.WorkflowConfiguration.WorkflowPlugins[0].Config;
+                input.Culture = Thread.CurrentThread.CurrentCulture;
+                DocumentQueue queue = new DocumentQueue();
+                input.start(ref queue);
+                foreach (Document doc in queue.Queue)
+                    doc.WorkflowName = workflow.Name;
+                if (queue.Queue.Count > 0)
+                    update(new List<Document>(queue.Queue));
+            }
+
+            public override void update(List<Document> documents)
+            {
+                DocumentQueue batch = new DocumentQueue { Queue = new Queue<Document>(documents) };
+                Ignored(batch);
+                for (int i = 1; i < plugins.Length; i++)
+                {
+                    if (plugins[i] is PluginProcessing && !((PluginProcessing)plugins[i]).IsAfterIndexing)
+                    {
+                        Configure(i, false);
+                        plugins[i].start(ref batch);
+                        Ignored(batch);
+                    }
+                }
+                foreach (Document doc in batch.Queue)
+                    Process(doc);
+            }
+
+            private void Configure(int i, bool withOutputs)
+            {
+                WorkflowPlugin saved = workflow.WorkflowConfiguration.WorkflowPlugins[i];
+                plugins[i].Config = saved.Config;
+                if (withOutputs)
+                    plugins[i].Outputs = saved.Outputs;
+                plugins[i].IsStartable = saved.IsStartable;
+                Plugin plugin = plugins[i];
+                PluginAPI.GetPluginAttributes(plugins[i - 1], ref plugin);
+                plugins[i] = plugin;
+            }
+
+            private void Process(Document document)
+            {
+                DocumentQueue current = new DocumentQueue();
+                document.WorkflowName = workflow.Name;
+                current.Queue.Enqueue(document);
+                bool indexSaved = false;
+                for (int i = 1; i < plugins.Length; i++)
+                {
+                    if (!plugins[i].IsStartable || (plugins[i] is PluginProcessing && !((PluginProcessing)plugins[i]).IsAfterIndexing))
+                        continue;
+                    Configure(i, true);
+                    if (plugins[i].Outputs.Count > 0)
+                    {
+                        DocumentQueue copies = new DocumentQueue();
+                        foreach (Document doc in current.Queue)
+                            copies.Queue.Enqueue(new Document(new FileInfo(doc.File.FullName)) { Indexes = doc.Indexes, WorkflowName = doc.WorkflowName, IdLadModel = doc.IdLadModel });
+                        Output final = plugins[i].Outputs[0];
+                        Assert.True(input.Config["format"].Trim().Equals(final.DocFormat.Trim(), StringComparison.OrdinalIgnoreCase)
+                            && (string.IsNullOrEmpty(final.DocType) || final.DocType.Equals("Default", StringComparison.OrdinalIgnoreCase)),
+                            "these runs keep the input format (a conversion goes through OBSConversionUtility)");
+                        Ignored(copies);
+                        if (copies.Queue.Count != 0)
+                        {
+                            if (!indexSaved)
+                            {
+                                Utility.SaveIndexToKeyWords(copies, plugins[i]);
+                                indexSaved = true;
+                            }
+                            plugins[i].start(ref copies);
+                        }
+                    }
+                    else
+                    {
+                        plugins[i].start(ref current);
+                        Ignored(current);
+                    }
+                }
+                foreach (Document doc in current.Queue)
+                {
+                    foreach (FileInfo file in doc.File.Directory.GetFiles())
+                    {
+                        string name = Path.GetFileNameWithoutExtension(doc.File.Name);
+                        if (Path.HasExtension(file.Name) && (Path.GetFileNameWithoutExtension(file.Name) == name || Path.GetFileNameWithoutExtension(file.Name) == name + "-pdfa"))
+                            Utility.DeleteFile(file);
+                    }
+                }
+            }
+
+            /// <summary>WorkflowRunTime.IgnoredDocument: ignored documents move to Cancel beside them.</summary>
+            private static void Ignored(DocumentQueue queue)
+            {
+                int count = queue.Queue.Count;
+                for (int i = 0; i < count; i++)
+                {
+                    Document doc = queue.Queue.Dequeue();
+                    if (!doc.IsIgnored)
+                    {
+                        queue.Queue.Enqueue(doc);
+                        continue;
+                    }
+                    if (doc.File == null || !doc.File.Exists)
+                        continue;
+                    DirectoryInfo cancel = new DirectoryInfo(Path.GetDirectoryName(doc.File.FullName) + "\\Cancel\\");
+                    if (!cancel.Exists)
+                        cancel.Create();
+                    string target = cancel.FullName + Path.GetFileNameWithoutExtension(doc.File.FullName) + doc.File.Extension;
+                    for (int n = 1; File.Exists(target); n++)
+                        target = cancel.FullName + Path.GetFileNameWithoutExtension(doc.File.FullName) + n + doc.File.Extension;
+                    File.Move(doc.File.FullName, target);
+                }
+            }
+        }
+
+        // ---------- workflows as the desktop program saves them ----------
+
+        private static XmlSerializableDictionary<string, string> Dict(params string[] pairs)
+        {
+            XmlSerializableDictionary<string, string> dict = new XmlSerializableDictionary<string, string>();
+            for (int i = 0; i < pairs.Length; i += 2)
+                dict.Add(pairs[i], pairs[i + 1]);
+            return dict;
+        }
+
+        private WorkflowPlugin LocalFolderStep(string format = "TIF", bool recursive = false)
+        {
+            return new WorkflowPlugin { Name = "OBSPluginInputLocalFolder", Config = Dict("path", input, "format", format, "recursive", recursive.ToString()), Outputs = new List<Output>(), IsStartable = true };
+        }
+
+        private static WorkflowPlugin FileNameStep(string separator, params string[] names)
+        {
+            XmlSerializableDictionary<string, string> config = Dict("Separator", separator);
+            for (int i = 0; i < names.Length; i++)
+                config.Add("IndexName" + (i + 1), names[i]);
+            return new WorkflowPlugin { Name = "OBSPluginProcessingFileName2Index", Config = config, Outputs = new List<Output>(), IsStartable = true };
+        }
+
+        private WindowsOutput FolderOutput(string documentNaming, string folderNaming, bool xml = true, bool replace = false)
+        {
+            return new WindowsOutput
+            {
+                RootFolder = output,
+                DocFormat = "TIF",
+                DocType = "Default",
+                XMLFileIndex = xml.ToString(),
+                ReplaceExistingFile = replace.ToString(),
+                DocumentNaming = new Naming(documentNaming, "", ""),
+                FolderNaming = new Naming(folderNaming, "", ""),
+                IsConfiguredModel = true,
+            };
+        }
+
+        private static WorkflowPlugin WindowsFolderStep(WindowsOutput windowsOutput)
+        {
+            return new WorkflowPlugin { Name = "OBSPluginOutputWindowsFolder", Config = new XmlSerializableDictionary<string, string>(), Outputs = new List<Output> { windowsOutput }, IsStartable = true };
+        }
+
+        /// <summary>
+        /// The indexes 016's settings add (type FileToIndex, produced by "File Name To Index"); the
+        /// workflow is written to the workspace and read back, as the runtime gets it.
+        /// </summary>
+        private Workflow SavedWorkflow(string[] fileNameIndexes, params WorkflowPlugin[] steps)
+        {
+            Workflow workflow = new Workflow { Name = "WF" + Guid.NewGuid().ToString("N").Substring(0, 6) };
+            workflow.WorkflowConfiguration.WorkflowPlugins.AddRange(steps);
+            foreach (string name in fileNameIndexes)
+                workflow.WorkflowConfiguration.ListIndex.Add(new Index { Name = name, Type = "FileToIndex", PluginProducer = FileName2Index, Value = "", IsMandatory = true });
+            string file = OBSConst.WORKFLOWS_FOLDER + workflow.Name + ".wf";
+            Directory.CreateDirectory(OBSConst.WORKFLOWS_FOLDER);
+            workflowFiles.Add(file);
+            Assert.True(WorkflowAPI.createXMLFromWorkflow(workflow, file));
+            return WorkflowAPI.LoadWorkflowFromXMLWithoutChange(file);
+        }
+
+        private static Plugin[] FolderPlugins()
+        {
+            return new Plugin[]
+            {
+                new OBSPluginInputLocalFolder.OBSPluginInputLocalFolder(),
+                new OBSPluginProcessingFileName2Index.OBSPluginProcessingFileName2Index(),
+                new OBSPluginOutputWindowsFolder.OBSPluginOutputWindowsFolder(),
+            };
+        }
+
+        private string Drop(string name, string content = null)
+        {
+            string path = Path.Combine(input, name);
+            File.WriteAllText(path, content ?? name);
+            return path;
+        }
+
+        private static Dictionary<string, string> XmlIndex(string path)
+        {
+            return ObjectXMLSerializer<DataIndex>.Load(path).Data.ToDictionary(d => d.Id, d => d.Value);
+        }
+
+        private static string[] Files(string folder)
+        {
+            return Directory.GetFiles(folder, "*", SearchOption.AllDirectories).Select(f => f.Substring(folder.Length + 1).Replace('\\', '/')).OrderBy(f => f, StringComparer.Ordinal).ToArray();
+        }
+
+        // ---------- the plugins in the build ----------
+
+        [Fact]
+        public void PluginManagerFindsTheFivePluginsInTheBinFolder()
+        {
+            PluginManager.init(false, false);
+
+            Assert.IsType<OBSPluginInputLocalFolder.OBSPluginInputLocalFolder>(PluginManager.PluginsInput["OBSPluginInputLocalFolder"]);
+            Assert.True(PluginManager.PluginsProcessing.ContainsKey("OBSPluginProcessingFileName2Index"));
+            Assert.True(PluginManager.PluginsProcessing.ContainsKey("OBSPluginProcessingSpoolPrint"));
+            Assert.True(PluginManager.PluginsConversion.ContainsKey("OBSPluginConversionTIFFtoPDF"));
+            Assert.True(PluginManager.PluginsOutput.ContainsKey("OBSPluginOutputWindowsFolder"));
+            Assert.Subset(new HashSet<string>(PluginManager.PluginsFree.Keys), new HashSet<string> { "OBSPluginInputLocalFolder", "OBSPluginProcessingFileName2Index", "OBSPluginConversionTIFFtoPDF", "OBSPluginOutputWindowsFolder" });
+            Assert.True(PluginManager.PluginsNotFree.ContainsKey("OBSPluginProcessingSpoolPrint"));
+            // The runtime's conversion for a TIF input archived as PDF.
+            Assert.Equal("OBSPluginConversionTIFFtoPDF", LicenceManager.GetAppropriateConversionPlugin("TIF", "PDF").Name);
+        }
+
+        // ---------- the settings ----------
+
+        [Fact]
+        public void SettingsFormsShowTheSavedConfigAndSaveWhatIsEntered()
+        {
+            OBSPluginInputLocalFolder.OBSPluginInputLocalFolder folder = new OBSPluginInputLocalFolder.OBSPluginInputLocalFolder();
+            folder.Config = Dict("path", input, "format", "TIF", "recursive", "True");
+            folder.FillAdminUI();
+            Assert.Equal(new object[] { input, "TIF", true }, new object[] { folder.frmLocalFolder.accessPath, folder.frmLocalFolder.acessFilter, folder.frmLocalFolder.acessRecursive });
+            folder.frmLocalFolder.acessFilter = "PDF";
+            folder.AdminUI.Show();
+            folder.frmLocalFolder.BtnValidate.PerformClick();
+            Assert.True(folder.IsConfigured);
+            Assert.Equal(Dict("path", input, "format", "PDF", "recursive", "True"), folder.Config);
+
+            OBSPluginProcessingFileName2Index.OBSPluginProcessingFileName2Index fileName = new OBSPluginProcessingFileName2Index.OBSPluginProcessingFileName2Index();
+            fileName.Config = Dict("Separator", "-", "IndexName1", "Client");
+            fileName.FillAdminUI();
+            OBSPluginProcessingFileName2Index.frmFileNameToIndex form = (OBSPluginProcessingFileName2Index.frmFileNameToIndex)fileName.AdminUI;
+            Assert.Equal(new[] { " ", "+", "-", "_" }, form.CmbSeparator.Items.Cast<string>());
+            Assert.Equal(new[] { "-", "Client", "" }, new[] { form.CmbSeparator.Text, form.GetIndexValue(1), form.GetIndexValue(2) });
+            form.FillIndexValueName(2, "Facture");
+            form.Show();
+            form.BtnValider.PerformClick();
+            Assert.True(fileName.IsConfigured);
+            Assert.Equal(new[] { "-", "Client", "Facture", "" }, new[] { fileName.Config["Separator"], fileName.Config["IndexName1"], fileName.Config["IndexName2"], fileName.Config["IndexName3"] });
+            Assert.Equal(new[] { "Client", "Facture" }, PluginAPI.ListIndex.Where(i => i.Type == "FileToIndex" && i.PluginProducer == FileName2Index).Select(i => i.Name));
+        }
+
+        // ---------- the runs ----------
+
+        [Fact]
+        public void DroppedFilesComeOutRenamedInTheOutputFolderWithTheirXmlIndex()
+        {
+            Drop("Dupont_F042.tif", "scan 42");
+            Drop("Martin_F043.TIF", "scan 43");
+            Workflow workflow = SavedWorkflow(new[] { "Client", "Facture" },
+                LocalFolderStep(), FileNameStep("_", "Client", "Facture"), WindowsFolderStep(FolderOutput("Facture", "Client")));
+
+            new Runtime(workflow, FolderPlugins()).Start();
+
+            Assert.Equal(new[] { "Dupont/F042.tif", "Dupont/F042.xml", "Martin/F043.TIF", "Martin/F043.xml" }, Files(output));
+            Assert.Equal("scan 42", File.ReadAllText(Path.Combine(output, "Dupont", "F042.tif")));
+            Assert.Equal(new Dictionary<string, string> { { "Client", "Dupont" }, { "Facture", "F042" } }, XmlIndex(Path.Combine(output, "Dupont", "F042.xml")));
+            Assert.Empty(Files(input));
+        }
+
+        [Fact]
+        public void OtherFormatsStayAndNamesWithTooFewPartsGoToCancelOnce()
+        {
+            Drop("notes.pdf");
+            Drop("Dupont.tif");
+            Drop("Martin_F043.tif");
+            Workflow workflow = SavedWorkflow(new[] { "Client", "Facture" },
+                LocalFolderStep(recursive: true), FileNameStep("_", "Client", "Facture"), WindowsFolderStep(FolderOutput("Facture", "Client", xml: false)));
+
+            new Runtime(workflow, FolderPlugins()).Start();
+            // The next poll, recursive, leaves the Cancel folder alone.
+            new Runtime(workflow, FolderPlugins()).Start();
+
+            Assert.Equal(new[] { "Cancel/Dupont.tif", "notes.pdf" }, Files(input));
+            Assert.Equal(new[] { "Martin/F043.tif" }, Files(output));
+        }
+
+        [Fact]
+        public void NamingPatternsTakeTheSystemDateAndTheIndexes()
+        {
+            Drop("Dupont_F042.tif");
+            Workflow workflow = SavedWorkflow(new[] { "Client", "Facture" },
+                LocalFolderStep(), FileNameStep("_", "Client", "Facture"),
+                WindowsFolderStep(FolderOutput("Date SystèmeJJMMAAAA@[-]@Facture@Client", "Année Système/Client#Facture")));
+            string day = DateTime.Now.ToString("ddMMyyyy", CultureInfo.InvariantCulture);
+
+            new Runtime(workflow, FolderPlugins()).Start();
+
+            string folder = DateTime.Now.ToString("yyyy") + "/DupontF042/";
+            Assert.Equal(new[] { folder + day + "-F042Dupont.tif", folder + day + "-F042Dupont.xml" }, Files(output));
+        }
+
+        [Fact]
+        public void AnExistingOutputFileIsKeptUnlessTheOutputReplacesIt()
+        {
+            Directory.CreateDirectory(Path.Combine(output, "Dupont"));
+            File.WriteAllText(Path.Combine(output, "Dupont", "F042.tif"), "old");
+            File.WriteAllText(Path.Combine(output, "Dupont", "F042.xml"), "old");
+            Drop("Dupont_F042.tif", "new");
+            Workflow keep = SavedWorkflow(new[] { "Client", "Facture" },
+                LocalFolderStep(), FileNameStep("_", "Client", "Facture"), WindowsFolderStep(FolderOutput("Facture", "Client")));
+
+            new Runtime(keep, FolderPlugins()).Start();
+
+            // The document and its index take the first free numbered name together.
+            Assert.Equal(new[] { "Dupont/F042.tif", "Dupont/F042.xml", "Dupont/F0420.tif", "Dupont/F0420.xml" }, Files(output));
+            Assert.Equal("old", File.ReadAllText(Path.Combine(output, "Dupont", "F042.tif")));
+            Assert.Equal("new", File.ReadAllText(Path.Combine(output, "Dupont", "F0420.tif")));
+
+            Drop("Dupont_F042.tif", "newer");
+            Workflow replace = SavedWorkflow(new[] { "Client", "Facture" },
+                LocalFolderStep(), FileNameStep("_", "Client", "Facture"), WindowsFolderStep(FolderOutput("Facture", "Client", xml: false, replace: true)));
+
+            new Runtime(replace, FolderPlugins()).Start();
+
+            Assert.Equal("newer", File.ReadAllText(Path.Combine(output, "Dupont", "F042.tif")));
+            Assert.Equal(4, Files(output).Length);
+        }
+
+        // ---------- 016: the file name split ----------
+
+        [Fact]
+        public void FileNameIsSplitAtTheSavedSeparatorOrAtSpacesWhenItIsEmpty()
+        {
+            OBSPluginProcessingFileName2Index.OBSPluginProcessingFileName2Index plugin = new OBSPluginProcessingFileName2Index.OBSPluginProcessingFileName2Index();
+            Func<string, string, string[]> split = (separator, fileName) =>
+            {
+                plugin.Config = Dict("Separator", separator, "IndexName1", "A", "IndexName2", "B");
+                Document doc = new Document(new FileInfo(Path.Combine(input, fileName)))
+                {
+                    Indexes = new List<Index> { new Index("A", "", "FileToIndex", FileName2Index), new Index("Other", "x", "text"), new Index("B", "", "FileToIndex", FileName2Index) },
+                };
+                DocumentQueue queue = new DocumentQueue();
+                queue.Queue.Enqueue(doc);
+                plugin.start(ref queue);
+                Document result = Assert.Single(queue.Queue);
+                return result.IsIgnored ? null : new[] { result.Indexes[0].Value, result.Indexes[1].Value, result.Indexes[2].Value };
+            };
+
+            Assert.Equal(new[] { "Dupont", "x", "F042" }, split("-", "Dupont--F042-extra.pdf"));
+            Assert.Equal(new[] { "Dupont", "x", "F042" }, split("", "Dupont F042.pdf"));
+            Assert.Null(split("-", "Dupont F042.pdf"));
+        }
+
+        // ---------- 015: the spool keywords ----------
+
+        private static string PdfWithKeywords(string folder, string name, string keywords)
+        {
+            string path = Path.Combine(folder, name);
+            using (FileStream stream = new FileStream(path, FileMode.Create))
+            {
+                iTextSharp.text.Document doc = new iTextSharp.text.Document();
+                iTextSharp.text.pdf.PdfWriter.GetInstance(doc, stream);
+                if (keywords != null)
+                    doc.AddKeywords(keywords);
+                doc.Open();
+                doc.Add(new iTextSharp.text.Paragraph("spool"));
+                doc.Close();
+            }
+            return path;
+        }
+
+        [Fact]
+        public void SpoolKeywordsFillTheSpoolIndexesInOrderAndAWrongCountIsIgnored()
+        {
+            // Ignored documents are reported to the message queue: a queue of this test's own.
+            string queue = PreferencesManager.GetValueOfAttribute("OBS_QUEUE");
+            PreferencesManager.SetAttributeValue("OBS_QUEUE", @".\private$\obswf" + Guid.NewGuid().ToString("N").Substring(0, 6));
+            OBSPluginProcessingSpoolPrint.OBSPluginProcessingSpoolPrint plugin = new OBSPluginProcessingSpoolPrint.OBSPluginProcessingSpoolPrint();
+            plugin.Config = Dict("SpoolType", "Facture", "SpoolSeparator", "#");
+            Func<string, Document> spool = keywords =>
+            {
+                Document doc = new Document(new FileInfo(PdfWithKeywords(input, Guid.NewGuid().ToString("N") + ".pdf", keywords)))
+                {
+                    WorkflowName = "WF",
+                    Indexes = new List<Index> { new Index("Numero", "", "SpoolPrint", "Spool Manager"), new Index("Lot", "7", "text"), new Index("Client", "", "SpoolPrint", "Spool Manager") },
+                };
+                DocumentQueue queue = new DocumentQueue();
+                queue.Queue.Enqueue(doc);
+                plugin.start(ref queue);
+                return Assert.Single(queue.Queue);
+            };
+
+            Document filled = spool(" A12 # Du:pont ");
+            Assert.False(filled.IsIgnored);
+            Assert.Equal(new[] { "Lot=7", "Numero=A12", "Client=Dupont" }, filled.Indexes.Select(i => i.Name + "=" + i.Value));
+            Assert.Equal("#", filled.Properties["SpoolSeparator"]);
+
+            Assert.True(spool("A12#Dupont#extra").IsIgnored);
+            Assert.True(spool(null).IsIgnored);
+            PreferencesManager.SetAttributeValue("OBS_QUEUE", queue);
+        }
+
+        [Fact]
+        public void SpoolTypeSavedInTheWorkspaceIsChosenInTheSettings()
+        {
+            Directory.CreateDirectory(OBSConst.SPOOLPRINT_FOLDER);
+            string type = "Facture" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            string file = OBSConst.SPOOLPRINT_FOLDER + type + ".setting";
+            ObjectXMLSerializer<SpoolType>.Save(new SpoolType(type, "#", "Numero", "Client", "", "", "", "", "", "", "", ""), file);
+            try
+            {
+                OBSPluginProcessingSpoolPrint.OBSPluginProcessingSpoolPrint plugin = new OBSPluginProcessingSpoolPrint.OBSPluginProcessingSpoolPrint();
+                Assert.True(plugin.isAdministrated());
+                plugin.FillAdminUI();
+
+                plugin.AdminUI.Show();
+                plugin.frmSpoolPrint.radioBtns.Single(r => r.Text == type).Checked = true;
+                plugin.frmSpoolPrint.btnValidate.PerformClick();
+
+                Assert.True(plugin.IsConfigured);
+                Assert.Equal(Dict("SpoolType", type, "SpoolSeparator", "#"), plugin.Config);
+                Assert.Equal(new[] { "Numero", "Client" }, PluginAPI.ListIndex.Where(i => i.Type == "SpoolPrint").Select(i => i.Name));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        // ---------- 020: TIFF to PDF ----------
+
+        /// <summary>
+        /// An uncompressed 8-bit grey TIFF with one page per size, written byte by byte (Mono's
+        /// System.Drawing can't add pages to a TIFF).
+        /// </summary>
+        private static void WriteTiff(string path, params Size[] pages)
+        {
+            using (BinaryWriter w = new BinaryWriter(File.Create(path)))
+            {
+                w.Write(new[] { (byte)'I', (byte)'I' });
+                w.Write((short)42);
+                w.Write(8);
+                for (int p = 0; p < pages.Length; p++)
+                {
+                    int width = pages[p].Width, height = pages[p].Height;
+                    // Each page: its directory (9 entries), then its pixels; the next page follows.
+                    int data = (int)w.BaseStream.Position + 2 + 9 * 12 + 4;
+                    int[][] entries =
+                    {
+                        new[] { 256, 4, width }, new[] { 257, 4, height }, new[] { 258, 3, 8 }, new[] { 259, 3, 1 },
+                        new[] { 262, 3, 1 }, new[] { 273, 4, data }, new[] { 277, 3, 1 }, new[] { 278, 4, height },
+                        new[] { 279, 4, width * height },
+                    };
+                    w.Write((short)entries.Length);
+                    foreach (int[] e in entries)
+                    {
+                        w.Write((short)e[0]);
+                        w.Write((short)e[1]);
+                        w.Write(1);
+                        if (e[1] == 3) { w.Write((short)e[2]); w.Write((short)0); } else w.Write(e[2]);
+                    }
+                    w.Write(p < pages.Length - 1 ? data + width * height : 0);
+                    w.Write(Enumerable.Repeat((byte)200, width * height).ToArray());
+                }
+            }
+        }
+
+        [Fact]
+        public void AMultiPageTiffBecomesAPdfWithOnePagePerImage()
+        {
+            string name = "scan" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string tif = Path.Combine(input, name + ".tif");
+            WriteTiff(tif, new Size(200, 300), new Size(300, 200), new Size(200, 300));
+            string pdf = Path.Combine(input, name + ".pdf");
+
+            Assert.True(OBSPluginConversionTIFFtoPDF.ConvertToPdfWithItextSharp.ConvertToPdf(tif, pdf, new Dictionary<string, string>()));
+            // The page files it leaves in the temp folder.
+            File.Delete(Path.Combine(Path.GetTempPath(), name + ".tif"));
+            File.Delete(Path.Combine(Path.GetTempPath(), "Temp" + name + ".tif"));
+
+            // Closed, so the keywords step can rewrite it.
+            File.Open(pdf, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Close();
+            iTextSharp.text.pdf.PdfReader reader = new iTextSharp.text.pdf.PdfReader(pdf);
+            Assert.Equal(new[] { "200x300", "300x200", "200x300" }, Enumerable.Range(1, reader.NumberOfPages).Select(n => reader.GetPageSize(n).Width + "x" + reader.GetPageSize(n).Height));
+            reader.Close();
+        }
+    }
+}
