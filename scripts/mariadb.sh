@@ -44,7 +44,7 @@ if ! grep -qF "[$DSN_NAME]" /etc/odbc.ini 2>/dev/null; then
   printf '\n[%s]\nDescription=MariaDB database obs_test\nDriver=%s\nServer=127.0.0.1\nPort=3306\nDatabase=obs_test\n' \
     "$DSN_NAME" "$DRIVER_NAME" >> /etc/odbc.ini
 fi
-REG_KEY="/etc/mono/registry/LocalMachine/software/odbc/odbc.ini/odbc data sources"
+REG_KEY="${MONO_REGISTRY_PATH:-/etc/mono/registry}/LocalMachine/software/odbc/odbc.ini/odbc data sources"
 mkdir -p "$REG_KEY"
 [ -f "$REG_KEY/values.xml" ] || printf '<values>\n</values>\n' > "$REG_KEY/values.xml"
 if ! grep -qF "name=\"$DSN_NAME\"" "$REG_KEY/values.xml"; then

@@ -798,7 +798,7 @@ namespace SolleLor
                             // up.
                             docTmp.MSQTryTimeCount = DRADEZA.MSMQConfigurationManager.oMSMQSettings.MaxTryTimes + 1;
                             // A message is sent only for documents that carry no error text yet.
-                            if (docTmp.MSQErrorMsg.Trim() == "")
+                            if ((docTmp.MSQErrorMsg ?? "").Trim() == "") // a document read from a folder has no message yet (null)
                             {
                                 docTmp.MSQErrorMsg = I18n._("Runtime.Error.Archiving");
                                 DRADEZA.MSMQsender oMSMQsender = new DRADEZA.MSMQsender();

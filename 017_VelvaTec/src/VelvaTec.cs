@@ -237,13 +237,34 @@ namespace VelvaTec
 
                 form.IsCode39WithoutAsterisk = Flag(OBSConst.IsCode39WithoutAsterisk);
                 form.Code39HasChecksum = !Config.ContainsKey(OBSConst.Code39HasChecksum) || Flag(OBSConst.Code39HasChecksum);
-                if (Config.ContainsKey(OBSConst.CodePage))
-                    form.CodePage = Config[OBSConst.CodePage];
                 form.ContainsBinaryData = Flag(OBSConst.CodeContainsBinaryData);
                 form.EnableAdvancedExtractionMode = Flag(OBSConst.EnableAdvancedExtractionMode);
-                if (Config.ContainsKey(OBSConst.SupplementType))
-                    form.SupplementType = Config[OBSConst.SupplementType];
                 form.UseStartStopCaracter = Flag(OBSConst.CodabarStartStopCharacter);
+                // The code page and supplement lists are bound to their enums: their items are
+                // there once the form is shown, so a saved choice is selected then.
+                string codePage = Config.ContainsKey(OBSConst.CodePage) ? Config[OBSConst.CodePage] : null;
+                string supplementType = Config.ContainsKey(OBSConst.SupplementType) ? Config[OBSConst.SupplementType] : null;
+                Action selectLists = () =>
+                {
+                    if (codePage != null)
+                        form.CodePage = codePage;
+                    if (supplementType != null)
+                        form.SupplementType = supplementType;
+                };
+                if (form.Visible)
+                {
+                    selectLists();
+                }
+                else
+                {
+                    EventHandler onShown = null;
+                    onShown = (sender, e) =>
+                    {
+                        form.Shown -= onShown;
+                        selectLists();
+                    };
+                    form.Shown += onShown;
+                }
 
                 form.CostumizeProCodeAdvancedSettings = Flag(CostumizeBarcodeDetectionSetting);
                 form.ModifyImageDocument = Flag(ModifyImageDocument);

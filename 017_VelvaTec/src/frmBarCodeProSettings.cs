@@ -499,6 +499,10 @@ namespace VelvaTec
         public frmBarCodeProSettings()
         {
             InitializeComponent();
+            // The two lists are bound while every option tab is still in the tab control (Mono
+            // binds a list only through its parents).
+            this.LoadCodePageOption();
+            this.LoadSupplementTypeOption();
             // Selecting index 0 here raises SelectedIndexChanged, which builds the type-specific
             // tabs and sets the flags. It must happen before any getter reads BarCodeType.
             cmbBarCodeType.SelectedIndex = 0;
@@ -506,8 +510,6 @@ namespace VelvaTec
             // over when those tabs are removed and added back.
             Traduction();
             CustomUI();
-            this.LoadCodePageOption();
-            this.LoadSupplementTypeOption();
         }
 
         private void CustomUI()
