@@ -348,6 +348,25 @@ namespace OBS.Tests
         }
 
         [Fact]
+        public void DesktopRuntimeRunsTheSavedWorkflowFromTheLoadedPlugins()
+        {
+            Drop("Dupont_F042.tif", "scan 42");
+            Workflow workflow = SavedWorkflow(new[] { "Client", "Facture" },
+                LocalFolderStep(), FileNameStep("_", "Client", "Facture"), WindowsFolderStep(FolderOutput("Facture", "Client")));
+            PluginManager.init(false, false);
+
+            // As the workflow list starts a workflow: the runtime takes the plugins PluginManager loaded.
+            SolleLor.WorkflowRunTime runtime = new SolleLor.WorkflowRunTime { Workflow = workflow };
+            runtime.OnStateChanged += (sender, e) => { };
+            runtime.start();
+            for (int i = 0; i < 100 && Files(output).Length < 2; i++) System.Threading.Thread.Sleep(100);
+            runtime.stop();
+
+            Assert.Equal(new[] { "Dupont/F042.tif", "Dupont/F042.xml" }, Files(output));
+            Assert.Empty(Files(input));
+        }
+
+        [Fact]
         public void OtherFormatsStayAndNamesWithTooFewPartsGoToCancelOnce()
         {
             Drop("notes.pdf");
