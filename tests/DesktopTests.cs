@@ -52,6 +52,34 @@ namespace OBS.Tests
         }
 
         [Fact]
+        public void LanguageChoiceIsSavedAndTheProgramRestartsInIt()
+        {
+            frmMain mainWindow = new frmMain();
+            frmMain.UctListWorkflows = new uctListWorkflows();
+            frmMain.UctWorkflowCreation = new uctWorflowCreation();
+            mainWindow.Initialise();
+            int[] before = System.Diagnostics.Process.GetProcesses().Select(p => p.Id).ToArray();
+            try
+            {
+                mainWindow.ChangeCultureAndRestart("en-GB");
+
+                Assert.Equal("en-GB", PreferencesManager.GetValueOfAttribute("CURRENT_CULTURE"));
+                Assert.True(mainWindow.IsDisposed);
+                Assert.Contains(System.Diagnostics.Process.GetProcesses().Where(p => !before.Contains(p.Id)),
+                    p => { try { return File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains("SolleLor.exe\0langue"); } catch (Exception) { return false; } });
+            }
+            finally
+            {
+                // The new instance started with "langue": stop it, and go back to the default language.
+                foreach (System.Diagnostics.Process started in System.Diagnostics.Process.GetProcesses().Where(p => !before.Contains(p.Id)))
+                {
+                    try { started.Kill(); } catch (Exception) { }
+                }
+                PreferencesManager.SetAttributeValue("CURRENT_CULTURE", "FR-FR");
+            }
+        }
+
+        [Fact]
         public void WorkflowListHasARuntimePerSavedWorkflow()
         {
             Workflow workflow = new Workflow { Name = "DesktopListed" };
