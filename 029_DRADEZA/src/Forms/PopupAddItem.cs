@@ -94,24 +94,18 @@ namespace DRADEZA.Forms
         {
             try
             {
-                lblBoxNewList = Translate("boxNewList.Text", lblBoxNewList);
-                lblListName.Text = Translate("labelListName.Text", lblListName.Text);
-                lblItems.Text = Translate("elementOfList.Text", lblItems.Text);
-                btnDelete.Text = Translate("btnDelete.Text", btnDelete.Text);
-                btnCopy.Text = Translate("buttonCopy.Text", btnCopy.Text);
-                btnOK.Text = Translate("Valider", btnOK.Text);
-                btnCancel.Text = Translate("btnCancel.Text", btnCancel.Text);
+                lblBoxNewList = I18n._("boxNewList.Text");
+                lblListName.Text = I18n._("labelListName.Text");
+                lblItems.Text = I18n._("elementOfList.Text");
+                btnDelete.Text = I18n._("btnDelete.Text");
+                btnCopy.Text = I18n._("buttonCopy.Text");
+                btnOK.Text = I18n._("Valider");
+                btnCancel.Text = I18n._("btnCancel.Text");
             }
             catch (Exception ex)
             {
                 LogFileManager.Error("", GetType(), ex);
             }
-        }
-
-        private static string Translate(string id, string defaultText)
-        {
-            string text = I18n._(id);
-            return string.IsNullOrEmpty(text) ? defaultText : text;
         }
 
         private void LoadExistingItems()

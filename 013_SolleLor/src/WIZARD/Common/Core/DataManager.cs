@@ -93,32 +93,11 @@ namespace SolleLor.WIZARD.Common.Core
         }
 
         /// <summary>
-        /// Retrieves the MFP will be used for the creation of the workflow
+        /// The printer the workflow will use: the Xpress wizard's DataManager finds it.
         /// </summary>
-        /// <returns></returns>
         public static Mfp ConfiguredMFP()
         {
-            if (!Directory.Exists(OBSConst.MFP_FOLDER))
-            {
-                Directory.CreateDirectory(OBSConst.MFP_FOLDER);
-            }
-            DirectoryInfo mfpDirInfo = new DirectoryInfo(OBSConst.MFP_FOLDER);
-
-            Mfp MFP = null;
-            //Load active MFP
-            if (mfpDirInfo.GetFiles("*.setting").Count() > 0)
-            {
-                FileInfo mfpFileInfo = mfpDirInfo.GetFiles("*.setting").First();
-
-                if (mfpFileInfo != null)
-                {
-                    MFP = ObjectXMLSerializer<Mfp>.Load(mfpFileInfo.FullName);
-                    MFP.Password = DRADEZA.Utility.DecryptString(MFP.Password);
-                    MFP.PwdOpenAPI = DRADEZA.Utility.DecryptString(MFP.PwdOpenAPI);
-                }
-            }
-
-            return MFP;
+            return global::SolleLor.WIZARD.DataManager.ConfiguredMFP();
         }
 
         #endregion
@@ -216,39 +195,11 @@ namespace SolleLor.WIZARD.Common.Core
         }
 
         /// <summary>
-        /// Formats the string correctly for the UI: cut into lines of at most maxCarsPerLine
-        /// characters at the separator (see the Xpress wizard's DataManager.Format).
+        /// Formats the string correctly for the UI, as the Xpress wizard's DataManager does.
         /// </summary>
         internal static string Format(string originString, int maxCarsPerLine, string separator)
         {
-            try
-            {
-                string finalString = "";
-                string[] words = originString.Split(new[] { char.Parse(separator) }, StringSplitOptions.RemoveEmptyEntries);
-                string tempString = "";
-                for (int i = 0; i < words.Length; i++)
-                {
-                    if ((tempString + words[i] + separator).Length > maxCarsPerLine)
-                    {
-                        finalString += (tempString + words[i] + separator).Substring(0, maxCarsPerLine) + "\n";
-                        tempString = (tempString + words[i] + separator).Substring(maxCarsPerLine, (tempString + words[i] + separator).Length - maxCarsPerLine);
-                    }
-                    else
-                    {
-                        tempString += words[i] + separator;
-                    }
-                }
-                if (separator == "/") finalString = "/" + finalString;
-                if (!finalString.Contains(tempString)) finalString += tempString;
-                if (finalString.EndsWith("\n")) finalString = finalString.Remove(finalString.Length - 1);
-                if (finalString.EndsWith(separator)) finalString = finalString.Remove(finalString.Length - 1);
-                return finalString;
-            }
-            catch (Exception ex)
-            {
-                LogFileManager.Error("", typeof(DataManager), ex);
-            }
-            return originString;
+            return global::SolleLor.WIZARD.DataManager.Format(originString, maxCarsPerLine, separator);
         }
 
         /// <summary>
