@@ -16,9 +16,9 @@ namespace OBS.Tests
 {
     /// <summary>
     /// The first workflow that runs: 025 folder input, 016 file name and 015 spool processing, 020
-    /// TIFF to PDF, 021 Windows folder output, driven as the desktop program's runtime (013
-    /// WorkflowRunTime, not in service mode) joins them. The plugins are constructed directly: the
-    /// licence refuses the paid ones.
+    /// TIFF to PDF, 021 Windows folder output. The runs go through the desktop program's runtime
+    /// (013 WorkflowRunTime, not in service mode) with the free plugins loaded from the bin folder;
+    /// the paid spool plugin is constructed directly, since the licence refuses it.
     /// </summary>
     [Collection("workspace")]
     public class WorkflowRunTests : IDisposable
@@ -50,149 +50,16 @@ namespace OBS.Tests
         // ---------- the host ----------
 
         /// <summary>
-        /// 013 WorkflowRunTime for one poll: start() gives every plugin the workflow's indexes and
-        /// finalizePlugin, registers the input and lets it fill the queue; update() runs the
-        /// processing plugins that come before indexing on the batch; TraiterDocument then takes
-        /// each document through plugins 1..n-1 (a plugin without outputs on the document itself,
-        /// an output plugin on a copy after the keywords are saved; no conversion when the output
-        /// keeps the input format with DocType "Default"), moves ignored documents to Cancel and
-        /// deletes the source files.
+        /// One poll of the desktop program's runtime (013 WorkflowRunTime) on the saved workflow,
+        /// with the plugins PluginManager loads from the bin folder, as the workflow list starts it.
         /// </summary>
-        private class Runtime : IObserver
+        private static void RunOnce(Workflow workflow)
         {
-            private readonly Workflow workflow;
-            private readonly Plugin[] plugins;
-            private PluginInput input;
-
-            public Runtime(Workflow workflow, params Plugin[] plugins)
-            {
-                this.workflow = workflow;
-                this.plugins = plugins;
-                timerInput = new System.Timers.Timer(5000);
-            }
-
-            public void Start()
-            {
-                for (int i = 0; i < plugins.Length; i++)
-                {
-                    plugins[i].ExecutionUserInterfaceTitle = workflow.Name;
-                    plugins[i].ListIndex = workflow.WorkflowConfiguration.ListIndex;
-                    plugins[i].finalizePlugin(new object[] { workflow });
-                    if (plugins[i] is PluginProcessing)
-                        ((PluginProcessing)plugins[i]).IncludeManualIndexing = workflow.WorkflowConfiguration.WorkflowPlugins[i].IncludeManualIndexing;
-                }
-                input = (PluginInput)plugins[0];
-                input.register(this);
-                input.Config = workflow.WorkflowConfiguration.WorkflowPlugins[0].Config;
-                input.Culture = Thread.CurrentThread.CurrentCulture;
-                DocumentQueue queue = new DocumentQueue();
-                input.start(ref queue);
-                foreach (Document doc in queue.Queue)
-                    doc.WorkflowName = workflow.Name;
-                if (queue.Queue.Count > 0)
-                    update(new List<Document>(queue.Queue));
-            }
-
-            public override void update(List<Document> documents)
-            {
-                DocumentQueue batch = new DocumentQueue { Queue = new Queue<Document>(documents) };
-                Ignored(batch);
-                for (int i = 1; i < plugins.Length; i++)
-                {
-                    if (plugins[i] is PluginProcessing && !((PluginProcessing)plugins[i]).IsAfterIndexing)
-                    {
-                        Configure(i, false);
-                        plugins[i].start(ref batch);
-                        Ignored(batch);
-                    }
-                }
-                foreach (Document doc in batch.Queue)
-                    Process(doc);
-            }
-
-            private void Configure(int i, bool withOutputs)
-            {
-                WorkflowPlugin saved = workflow.WorkflowConfiguration.WorkflowPlugins[i];
-                plugins[i].Config = saved.Config;
-                if (withOutputs)
-                    plugins[i].Outputs = saved.Outputs;
-                plugins[i].IsStartable = saved.IsStartable;
-                Plugin plugin = plugins[i];
-                PluginAPI.GetPluginAttributes(plugins[i - 1], ref plugin);
-                plugins[i] = plugin;
-            }
-
-            private void Process(Document document)
-            {
-                DocumentQueue current = new DocumentQueue();
-                document.WorkflowName = workflow.Name;
-                current.Queue.Enqueue(document);
-                bool indexSaved = false;
-                for (int i = 1; i < plugins.Length; i++)
-                {
-                    if (!plugins[i].IsStartable || (plugins[i] is PluginProcessing && !((PluginProcessing)plugins[i]).IsAfterIndexing))
-                        continue;
-                    Configure(i, true);
-                    if (plugins[i].Outputs.Count > 0)
-                    {
-                        DocumentQueue copies = new DocumentQueue();
-                        foreach (Document doc in current.Queue)
-                            copies.Queue.Enqueue(new Document(new FileInfo(doc.File.FullName)) { Indexes = doc.Indexes, WorkflowName = doc.WorkflowName, IdLadModel = doc.IdLadModel });
-                        Output final = plugins[i].Outputs[0];
-                        Assert.True(input.Config["format"].Trim().Equals(final.DocFormat.Trim(), StringComparison.OrdinalIgnoreCase)
-                            && (string.IsNullOrEmpty(final.DocType) || final.DocType.Equals("Default", StringComparison.OrdinalIgnoreCase)),
-                            "these runs keep the input format (a conversion goes through OBSConversionUtility)");
-                        Ignored(copies);
-                        if (copies.Queue.Count != 0)
-                        {
-                            if (!indexSaved)
-                            {
-                                Utility.SaveIndexToKeyWords(copies, plugins[i]);
-                                indexSaved = true;
-                            }
-                            plugins[i].start(ref copies);
-                        }
-                    }
-                    else
-                    {
-                        plugins[i].start(ref current);
-                        Ignored(current);
-                    }
-                }
-                foreach (Document doc in current.Queue)
-                {
-                    foreach (FileInfo file in doc.File.Directory.GetFiles())
-                    {
-                        string name = Path.GetFileNameWithoutExtension(doc.File.Name);
-                        if (Path.HasExtension(file.Name) && (Path.GetFileNameWithoutExtension(file.Name) == name || Path.GetFileNameWithoutExtension(file.Name) == name + "-pdfa"))
-                            Utility.DeleteFile(file);
-                    }
-                }
-            }
-
-            /// <summary>WorkflowRunTime.IgnoredDocument: ignored documents move to Cancel beside them.</summary>
-            private static void Ignored(DocumentQueue queue)
-            {
-                int count = queue.Queue.Count;
-                for (int i = 0; i < count; i++)
-                {
-                    Document doc = queue.Queue.Dequeue();
-                    if (!doc.IsIgnored)
-                    {
-                        queue.Queue.Enqueue(doc);
-                        continue;
-                    }
-                    if (doc.File == null || !doc.File.Exists)
-                        continue;
-                    DirectoryInfo cancel = new DirectoryInfo(Path.GetDirectoryName(doc.File.FullName) + "\\Cancel\\");
-                    if (!cancel.Exists)
-                        cancel.Create();
-                    string target = cancel.FullName + Path.GetFileNameWithoutExtension(doc.File.FullName) + doc.File.Extension;
-                    for (int n = 1; File.Exists(target); n++)
-                        target = cancel.FullName + Path.GetFileNameWithoutExtension(doc.File.FullName) + n + doc.File.Extension;
-                    File.Move(doc.File.FullName, target);
-                }
-            }
+            PluginManager.init(false, false);
+            SolleLor.WorkflowRunTime runtime = new SolleLor.WorkflowRunTime { Workflow = workflow };
+            runtime.OnStateChanged += (sender, e) => { };
+            runtime.start();
+            runtime.stop();
         }
 
         // ---------- workflows as the desktop program saves them ----------
@@ -253,16 +120,6 @@ namespace OBS.Tests
             workflowFiles.Add(file);
             Assert.True(WorkflowAPI.createXMLFromWorkflow(workflow, file));
             return WorkflowAPI.LoadWorkflowFromXMLWithoutChange(file);
-        }
-
-        private static Plugin[] FolderPlugins()
-        {
-            return new Plugin[]
-            {
-                new OBSPluginInputLocalFolder.OBSPluginInputLocalFolder(),
-                new OBSPluginProcessingFileName2Index.OBSPluginProcessingFileName2Index(),
-                new OBSPluginOutputWindowsFolder.OBSPluginOutputWindowsFolder(),
-            };
         }
 
         private string Drop(string name, string content = null)
@@ -339,30 +196,11 @@ namespace OBS.Tests
             Workflow workflow = SavedWorkflow(new[] { "Client", "Facture" },
                 LocalFolderStep(), FileNameStep("_", "Client", "Facture"), WindowsFolderStep(FolderOutput("Facture", "Client")));
 
-            new Runtime(workflow, FolderPlugins()).Start();
+            RunOnce(workflow);
 
             Assert.Equal(new[] { "Dupont/F042.tif", "Dupont/F042.xml", "Martin/F043.TIF", "Martin/F043.xml" }, Files(output));
             Assert.Equal("scan 42", File.ReadAllText(Path.Combine(output, "Dupont", "F042.tif")));
             Assert.Equal(new Dictionary<string, string> { { "Client", "Dupont" }, { "Facture", "F042" } }, XmlIndex(Path.Combine(output, "Dupont", "F042.xml")));
-            Assert.Empty(Files(input));
-        }
-
-        [Fact]
-        public void DesktopRuntimeRunsTheSavedWorkflowFromTheLoadedPlugins()
-        {
-            Drop("Dupont_F042.tif", "scan 42");
-            Workflow workflow = SavedWorkflow(new[] { "Client", "Facture" },
-                LocalFolderStep(), FileNameStep("_", "Client", "Facture"), WindowsFolderStep(FolderOutput("Facture", "Client")));
-            PluginManager.init(false, false);
-
-            // As the workflow list starts a workflow: the runtime takes the plugins PluginManager loaded.
-            SolleLor.WorkflowRunTime runtime = new SolleLor.WorkflowRunTime { Workflow = workflow };
-            runtime.OnStateChanged += (sender, e) => { };
-            runtime.start();
-            for (int i = 0; i < 100 && Files(output).Length < 2; i++) System.Threading.Thread.Sleep(100);
-            runtime.stop();
-
-            Assert.Equal(new[] { "Dupont/F042.tif", "Dupont/F042.xml" }, Files(output));
             Assert.Empty(Files(input));
         }
 
@@ -375,9 +213,9 @@ namespace OBS.Tests
             Workflow workflow = SavedWorkflow(new[] { "Client", "Facture" },
                 LocalFolderStep(recursive: true), FileNameStep("_", "Client", "Facture"), WindowsFolderStep(FolderOutput("Facture", "Client", xml: false)));
 
-            new Runtime(workflow, FolderPlugins()).Start();
+            RunOnce(workflow);
             // The next poll, recursive, leaves the Cancel folder alone.
-            new Runtime(workflow, FolderPlugins()).Start();
+            RunOnce(workflow);
 
             Assert.Equal(new[] { "Cancel/Dupont.tif", "notes.pdf" }, Files(input));
             Assert.Equal(new[] { "Martin/F043.tif" }, Files(output));
@@ -392,7 +230,7 @@ namespace OBS.Tests
                 WindowsFolderStep(FolderOutput("Date SystèmeJJMMAAAA@[-]@Facture@Client", "Année Système/Client#Facture")));
             string day = DateTime.Now.ToString("ddMMyyyy", CultureInfo.InvariantCulture);
 
-            new Runtime(workflow, FolderPlugins()).Start();
+            RunOnce(workflow);
 
             string folder = DateTime.Now.ToString("yyyy") + "/DupontF042/";
             Assert.Equal(new[] { folder + day + "-F042Dupont.tif", folder + day + "-F042Dupont.xml" }, Files(output));
@@ -408,7 +246,7 @@ namespace OBS.Tests
             Workflow keep = SavedWorkflow(new[] { "Client", "Facture" },
                 LocalFolderStep(), FileNameStep("_", "Client", "Facture"), WindowsFolderStep(FolderOutput("Facture", "Client")));
 
-            new Runtime(keep, FolderPlugins()).Start();
+            RunOnce(keep);
 
             // The document and its index take the first free numbered name together.
             Assert.Equal(new[] { "Dupont/F042.tif", "Dupont/F042.xml", "Dupont/F0420.tif", "Dupont/F0420.xml" }, Files(output));
@@ -419,7 +257,7 @@ namespace OBS.Tests
             Workflow replace = SavedWorkflow(new[] { "Client", "Facture" },
                 LocalFolderStep(), FileNameStep("_", "Client", "Facture"), WindowsFolderStep(FolderOutput("Facture", "Client", xml: false, replace: true)));
 
-            new Runtime(replace, FolderPlugins()).Start();
+            RunOnce(replace);
 
             Assert.Equal("newer", File.ReadAllText(Path.Combine(output, "Dupont", "F042.tif")));
             Assert.Equal(4, Files(output).Length);
