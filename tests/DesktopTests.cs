@@ -115,5 +115,37 @@ namespace OBS.Tests
                 about.Hide();
             }
         }
+
+        [Fact]
+        public void NewWorkflowPageOffersNoConversionAsOutputAndSavingWithoutOutputAsksForOne()
+        {
+            PluginManager.init(false, false);
+            frmMain.UctListWorkflows = new uctListWorkflows();
+            frmMain.UctWorkflowCreation = new uctWorflowCreation();
+            using (Form window = new Form())
+            {
+                window.Controls.Add(frmMain.UctListWorkflows);
+                window.Show();
+                typeof(uctListWorkflows).GetMethod("btnNewWorkflow_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frmMain.UctListWorkflows, new object[] { null, EventArgs.Empty });
+                uctWorflowCreation page = frmMain.UctWorkflowCreation;
+                Assert.Same(window, page.Parent);
+
+                string[] outputs = Field<GroupBox>(page, "gbxOutputPlugins").Controls.OfType<uctPluginOutput>().Select(c => c.Name).ToArray();
+                Assert.Contains("OBSPluginOutputWindowsFolder", outputs);
+                Assert.All(outputs, name => Assert.IsAssignableFrom<PluginOutput>(PluginManager.Plugins[name]));
+
+                Field<GroupBox>(page, "gbxInputPlugins").Controls.OfType<uctPluginInput>().Single(c => c.Name == "OBSPluginInputLocalFolder").RadioButtonPluginInput.Checked = true;
+                Field<TextBox>(page, "txtWorkflowName").Text = "SansSortie";
+                string message = null;
+                ReleaseApiTests.WhenShown<Form>(Field<Button>(page, "btnSaveWorkflow").PerformClick, box =>
+                {
+                    message = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                    box.Close();
+                }, f => f.GetType().Name == "MessageBoxForm");
+                // Output plugins that archive are offered by name: one of them is to be chosen.
+                Assert.Contains("-" + I18n._("frmMain.msg.OneOutputToGED") + "\n-" + PluginManager.Plugins["OBSPluginOutputWindowsFolder"].getInfo() + "\n", message);
+                window.Hide();
+            }
+        }
     }
 }

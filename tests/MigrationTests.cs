@@ -109,6 +109,24 @@ namespace OBS.Tests
             return file;
         }
 
+        /// <summary>An old workflow archiving into a folder as PDF, from TIF or PDF scans; no DocType nor DocQuality saved yet.</summary>
+        private string OldFolderWorkflow(string name, string inputType)
+        {
+            Workflow old = new Workflow { Name = name };
+            old.WorkflowConfiguration.WorkflowPlugins.AddRange(new[]
+            {
+                new WorkflowPlugin { Name = "OBSPluginInputLocalFolder", Config = Dict("path", "/tmp/scans", "format", inputType, "recursive", "False"), IsStartable = true },
+                new WorkflowPlugin
+                {
+                    Name = "OBSPluginOutputWindowsFolder", IsStartable = true,
+                    Config = Dict("RootFolder", "/tmp/archives", "InputType", inputType, "OutputType", "PDF", "XMLFileIndex", "False", "ReplaceExistingFile", "False", "DocPDFAType", ""),
+                },
+            });
+            string file = InWorkspace(OBSConst.WORKFLOWS_FOLDER + name + ".wf");
+            ObjectXMLSerializer<Workflow>.Save(old, file);
+            return file;
+        }
+
         private string OldPreferences()
         {
             Preferences preferences = new Preferences();
@@ -189,6 +207,25 @@ namespace OBS.Tests
             Assert.Equal(migratedWorkflow, File.ReadAllText(workflowFile));
             Assert.Equal("secret", Utility.DecryptString(ObjectXMLSerializer<SyviRioPortalSetting>.Load(portalFile).DbPwd));
             Assert.Equal("False", ObjectXMLSerializer<Preferences>.Load(preferencesFile).PreferencesSettings["IsNotListEditable"]);
+        }
+
+        [Fact]
+        public void EveryWorkflowTakesTheBlankPageSettingAndAPdfFromPdfOutputMigrates()
+        {
+            string fromTif = OldFolderWorkflow("Archives1", "TIF");
+            string fromPdf = OldFolderWorkflow("Archives2", "PDF");
+            OldPreferences();
+
+            Migrate();
+
+            foreach (string file in new[] { fromTif, fromPdf })
+            {
+                Workflow workflow = WorkflowAPI.LoadWorkflowFromXMLWithoutChange(file);
+                Assert.True(workflow.DeleteBlankPages, file);
+                Assert.IsType<WindowsOutput>(Assert.Single(workflow.WorkflowConfiguration.WorkflowPlugins[1].Outputs));
+            }
+            WindowsOutput pdf = (WindowsOutput)WorkflowAPI.LoadWorkflowFromXMLWithoutChange(fromPdf).WorkflowConfiguration.WorkflowPlugins[1].Outputs[0];
+            Assert.Equal(new[] { "PDF", "Default", "" }, new[] { pdf.DocFormat, pdf.DocType, pdf.DocQuality });
         }
     }
 }

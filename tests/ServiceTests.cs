@@ -132,7 +132,8 @@ namespace OBS.Tests
         {
             if (_service == null || _service.HasExited)
                 return true;
-            Process.Start("kill", System.IO.File.ReadAllText(_lockFile).Trim()).WaitForExit();
+            if (System.IO.File.Exists(_lockFile))
+                Process.Start("kill", System.IO.File.ReadAllText(_lockFile).Trim()).WaitForExit();
             return _service.WaitForExit(20000);
         }
 
@@ -326,10 +327,51 @@ namespace OBS.Tests
                 service.Start();
                 File.WriteAllText(Path.Combine(service.In("Auto"), "Dupont_F042.tif"), "scan");
                 ServiceProcess.WaitFor(() => File.Exists(Path.Combine(service.Out("Auto"), "Dupont", "F042.tif")), "the workflow did not run");
+                // An ignored document: its message goes to the queue before the stop.
+                File.WriteAllText(Path.Combine(service.In("Auto"), "Dupont.tif"), "scan");
+                ServiceProcess.WaitFor(() => File.Exists(Path.Combine(service.In("Auto"), "Cancel", "Dupont.tif")), "the ignored document is not in Cancel");
 
                 Assert.True(service.Stop(), "the service did not end");
 
                 Assert.True(WorkflowAPI.LoadWorkflowFromXMLWithoutChange(ServiceProcess.File(running.Name)).IsStarted);
+                // The port is free again: the README's start serves and resumes the workflow.
+                service.Start();
+                Assert.Equal("ON", service.Status(running.Name));
+            }
+        }
+    }
+
+    /// <summary>The workflow service reads the central lists database ("SQL Server", PostgreSQL here) through its own .config.</summary>
+    [Collection("workspace")]
+    public class ServiceCentralDatabaseTests
+    {
+        [Fact]
+        public void AnIndexFromSqlStepOfKindSqlServerIsFilledFromTheCentralDatabase()
+        {
+            using (Npgsql.NpgsqlConnection connection = new Npgsql.NpgsqlConnection("Host=127.0.0.1;Database=OBSListe;Username=obs;Password=obs"))
+            {
+                connection.Open();
+                foreach (string sql in new[] { "DROP TABLE IF EXISTS obs_svc_customers", "CREATE TABLE obs_svc_customers (code VARCHAR(10), name VARCHAR(50))", "INSERT INTO obs_svc_customers VALUES ('C042', 'Dupont SA')" })
+                    using (Npgsql.NpgsqlCommand command = new Npgsql.NpgsqlCommand(sql, connection))
+                        command.ExecuteNonQuery();
+            }
+            using (ServiceProcess service = new ServiceProcess())
+            {
+                // 025 -> 016 -> 005 -> 021: the output folder is named by the index 005 reads.
+                Workflow workflow = service.Save("Sql", true);
+                workflow.WorkflowConfiguration.WorkflowPlugins.Insert(2, new WorkflowPlugin { Name = "OBSPluginProcessingIndexFromSQL", IsStartable = true, Outputs = new List<Output>(), Config = new XmlSerializableDictionary<string, string>() });
+                workflow.WorkflowConfiguration.ListIndex.Add(new Index
+                {
+                    Name = "Nom", Type = IndexAPI.INDEX_TYPE_INDEX_FROM_SQL, PluginProducer = "Index From SQL", Value = "", IsMandatory = true,
+                    Configurations = new List<IndexSQL> { new IndexSQL(IndexSQL.SGBD.SQLServer.ToString(), "127.0.0.1", "OBSListe", "5432", "obs", Utility.EncryptString("obs"), "SELECT name FROM obs_svc_customers WHERE code = '<<Client>>'", "") },
+                });
+                ((WindowsOutput)workflow.WorkflowConfiguration.WorkflowPlugins[3].Outputs[0]).FolderNaming = new Naming("Nom", "", "");
+                Assert.True(WorkflowAPI.createXMLFromWorkflow(workflow, ServiceProcess.File(workflow.Name)));
+                service.Start();
+
+                File.WriteAllText(Path.Combine(service.In("Sql"), "C042_F042.tif"), "scan");
+
+                ServiceProcess.WaitFor(() => File.Exists(Path.Combine(service.Out("Sql"), "Dupont SA", "F042.tif")), "the index was not read from the central database");
             }
         }
     }

@@ -55,6 +55,35 @@ namespace OBS.Tests
             public override void afterDesactivation() { }
         }
 
+        private class TestOutput : PluginOutput
+        {
+            public bool Administrated = true;
+
+            public TestOutput(string name, bool free)
+            {
+                Name = name;
+                FriendlyName = name;
+                isFree = free;
+            }
+
+            public override string getInfo() { return Name; }
+            public override string getVersion() { return "1.0.0"; }
+            public override string getLastModificationDate() { return ""; }
+            public override XmlSerializableDictionary<string, string> GetSpecificInformation() { return new XmlSerializableDictionary<string, string>(); }
+            public override bool isAdministrated() { return Administrated; }
+            public override bool configure() { return true; }
+            public override void finalizePlugin(params object[] ParamCollection) { }
+            public override void FillAdminUI() { }
+            public override void createInfoUI() { }
+            public override void createAdminUI() { }
+            public override void createExecutionUI() { }
+            public override void start() { }
+            public override void start(ref DocumentQueue documentQueue) { }
+            public override void stop() { }
+            public override void afterActivation() { }
+            public override void afterDesactivation() { }
+        }
+
         private const string MadeUpKey = "ABCDE-FGHIJ-KLMNO-PQRST-UVWXY";
 
         public TalraZoTests()
@@ -114,17 +143,18 @@ namespace OBS.Tests
         }
 
         [Fact]
-        public void OnlyFreePluginsAreActivatedAndAdministrated()
+        public void OnlyFreePluginsAreActivatedAndAdministratedAndConversionsAreLeftToTheRuntime()
         {
-            TestConversion free = new TestConversion("TestConversionFree", true, "TIF", "PDF");
-            TestConversion paid = new TestConversion("TestConversionPaid", false, "TIF", "WORD");
-            addPlugins(free, paid);
+            TestOutput free = new TestOutput("TestOutputFree", true);
+            TestOutput paid = new TestOutput("TestOutputPaid", false);
+            addPlugins(free, paid, new TestConversion("TestConversionFree", true, "TIF", "PDF"));
 
             List<Plugin> plugins = LicenceManager.getActivatedAndAdministratedPlugins();
 
             Assert.Contains(free, plugins);
             Assert.DoesNotContain(paid, plugins);
             Assert.All(plugins, p => Assert.True(p.isFree, p.Name));
+            Assert.DoesNotContain(plugins, p => p is PluginConversion);
         }
 
         [Fact]
@@ -160,7 +190,7 @@ namespace OBS.Tests
         [Fact]
         public void FreePluginNeedingSettingsIsLeftOutUntilSet()
         {
-            TestConversion plugin = new TestConversion("TestConversionSettings", true, "TIF", "PDF") { isAdministrable = true, Administrated = false };
+            TestOutput plugin = new TestOutput("TestOutputSettings", true) { isAdministrable = true, Administrated = false };
             addPlugins(plugin);
 
             Assert.DoesNotContain(plugin, LicenceManager.getActivatedAndAdministratedPlugins());

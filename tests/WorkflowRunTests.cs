@@ -222,6 +222,33 @@ namespace OBS.Tests
         }
 
         [Fact]
+        public void AnUnreadableTiffOfABatchGoesToCancelOnceAndTheOthersAreConvertedToPdf()
+        {
+            // A batch of several documents, as a splitting step hands it on; the unreadable one first.
+            List<string> files = new List<string> { Drop("Bad_F041.tif", "not an image") };
+            foreach (string name in new[] { "Dupont_F042.tif", "Martin_F043.tif" })
+                using (Bitmap page = new Bitmap(300, 100))
+                {
+                    files.Add(Path.Combine(input, name));
+                    page.Save(files.Last(), System.Drawing.Imaging.ImageFormat.Tiff);
+                }
+            DocumentQueue queue = new DocumentQueue();
+            files.ForEach(file => queue.Queue.Enqueue(new Document(new FileInfo(file)) { WorkflowName = "Lot" }));
+            // The conversion and its settings as the runtime takes them for a TIF input archived as PDF.
+            MSMQConfigurationManager.LoadSettings();
+            PluginManager.init(false, false);
+            PluginConversion conversion = LicenceManager.GetAppropriateConversionPlugin("TIF", "PDF");
+            conversion.Config = Dict("DocQuality", "Standard", "DocType", "Text/Image");
+
+            conversion.start(ref queue);
+            new SolleLor.WorkflowRunTime().IgnoredDocument(ref queue);
+
+            Assert.Equal(new[] { "Dupont_F042.pdf", "Martin_F043.pdf" }, queue.Queue.Select(d => d.File.Name).OrderBy(n => n));
+            Assert.All(queue.Queue, d => Assert.True(d.File.Exists && !d.IsIgnored));
+            Assert.Equal(new[] { "Bad_F041.tif" }, Directory.GetFiles(Path.Combine(input, "Cancel")).Select(Path.GetFileName));
+        }
+
+        [Fact]
         public void NamingPatternsTakeTheSystemDateAndTheIndexes()
         {
             Drop("Dupont_F042.tif");

@@ -15,13 +15,15 @@ namespace MigrationTool {
             try {
                 DRADEZA.Utility.InitLog();
                 // Preferences must be initialised before the workflow loop, because each workflow
-                // migration reads and deletes the blank-page attribute through PreferencesManager.
+                // migration reads the blank-page attribute through PreferencesManager; it is
+                // deleted after the loop.
                 List<DRADEZA.Workflow> WorkflowSaveList = DRADEZA.WorkflowAPI.LoadWorkflowsAndCopy();
                 OPI.PreferencesManager.init(DRADEZA.OBSConst.PREFENRENCE_FILE);
                 foreach (DRADEZA.Workflow wf in WorkflowSaveList)
                 {
                     MigrateAndSaveWorkflow(wf);
                 }
+                OPI.PreferencesManager.DeleteAttribute(DRADEZA.OBSConst.DELETE_BLANC_PAGE, true);
                 // The result is true only when the stored database password was already encrypted,
                 // which suggests the setting file was migrated by an earlier run. It is false when
                 // the file is missing or the password is empty.
@@ -185,14 +187,13 @@ namespace MigrationTool {
                     }
                 }
                 // The blank-page preference moves from the global preferences onto the workflow. A
-                // value that does not parse becomes false. The attribute is then deleted from the
-                // preferences.
+                // value that does not parse becomes false. Main deletes the attribute once every
+                // workflow has it.
                 if (PreferencesManager.GetValueOfAttribute(DRADEZA.OBSConst.DELETE_BLANC_PAGE) != null)
                 {
                     bool IsDeleteBlankPagesChecked = false;
                     Boolean.TryParse(PreferencesManager.GetValueOfAttribute(DRADEZA.OBSConst.DELETE_BLANC_PAGE), out IsDeleteBlankPagesChecked);
                     wf.DeleteBlankPages = IsDeleteBlankPagesChecked;
-                    PreferencesManager.DeleteAttribute(OBSConst.DELETE_BLANC_PAGE, true);
                 }
                 // Remove OCR plugin
                 string plugOCR = string.Empty;
@@ -322,7 +323,8 @@ namespace MigrationTool {
                             string RootFolder1 = outPlug.Config["RootFolder"];
                             string InputType1 = outPlug.Config["InputType"];
                             string DocFormat1 = outPlug.Config["OutputType"];
-                            string DocQuality1 = outPlug.Config["DocQuality"];
+                            // A PDF output from a non-TIF input is not converted and has no quality.
+                            string DocQuality1 = outPlug.Config.ContainsKey("DocQuality") ? outPlug.Config["DocQuality"] : "";
                             string DocType1 = outPlug.Config["DocType"];
                             Naming DocumentNaming = new Naming(DocumentNamingValueNaming, DocumentNamingSeparator, DocumentNamingFormat);
                             Naming FolderNaming = new Naming(FolderSubDirectoryDestination, FolderNamingSeparator, FolderFormatNaming);

@@ -119,7 +119,7 @@ namespace OBSPluginConversionExcelConversion
                 for (int i = 0; i < queueSize; i++)
                 {
                     // This only peeks at the head. ConvertDocument dequeues it after a successful
-                    // conversion.
+                    // conversion, or moves it to the tail after a failed one.
                     Document doc = documentQueue.Queue.Peek();
                     this.ConvertDocument(doc, ref documentQueue);
                 }
@@ -342,8 +342,10 @@ namespace OBSPluginConversionExcelConversion
                     doc.MSQTryTimeCount = MSMQConfigurationManager.oMSMQSettings.MaxTryTimes + 1;
                     doc.MSQErrorMsg = I18n._("OBSPluginConversionExcelConversion.Error.Conversion");
                     // The failed document is sent to the error queue with a localized message and
-                    // stays marked as ignored.
+                    // stays marked as ignored, moved to the tail so the next Peek takes the next
+                    // document; the runtime moves it to Cancel.
                     new MSMQsender().SendDocumentToMSMQ(doc, "OBSPluginConversionExcelConversion", doc.MSQErrorMsg, false);
+                    documentQueue.Queue.Enqueue(documentQueue.Queue.Dequeue());
                 }
             }
             catch (Exception ex)

@@ -376,7 +376,8 @@ namespace TalraZo
         }
 
         /// <summary>
-        /// Activated plugins that need no settings or whose settings are done.
+        /// Activated input, processing and output plugins that need no settings or whose settings
+        /// are done; the conversion plugins are chosen by GetAppropriateConversionPlugin.
         /// </summary>
         public static List<Plugin> getActivatedAndAdministratedPlugins()
         {
@@ -385,7 +386,7 @@ namespace TalraZo
             {
                 try
                 {
-                    if (!plugin.isAdministrable || plugin.isAdministrated())
+                    if (!(plugin is PluginConversion) && (!plugin.isAdministrable || plugin.isAdministrated()))
                     {
                         plugins.Add(plugin);
                     }

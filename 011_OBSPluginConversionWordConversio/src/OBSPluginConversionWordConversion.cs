@@ -114,7 +114,7 @@ namespace OBSPluginConversionWordConversion
                 for (int i = 0; i < count; i++)
                 {
                     // Peek, not Dequeue: ConvertDocument removes the head itself once it has
-                    // queued the converted document.
+                    // queued the converted document, or moved a failed one to the tail.
                     Document doc = documentQueue.Queue.Peek();
                     ConvertDocument(doc, ref documentQueue);
                 }
@@ -318,6 +318,9 @@ namespace OBSPluginConversionWordConversion
                     doc.MSQTryTimeCount = MSMQConfigurationManager.oMSMQSettings.MaxTryTimes + 1;
                     doc.MSQErrorMsg = I18n._("OBSPluginConversionWordConversion.Error.Conversion");
                     new MSMQsender().SendDocumentToMSMQ(doc, "OBSPluginConversionWordConversion", doc.MSQErrorMsg, false);
+                    // The failed head goes to the tail, still ignored, so the next Peek takes the
+                    // next document; the runtime moves it to Cancel.
+                    documentQueue.Queue.Enqueue(documentQueue.Queue.Dequeue());
                 }
 
             }

@@ -301,9 +301,10 @@ namespace OBSPluginConversionTIFFtoPDF
                         // document as final, so it is not retried.
                         doc.MSQTryTimeCount = MSMQConfigurationManager.oMSMQSettings.MaxTryTimes + 1;
                         doc.MSQErrorMsg = I18n._("OBSPluginConversionTIFFtoPDF.Error.Conversion");
-                        // On failure the head is never dequeued, so the next Peek in start()
-                        // returns this same document again.
                         new MSMQsender().SendDocumentToMSMQ(doc, "OBSPluginConversionTIFFtoPDF", doc.MSQErrorMsg, false);
+                        // The failed head goes to the tail, still ignored, so the next Peek in
+                        // start() takes the next document; the runtime moves it to Cancel.
+                        documentQueue.Queue.Enqueue(documentQueue.Queue.Dequeue());
                     }
                     else
                     {
@@ -335,6 +336,7 @@ namespace OBSPluginConversionTIFFtoPDF
                         doc.MSQTryTimeCount = MSMQConfigurationManager.oMSMQSettings.MaxTryTimes + 1;
                         doc.MSQErrorMsg = I18n._("OBSPluginConversionTIFFtoPDF.Error.Conversion");
                         new MSMQsender().SendDocumentToMSMQ(doc, "OBSPluginConversionTIFFtoPDF", doc.MSQErrorMsg, false);
+                        documentQueue.Queue.Enqueue(documentQueue.Queue.Dequeue());
                     }
                     else
                     {
