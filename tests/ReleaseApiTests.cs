@@ -105,10 +105,12 @@ namespace OBS.Tests
         [Fact]
         public void SameVersionOrUnknownProductIsNoUpdate()
         {
-            PublishRelease(Product, ReleaseManager.formatVersion(4, 5, 1, 2));
+            // The desktop program's own version, as Program.Main hands it on; the build's is 6.3.0.0.
+            ReleaseManager.init(Product, SolleLor.ManagerFrmMain.Version, ".exe", OBSConst.BIN_FOLDER, OBSConst.CONFIGURATION_FOLDER, root);
+            PublishRelease(Product, ReleaseManager.formatVersion(6, 3, 0, 0));
             Release release;
             Assert.False(ReleaseManager.checkForUpdate(out release, false));
-            Assert.Equal(4050102, release.Version);
+            Assert.Equal(6030000, release.Version);
 
             PublishRelease("OtherProduct", ReleaseManager.formatVersion(9, 0, 0, 0));
             Assert.False(ReleaseManager.checkForUpdate(out release, false));

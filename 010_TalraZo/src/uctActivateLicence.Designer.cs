@@ -52,6 +52,7 @@ namespace TalraZo
             // panel
             // 
             this.panel.BackColor = System.Drawing.Color.Transparent;
+            this.panel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.panel.Controls.Add(this.groupBox);
             this.panel.Controls.Add(this.btnActivate);
             this.panel.Controls.Add(this.lblLicenceKey);
@@ -152,10 +153,10 @@ namespace TalraZo
             this.txtMachineID.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.txtMachineID.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.txtMachineID.Location = new System.Drawing.Point(148, 77);
+            this.txtMachineID.Location = new System.Drawing.Point(190, 77);
             this.txtMachineID.Name = "txtMachineID";
             this.txtMachineID.ReadOnly = true;
-            this.txtMachineID.Size = new System.Drawing.Size(383, 23);
+            this.txtMachineID.Size = new System.Drawing.Size(341, 23);
             this.txtMachineID.TabIndex = 5;
             // 
             // txtMachineKey
@@ -163,10 +164,10 @@ namespace TalraZo
             this.txtMachineKey.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.txtMachineKey.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.txtMachineKey.Location = new System.Drawing.Point(148, 107);
+            this.txtMachineKey.Location = new System.Drawing.Point(190, 107);
             this.txtMachineKey.Name = "txtMachineKey";
             this.txtMachineKey.ReadOnly = true;
-            this.txtMachineKey.Size = new System.Drawing.Size(383, 23);
+            this.txtMachineKey.Size = new System.Drawing.Size(341, 23);
             this.txtMachineKey.TabIndex = 7;
             // 
             // btnActivate

@@ -34,8 +34,9 @@ namespace SolleLor
             gridMessages.Columns.Add("colError", I18n._("uctMSQMonitor.colError"));
             for (int i = 1; i < gridMessages.Columns.Count; i++) gridMessages.Columns[i].ReadOnly = true;
 
-            btnDelete = new Button { Text = I18n._("uctMSQMonitor.btnDelete"), Size = new Size(130, 30), ForeColor = Color.White, FlatStyle = FlatStyle.Flat, BackgroundImageLayout = ImageLayout.Stretch };
-            btnResend = new Button { Text = I18n._("uctMSQMonitor.btnResend"), Size = new Size(130, 30), ForeColor = Color.White, FlatStyle = FlatStyle.Flat, BackgroundImageLayout = ImageLayout.Stretch };
+            btnDelete = new Button { Text = I18n._("uctMSQMonitor.btnDelete"), Size = new Size(130, 30), ForeColor = Color.White, FlatStyle = FlatStyle.Flat };
+            btnResend = new Button { Text = I18n._("uctMSQMonitor.btnResend"), Size = new Size(130, 30), ForeColor = Color.White, FlatStyle = FlatStyle.Flat };
+            // Images of the buttons' size, drawn as they are: Mono draws no button whose background is stretched.
             btnDelete.BackgroundImage = Image.FromFile(OBSConst.btnDelete130BackgroundImage);
             btnResend.BackgroundImage = Image.FromFile(OBSConst.btnOKBackgroundImage);
             btnDelete.Click += (s, e) => monitorActions.ExecuteDeleteAction();

@@ -320,7 +320,7 @@ namespace DRADEZA
         /// BASE_FOLDER ends in the directory separator, so this trims one more level. Example: "C:\P\OB\OBS\"
         /// gives "C:\P\OB\".
         /// </summary>
-        public static string OB_FOLDER = Path.GetDirectoryName(Path.GetDirectoryName(BASE_FOLDER)) + @"\";
+        public static string OB_FOLDER = Path.GetDirectoryName(Path.GetDirectoryName(BASE_FOLDER)) + Path.DirectorySeparatorChar;
         public static string OB_COMMON_FOLDER = OB_FOLDER + @"Common\";
         public static string OB_WORKSPACE_FOLDER = OB_FOLDER + _customization.specialFolder + @"\";
         /// <summary>
