@@ -348,7 +348,7 @@ namespace OBS.Tests
         [Fact]
         public void AnIndexFromSqlStepOfKindSqlServerIsFilledFromTheCentralDatabase()
         {
-            using (Npgsql.NpgsqlConnection connection = new Npgsql.NpgsqlConnection("Host=127.0.0.1;Database=OBSListe;Username=obs;Password=obs"))
+            using (Npgsql.NpgsqlConnection connection = new Npgsql.NpgsqlConnection(SqlTests.CentralDb))
             {
                 connection.Open();
                 foreach (string sql in new[] { "DROP TABLE IF EXISTS obs_svc_customers", "CREATE TABLE obs_svc_customers (code VARCHAR(10), name VARCHAR(50))", "INSERT INTO obs_svc_customers VALUES ('C042', 'Dupont SA')" })

@@ -26,7 +26,7 @@ namespace OBS.Tests
     public class SqlTests
     {
         private const string MariaDbOdbc = "DRIVER={MySQL ODBC 3.51 Driver}; SERVER=127.0.0.1; PORT=3306; DATABASE=obs_test; USER=obs; PASSWORD=obs; OPTION=0;";
-        private const string CentralDb = "Host=127.0.0.1;Database=OBSListe;Username=obs;Password=obs";
+        internal const string CentralDb = "Host=127.0.0.1;Database=OBSListe;Username=obs;Password=obs";
         private const string Producer = "Index From SQL";
 
         /// <summary>
