@@ -21,7 +21,8 @@ namespace OBS.Tests
     /// <summary>
     /// Issue 10: the manual indexing screen (030), the barcode split plugin and its settings
     /// (017), the LAD plugin and the LAD model configuration's view model (014). The plugins are
-    /// constructed directly (the licence refuses the paid ones); the splitters run as the plugins
+    /// constructed directly (the licence refuses the paid ones), except in the barcode workflow the desktop
+    /// runtime runs on the plugins the plugin manager loads; the splitters run as the plugins
     /// start them (OBSBarCodeSplitter.exe / OBSLADSplitter.exe under mono). Pages are drawn here,
     /// small (tesseract is slow).
     /// </summary>
@@ -262,7 +263,8 @@ namespace OBS.Tests
             string input = Path.Combine(_dir, "in"), output = Path.Combine(_dir, "out");
             Directory.CreateDirectory(input);
             Directory.CreateDirectory(output);
-            Tiff(Path.Combine("in", "batch.tif"), BarcodePage("DOC-001"), TextPage("page two"), BarcodePage("DOC-002"), TextPage("page four"));
+            Tiff(Path.Combine("in", "batch.tif"), BarcodePage("DOC-001"), TextPage("page two"), TextPage("page three"), BarcodePage("DOC-002"), TextPage("page five"));
+            Tiff(Path.Combine("in", "nocode.tif"), TextPage("no barcode"));
             var barcode = new Index { Name = "Code", Type = "barcode", PluginProducer = "Bar Code Manager Pro", Value = "", IsMandatory = true };
             Workflow workflow = SaveWorkflow(new List<Index> { barcode },
                 new WorkflowPlugin { Name = "OBSPluginInputLocalFolder", Config = Dict("path", input, "format", "TIF", "recursive", "False"), Outputs = new List<Output>(), IsStartable = true },
@@ -273,11 +275,17 @@ namespace OBS.Tests
                     Outputs = new List<Output> { new WindowsOutput { RootFolder = output, DocFormat = "TIF", DocType = "Default", XMLFileIndex = "False", ReplaceExistingFile = "False", DocumentNaming = new Naming("Code", "", ""), FolderNaming = new Naming("", "", ""), IsConfiguredModel = true } }
                 });
 
-            RunWorkflow(workflow, new OBSPluginInputLocalFolder.OBSPluginInputLocalFolder(), new VelvaTec.VelvaTec(), new OBSPluginOutputWindowsFolder.OBSPluginOutputWindowsFolder());
+            // One poll of the desktop program's runtime on the plugins the plugin manager loads from the bin folder.
+            PluginManager.init(false, false);
+            var runtime = new SolleLor.WorkflowRunTime { Workflow = workflow };
+            runtime.OnStateChanged += (sender, e) => { };
+            runtime.start();
+            runtime.stop();
 
             Assert.Equal(new[] { "DOC-001.tif", "DOC-002.tif" }, Directory.GetFiles(output, "*", SearchOption.AllDirectories).Select(Path.GetFileName).OrderBy(n => n));
-            Assert.All(Directory.GetFiles(output), f => Assert.Equal(2, PageCount(f)));
-            Assert.Empty(Directory.GetFiles(input, "*.tif"));
+            Assert.Equal(new[] { 3, 2 }, new[] { "DOC-001.tif", "DOC-002.tif" }.Select(n => PageCount(Path.Combine(output, n))));
+            // The scan with no barcode on its first page is the only file left, in Cancel.
+            Assert.Equal(Path.Combine(input, "Cancel"), Path.GetDirectoryName(Assert.Single(Directory.GetFiles(input, "*.tif", SearchOption.AllDirectories))));
         }
 
         // ---------- 014 LAD model configuration and the LAD plugin ----------
@@ -394,47 +402,6 @@ namespace OBS.Tests
             _cleanup.Add(file);
             Assert.True(WorkflowAPI.createXMLFromWorkflow(workflow, file));
             return WorkflowAPI.LoadWorkflowFromXMLWithoutChange(file);
-        }
-
-        /// <summary>
-        /// One poll of the desktop runtime (013 WorkflowRunTime): the input fills the batch, the
-        /// processing plugins that come before indexing run on it, then each document goes to the
-        /// output (a copy, keywords saved first) and its source file is deleted.
-        /// </summary>
-        private static void RunWorkflow(Workflow workflow, params Plugin[] plugins)
-        {
-            for (int i = 0; i < plugins.Length; i++)
-            {
-                plugins[i].Name = workflow.WorkflowConfiguration.WorkflowPlugins[i].Name;
-                plugins[i].ListIndex = workflow.WorkflowConfiguration.ListIndex;
-                plugins[i].Config = workflow.WorkflowConfiguration.WorkflowPlugins[i].Config;
-                plugins[i].Outputs = workflow.WorkflowConfiguration.WorkflowPlugins[i].Outputs;
-                plugins[i].finalizePlugin(workflow);
-            }
-            var input = (PluginInput)plugins[0];
-            input.Culture = Thread.CurrentThread.CurrentCulture;
-            var batch = new DocumentQueue();
-            input.start(ref batch);
-            foreach (Document doc in batch.Queue)
-                doc.WorkflowName = workflow.Name;
-            for (int i = 1; i < plugins.Length; i++)
-            {
-                if (plugins[i] is PluginProcessing && !((PluginProcessing)plugins[i]).IsAfterIndexing)
-                    plugins[i].start(ref batch);
-            }
-            foreach (Document doc in batch.Queue.Where(d => !d.IsIgnored).ToList())
-            {
-                for (int i = 1; i < plugins.Length; i++)
-                {
-                    if (plugins[i].Outputs.Count == 0)
-                        continue;
-                    var copies = new DocumentQueue();
-                    copies.Queue.Enqueue(new Document(new FileInfo(doc.File.FullName)) { Indexes = doc.Indexes, WorkflowName = doc.WorkflowName });
-                    Utility.SaveIndexToKeyWords(copies, plugins[i]);
-                    plugins[i].start(ref copies);
-                }
-                Utility.DeleteFile(doc.File);
-            }
         }
 
         /// <summary>Runs the action; every message box it opens is answered with its first button and its text kept.</summary>

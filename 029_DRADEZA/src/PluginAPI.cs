@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Xml;
 using OPI;
 
@@ -367,7 +368,8 @@ namespace DRADEZA
             {
                 List<PluginProcessing> Processing = new List<PluginProcessing>();
                 FileInfo[] ListePlugins = dir.GetFiles("OBSPluginProcessing*.dll");
-                foreach (FileInfo file in ListePlugins)
+                // The two splitting plugins are named without the prefix (OBSConst.AlveDex, OBSConst.VelvaTec).
+                foreach (FileInfo file in ListePlugins.Concat(dir.GetFiles(OBSConst.AlveDex + ".dll")).Concat(dir.GetFiles(OBSConst.VelvaTec + ".dll")))
                 {
                     Processing.Add(loadProcessingPlugin(file));
                 }
