@@ -11,6 +11,7 @@ using DocumentFormat.OpenXml.Packaging;
 using DRADEZA;
 using OPI;
 using Xunit;
+using static OBS.Tests.TestPages;
 
 namespace OBS.Tests
 {
@@ -18,7 +19,7 @@ namespace OBS.Tests
     /// The OCR library (024) and the programs over it: OBSConversionUtility (031), OBSBarCodeSplitter
     /// (026), OBSLADSplitter (019), started as their callers start them
     /// (Utility.ExecuteProcessHiddenAndWaitForExit, through mono), and the Word (011) and Excel
-    /// (004) conversion plugins behind their licence check. Inputs are drawn here: small pages
+    /// (004) conversion plugins behind their licence check. Inputs are drawn by TestPages: small pages
     /// (tesseract is slow), barcodes with ZXing's writer.
     /// </summary>
     [Collection("workspace")]
@@ -296,73 +297,9 @@ namespace OBS.Tests
             };
         }
 
-        private static Bitmap NewPage()
-        {
-            var page = new Bitmap(900, 260);
-            page.SetResolution(150, 150);
-            using (var g = Graphics.FromImage(page))
-                g.Clear(Color.White);
-            return page;
-        }
-
-        private static Bitmap TextPage(params string[] lines)
-        {
-            Bitmap page = NewPage();
-            using (var g = Graphics.FromImage(page))
-            using (var font = new Font("DejaVu Sans", 22))
-                for (int i = 0; i < lines.Length; i++)
-                    g.DrawString(lines[i], font, Brushes.Black, 40, 30 + i * 90);
-            return page;
-        }
-
-        private static Bitmap BarcodePage(string value)
-        {
-            Bitmap page = NewPage();
-            var writer = new ZXing.BarcodeWriter
-            {
-                Format = ZXing.BarcodeFormat.CODE_128,
-                Options = new ZXing.Common.EncodingOptions { Width = 500, Height = 120, Margin = 10 }
-            };
-            using (var g = Graphics.FromImage(page))
-            using (Bitmap code = writer.Write(value))
-                g.DrawImage(code, 40, 40, code.Width, code.Height);
-            return page;
-        }
-
-        /// <summary>
-        /// Writes the pages as one TIFF. Mono's System.Drawing can't add TIFF pages, so a file of
-        /// several pages is written through the engine's own multi-page writer.
-        /// </summary>
         private string Tiff(string name, params Bitmap[] pages)
         {
-            string path = Path.Combine(_dir, name);
-            if (pages.Length == 1)
-            {
-                pages[0].Save(path, ImageFormat.Tiff);
-            }
-            else
-            {
-                FREngine.FRDocument frDoc = EngineLoader.Engine.CreateFRDocument();
-                for (int i = 0; i < pages.Length; i++)
-                {
-                    string png = Path.Combine(_dir, Path.GetFileNameWithoutExtension(name) + "-" + i + ".png");
-                    pages[i].Save(png, ImageFormat.Png);
-                    frDoc.AddImageFile(png, null, null);
-                }
-                FREngine.MultipageImageWriter writer = EngineLoader.Engine.CreateMultipageImageWriter(path, FREngine.ImageFileFormatEnum.IFF_Tiff);
-                foreach (FREngine.FRPage page in frDoc.Pages)
-                    writer.AddPage(page.ImageDocument.ColorImage);
-                frDoc.Close();
-            }
-            foreach (Bitmap page in pages)
-                page.Dispose();
-            return path;
-        }
-
-        private static int PageCount(string tif)
-        {
-            using (var image = Image.FromFile(tif.Replace('\\', '/')))
-                return image.GetFrameCount(FrameDimension.Page);
+            return TestPages.Tiff(_dir, name, pages);
         }
 
         /// <summary>The PDF's text layer, read by poppler's pdftotext.</summary>

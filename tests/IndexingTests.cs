@@ -14,6 +14,7 @@ using OBSPluginProcessingIndexManagerPro;
 using OPI;
 using VelvaTec;
 using Xunit;
+using static OBS.Tests.TestPages;
 using Index = DRADEZA.Index;
 
 namespace OBS.Tests
@@ -23,7 +24,7 @@ namespace OBS.Tests
     /// (017), the LAD plugin and the LAD model configuration's view model (014). The plugins are
     /// constructed directly (the licence refuses the paid ones), except in the barcode workflow the desktop
     /// runtime runs on the plugins the plugin manager loads; the splitters run as the plugins
-    /// start them (OBSBarCodeSplitter.exe / OBSLADSplitter.exe under mono). Pages are drawn here,
+    /// start them (OBSBarCodeSplitter.exe / OBSLADSplitter.exe under mono). Pages are drawn by TestPages,
     /// small (tesseract is slow).
     /// </summary>
     [Collection("workspace")]
@@ -275,12 +276,7 @@ namespace OBS.Tests
                     Outputs = new List<Output> { new WindowsOutput { RootFolder = output, DocFormat = "TIF", DocType = "Default", XMLFileIndex = "False", ReplaceExistingFile = "False", DocumentNaming = new Naming("Code", "", ""), FolderNaming = new Naming("", "", ""), IsConfiguredModel = true } }
                 });
 
-            // One poll of the desktop program's runtime on the plugins the plugin manager loads from the bin folder.
-            PluginManager.init(false, false);
-            var runtime = new SolleLor.WorkflowRunTime { Workflow = workflow };
-            runtime.OnStateChanged += (sender, e) => { };
-            runtime.start();
-            runtime.stop();
+            WorkflowRunTests.RunOnce(workflow);
 
             Assert.Equal(new[] { "DOC-001.tif", "DOC-002.tif" }, Directory.GetFiles(output, "*", SearchOption.AllDirectories).Select(Path.GetFileName).OrderBy(n => n));
             Assert.Equal(new[] { 3, 2 }, new[] { "DOC-001.tif", "DOC-002.tif" }.Select(n => PageCount(Path.Combine(output, n))));
@@ -425,68 +421,9 @@ namespace OBS.Tests
 
         // ---------- pages ----------
 
-        private static Bitmap NewPage()
-        {
-            var page = new Bitmap(900, 260);
-            page.SetResolution(150, 150);
-            using (var g = Graphics.FromImage(page))
-                g.Clear(Color.White);
-            return page;
-        }
-
-        private static Bitmap TextPage(params string[] lines)
-        {
-            Bitmap page = NewPage();
-            using (var g = Graphics.FromImage(page))
-            using (var font = new Font("DejaVu Sans", 22))
-                for (int i = 0; i < lines.Length; i++)
-                    g.DrawString(lines[i], font, Brushes.Black, 40, 30 + i * 90);
-            return page;
-        }
-
-        private static Bitmap BarcodePage(string value)
-        {
-            Bitmap page = NewPage();
-            var writer = new ZXing.BarcodeWriter { Format = ZXing.BarcodeFormat.CODE_128, Options = new ZXing.Common.EncodingOptions { Width = 500, Height = 120, Margin = 10 } };
-            using (var g = Graphics.FromImage(page))
-            using (Bitmap code = writer.Write(value))
-                g.DrawImage(code, 40, 40, code.Width, code.Height);
-            return page;
-        }
-
-        /// <summary>The pages as one TIFF (several pages through the engine's multi-page writer: Mono's System.Drawing can't add TIFF pages).</summary>
         private string Tiff(string name, params Bitmap[] pages)
         {
-            string path = Path.Combine(_dir, name);
-            if (pages.Length == 1)
-            {
-                pages[0].Save(path, ImageFormat.Tiff);
-            }
-            else
-            {
-                FREngine.FRDocument frDoc = EngineLoader.Engine.CreateFRDocument();
-                for (int i = 0; i < pages.Length; i++)
-                {
-                    string png = Path.Combine(_dir, Path.GetFileNameWithoutExtension(name) + "-" + i + ".png");
-                    pages[i].Save(png, ImageFormat.Png);
-                    frDoc.AddImageFile(png, null, null);
-                }
-                FREngine.MultipageImageWriter writer = EngineLoader.Engine.CreateMultipageImageWriter(path, FREngine.ImageFileFormatEnum.IFF_Tiff);
-                foreach (FREngine.FRPage page in frDoc.Pages)
-                    writer.AddPage(page.ImageDocument.ColorImage);
-                frDoc.Close();
-                foreach (string png in Directory.GetFiles(_dir, Path.GetFileNameWithoutExtension(name) + "-*.png"))
-                    File.Delete(png);
-            }
-            foreach (Bitmap page in pages)
-                page.Dispose();
-            return path;
-        }
-
-        private static int PageCount(string tif)
-        {
-            using (var image = Image.FromFile(tif))
-                return image.GetFrameCount(FrameDimension.Page);
+            return TestPages.Tiff(_dir, name, pages);
         }
     }
 }

@@ -53,7 +53,7 @@ namespace OBS.Tests
         /// One poll of the desktop program's runtime (013 WorkflowRunTime) on the saved workflow,
         /// with the plugins PluginManager loads from the bin folder, as the workflow list starts it.
         /// </summary>
-        private static void RunOnce(Workflow workflow)
+        internal static void RunOnce(Workflow workflow)
         {
             PluginManager.init(false, false);
             SolleLor.WorkflowRunTime runtime = new SolleLor.WorkflowRunTime { Workflow = workflow };
