@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using DRADEZA;
 using OPI;
@@ -65,8 +66,10 @@ namespace OBS.Tests
 
                 Assert.Equal("en-GB", PreferencesManager.GetValueOfAttribute("CURRENT_CULTURE"));
                 Assert.True(mainWindow.IsDisposed);
-                Assert.Contains(System.Diagnostics.Process.GetProcesses().Where(p => !before.Contains(p.Id)),
+                // The new process shows the runner's command line until its exec is done: look again for a while.
+                Func<bool> restarted = () => System.Diagnostics.Process.GetProcesses().Where(p => !before.Contains(p.Id)).Any(
                     p => { try { return File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains("SolleLor.exe\0langue"); } catch (Exception) { return false; } });
+                Assert.True(SpinWait.SpinUntil(restarted, 10000));
             }
             finally
             {
