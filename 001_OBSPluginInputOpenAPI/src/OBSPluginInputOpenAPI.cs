@@ -193,8 +193,9 @@ namespace OBSPluginInputOpenAPI
 				OPI.LogFileManager.Error("", GetType(), ex);
 				IsConfigured = false;
 				frmOpenAPI.Cursor = Cursors.Default;
+				return;
 			}
-			// Runs even after an exception, so the form closes with IsConfigured true.
+			// Runs only when no exception occurred, so the form closes with IsConfigured true.
 			dialogResult = true;
 			frmOpenAPI.Close();
 			IsConfigured = true;
@@ -728,8 +729,8 @@ namespace OBSPluginInputOpenAPI
 					// Strips one leading zero from day and month. For example, 2023,04,07 becomes
 					// "7 .4 . 2023".
 					case "D .M . YYYY":
-						string zeroAtBegin2 = string.Empty;
-						string zero1AtBegin = string.Empty;
+						string zeroAtBegin2 = temp[2];
+						string zero1AtBegin = temp[1];
 						if ((temp[2].Length == 2)
 							&& (temp[2].IndexOf("0", System.StringComparison.Ordinal) == 0))
 						{
