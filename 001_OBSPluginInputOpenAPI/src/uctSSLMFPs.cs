@@ -198,9 +198,9 @@ namespace OBSPluginInputOpenAPI
 			catch (Exception ex)
 			{
 				LogFileManager.Error("", GetType(), ex);
+				return false;
 			}
-			// Also reached when an exception was logged above, so true does not mean the save or
-			// restart succeeded.
+			// Reached only when the save and restart completed without an exception.
 			return true;
 		}
 
