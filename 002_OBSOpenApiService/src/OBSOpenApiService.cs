@@ -1514,7 +1514,7 @@ namespace OBSOpenApiService
             ctrl =>
             (ctrl.TypeControl == InputControlType.DynamicSelection ||
              ctrl.TypeControl == InputControlType.StringSelection) && ctrl.EditType == EditType.MANDATORY)
-            .Any(ctrl => e.Request.CustomSetting.InputControlValues[ctrl.IdControl].Value == I18n._("SolleLor.msg.Select") || e.Request.CustomSetting.InputControlValues[ctrl.IdControl].Value == "UNSELECTED"|| ctrl.SubListControl.Any(subCtrl => subCtrl.EditType == EditType.MANDATORY && e.Request.CustomSetting.InputControlValues[subCtrl.IdControl].Value == I18n._("SolleLor.msg.Select") || e.Request.CustomSetting.InputControlValues[subCtrl.IdControl].Value == "UNSELECTED")))
+            .Any(ctrl => e.Request.CustomSetting.InputControlValues[ctrl.IdControl].Value == I18n._("SolleLor.msg.Select") || e.Request.CustomSetting.InputControlValues[ctrl.IdControl].Value == "UNSELECTED"|| ctrl.SubListControl.Any(subCtrl => subCtrl.EditType == EditType.MANDATORY && (e.Request.CustomSetting.InputControlValues[subCtrl.IdControl].Value == I18n._("SolleLor.msg.Select") || e.Request.CustomSetting.InputControlValues[subCtrl.IdControl].Value == "UNSELECTED"))))
         {
           e.Response.Result = false;
           e.Response.ErrorMessage = I18n._("SolleLor.msg.FillMandatoryFields");
@@ -1577,7 +1577,7 @@ namespace OBSOpenApiService
             ctrl =>
             (ctrl.TypeControl == InputControlType.DynamicSelection ||
              ctrl.TypeControl == InputControlType.StringSelection) && ctrl.EditType == EditType.MANDATORY)
-            .Any(ctrl => e.Request.InputControlValues[ctrl.IdControl].Value == I18n._("SolleLor.msg.Select") || e.Request.InputControlValues[ctrl.IdControl].Value == "UNSELECTED" || ctrl.SubListControl.Any(subCtrl => subCtrl.EditType == EditType.MANDATORY && e.Request.InputControlValues[subCtrl.IdControl].Value == I18n._("SolleLor.msg.Select") || e.Request.InputControlValues[subCtrl.IdControl].Value == "UNSELECTED")))
+            .Any(ctrl => e.Request.InputControlValues[ctrl.IdControl].Value == I18n._("SolleLor.msg.Select") || e.Request.InputControlValues[ctrl.IdControl].Value == "UNSELECTED" || ctrl.SubListControl.Any(subCtrl => subCtrl.EditType == EditType.MANDATORY && (e.Request.InputControlValues[subCtrl.IdControl].Value == I18n._("SolleLor.msg.Select") || e.Request.InputControlValues[subCtrl.IdControl].Value == "UNSELECTED"))))
         {
           e.Response.Result = false;
           e.Response.ErrorMessage = I18n._("SolleLor.msg.FillMandatoryFields");
