@@ -125,7 +125,7 @@ namespace OBSPluginProcessingIndexFromSQL
                     {
                         List<Index> lstOfMappedIndexFromSql = output.Indexes.FindAll(index => index.PluginProducer == FriendlyName);
                         var listIndextFromSql = PluginAPI.ListIndex.FindAll(index => index.PluginProducer == FriendlyName);
-                        var verif = listIndextFromSql.Any(y => lstOfMappedIndexFromSql.Any(z => z.Name == y.Name)) && listIndextFromSql.Count() == lstOfMappedIndexFromSql.Count();
+                        var verif = listIndextFromSql.Any() && listIndextFromSql.All(y => lstOfMappedIndexFromSql.Any(z => z.Name == y.Name)) && listIndextFromSql.Count() == lstOfMappedIndexFromSql.Count();
                         output.IsValide = verif;
                     }
                     if (plugin.Outputs.Any(o => o.IsValide == false))
