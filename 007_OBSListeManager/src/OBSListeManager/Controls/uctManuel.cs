@@ -265,14 +265,14 @@ namespace OBSListeManager.Controls
                         return;
                     }
 
-                    // Works out which list ID to delete. A child that owns items is itself a list.
+                    // Works out which list ID to delete. A child without a sublist is itself a list.
                     // Otherwise the list to delete is the sublist attached to the item.
                     int idList;
                     if (treeView1.SelectedNode.Parent == null)
                     {
                         idList = int.Parse(treeView1.SelectedNode.Name);
                     }
-                    else if (LISTDB.GetItemsOfList(int.Parse(treeView1.SelectedNode.Name)).Count > 0)
+                    else if (LISTDB.GetIdSubList(int.Parse(treeView1.SelectedNode.Name)) == -1)
                     {
                         idList = int.Parse(treeView1.SelectedNode.Name);
                     }
@@ -692,6 +692,7 @@ namespace OBSListeManager.Controls
             {
                 idList = int.Parse(treeviewnodeListforDMS);
                 OBPortalManager.AddListDMS(idList, listName, null, null, null);
+                _idValueToEdit = 0;
                 return;
             }
 
@@ -824,7 +825,7 @@ namespace OBSListeManager.Controls
         }
 
         /// <summary>
-        /// A node key that is not a list is an item with a sublist. In that case the sublist is
+        /// A child node key is an item with a sublist. In that case the sublist is
         /// renamed, while _idValueToEdit keeps the item ID for the portal push.
         /// </summary>
         private void RenameListToolStripMenuItemClick(object sender, EventArgs e)
@@ -833,7 +834,7 @@ namespace OBSListeManager.Controls
             {
                 _listName = treeView1.SelectedNode.Text;
                 _idListToEdit = _idValueToEdit = int.Parse(treeView1.SelectedNode.Name);
-                if (LISTDB.GetListById(_idValueToEdit) == null)
+                if (treeView1.SelectedNode.Parent != null)
                 {
                     try
                     {
