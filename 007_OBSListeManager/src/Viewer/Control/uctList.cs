@@ -830,9 +830,16 @@ namespace Viewer.Control
 
         private void backgroundWorkerSyncListsWithDMS_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // The lists are marked as synchronized even if AddListsToDMS threw, because e.Error is
-            // not checked.
-            OBPortalManager.ObListsSyncronized = true;
+            // The lists are marked as synchronized only if AddListsToDMS did not throw.
+            if (e.Error != null)
+            {
+                LogFileManager.Error("", GetType(), e.Error);
+                MessageBox.Show(e.Error.Message, I18n._("Information"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            else
+            {
+                OBPortalManager.ObListsSyncronized = true;
+            }
             progressbar.Close();
         }
     }
