@@ -293,7 +293,7 @@ namespace OBSPluginOutputOBPortal
                         // A failed creation stops the loop, so indexes after this one are not
                         // processed.
                         if (res.GetType() == typeof(WebException) || res.GetType() == typeof(ObException))
-                            break;
+                        { e.Result = res; break; }
                         id = res.ToString();
 
                         #endregion
@@ -313,7 +313,7 @@ namespace OBSPluginOutputOBPortal
                                 }
                                 var res = _dmsManager.AddDocumentTypeMetadata(obsIndexModel, documentTypeObject.id, values);
                                 if (res.GetType() == typeof(WebException) || res.GetType() == typeof(ObException))
-                                    break;
+                                { e.Result = res; break; }
                                 id = res.ToString();
                             }
                             else
