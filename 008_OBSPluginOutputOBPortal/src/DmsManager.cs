@@ -71,9 +71,9 @@ namespace OBSPluginOutputOBPortal
 
         public string Adress 
         {
-            // Only the HTTPS prefix is stripped, and the second Replace repeats the first. An
+            // The HTTPS and HTTP prefixes are stripped. An
             // address with any other scheme prefix is passed on unchanged.
-            get { return OBPortalManager.oOBPSetting.DbAdress.Replace(OBSConst.HttpsUrl, "").Replace(OBSConst.HttpsUrl, ""); }
+            get { return OBPortalManager.oOBPSetting.DbAdress.Replace(OBSConst.HttpsUrl, "").Replace(OBSConst.HttpUrl, ""); }
         }
         public bool Ssl
         {
