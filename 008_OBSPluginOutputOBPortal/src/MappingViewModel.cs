@@ -277,7 +277,7 @@ namespace OBSPluginOutputOBPortal
             {
                 if (SelectedWorkflowModel != null && !string.IsNullOrEmpty(SelectedWorkflowModel.Name))
                     if (_selectedPortalOutput != null)
-                        hasModificationsOnOutputs = _selectedPdfaOption != value;
+                        hasModificationsOnOutputs = hasModificationsOnOutputs || _selectedPdfaOption != value;
                     else
                         hasModificationsOnOutputs = true;
                 else
@@ -1171,7 +1171,7 @@ namespace OBSPluginOutputOBPortal
         }
 
         /// <summary>
-        /// A Yes still closes the form even when the save fails validation. The settings are
+        /// A Yes closes the form only when the save succeeds. The settings are
         /// validated on every close, including when the close is cancelled.
         /// </summary>
         private void FrmMappingClosing(object sender, EventArgs e)
@@ -1183,7 +1183,8 @@ namespace OBSPluginOutputOBPortal
                     MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
                 if (dialogResult == DialogResult.Yes)
                 {
-                    DoSaveCommand();
+                    if (!SaveObsWorkflowModel(SelectedWorkflowModel))
+                        ((FormClosingEventArgs)e).Cancel = true;
                 }
                 else if (dialogResult == DialogResult.Cancel)
                 {
@@ -1280,7 +1281,7 @@ namespace OBSPluginOutputOBPortal
                         MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
                     if (dialogResult == DialogResult.Yes)
                     {
-                        DoSaveCommand();
+                        if (!SaveObsWorkflowModel(SelectedWorkflowModel)) return;
                     }
                     else if (dialogResult == DialogResult.Cancel)
                     {
@@ -1385,8 +1386,8 @@ namespace OBSPluginOutputOBPortal
         public RelayCommand SaveCommand { get; set; }
 
         /// <summary>
-        /// Validates and saves the current model. SaveObsWorkflowModel returns true after a logged
-        /// exception too, so true does not prove the output was stored.
+        /// Validates and saves the current model. SaveObsWorkflowModel returns false after a logged
+        /// exception.
         /// </summary>
         public void DoSaveCommand()
         {
@@ -1459,7 +1460,7 @@ namespace OBSPluginOutputOBPortal
                     // An IdIndexPortal of 0 is the empty first choice; a mandatory scanned index
                     // left on it ends the save with an error, and an optional one is stored
                     // without a DMSIndex.
-                    if (indexPortal.IdIndexPortal != 0)
+                    if (indexPortal != null && indexPortal.IdIndexPortal != 0)
                     {
                         portalIndexModels.Add(indexPortal);
                         index.DMSIndex = new DMSIndex((DMSType)Enum.Parse(typeof(DMSType), indexPortal.TypeIndex, true), indexPortal.IsMandatory,
@@ -1517,6 +1518,7 @@ namespace OBSPluginOutputOBPortal
             catch (Exception ex)
             {
                 LogFileManager.Error("", GetType(), ex);
+                return false;
             }
             return true;
         }
