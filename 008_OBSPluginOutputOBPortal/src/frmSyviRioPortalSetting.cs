@@ -207,7 +207,8 @@ namespace OBSPluginOutputOBPortal
 
         /// <summary>
         /// Seeds the per-scheme port memory from the saved port, so switching HTTPS on and off
-        /// restores that value instead of the default.
+        /// restores that value instead of the default, then re-applies the restricted product's
+        /// HTTPS lock.
         /// </summary>
         private void frmSyviRioPortalSetting_Load(object sender, EventArgs e)
         {
@@ -219,6 +220,8 @@ namespace OBSPluginOutputOBPortal
                 else
                     _portTemphttp = txtport.Text;
             }
+            if (OBSConst.PRODUCT_STATIC_NAME.ToLower().Equals(OBSConst.ZALRIRO_CONST.ToLower()))
+                IsZalriRoUI(true);
         }
 
         /// <summary>
