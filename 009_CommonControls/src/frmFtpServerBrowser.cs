@@ -287,7 +287,10 @@ namespace CommonControls
         {
             // FullPath keeps the "Root" prefix and backslash separators, so the caller receives a
             // path like "Root\pub\docs".
-            CurrentPath = trvFtp.SelectedNode.FullPath;
+            if (trvFtp.SelectedNode != null)
+            {
+                CurrentPath = trvFtp.SelectedNode.FullPath;
+            }
             Close();
         }
 
