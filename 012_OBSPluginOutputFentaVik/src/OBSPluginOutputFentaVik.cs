@@ -859,7 +859,19 @@ namespace OBSPluginOutputFentaVik
                                             Utility.DisplayNotifyIcon(I18n._("OBSPluginOutputFentaVik.msg.ArchivedPostOffice"), true);
                                         }
                                     }
+                                    else
+                                    {
+                                        throw new FileNotFoundException("Batch file not found", txtConfigBat);
+                                    }
                                 }
+                                else
+                                {
+                                    throw new InvalidDataException("Staging configuration entry is empty");
+                                }
+                            }
+                            else
+                            {
+                                throw new FileNotFoundException("Mail configuration file not found", txtConfigXml);
                             }
                         }
                         catch (Exception ex)
