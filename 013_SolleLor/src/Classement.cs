@@ -241,6 +241,8 @@ namespace SolleLor
             {
                 // Loaded before the file is deleted below, since the plugin check and the .xcf
                 // names come from it.
+                try
+                {
                 var wf = WorkflowAPI.LoadWorkflowFromXML(nameProcess.FullName);
                 // Device .xcf files exist only when the first plugin is the EIP input. Each is at
                 // XCF_EIP_FOLDER\<device IP>\<workflow name>.xcf.
@@ -260,6 +262,8 @@ namespace SolleLor
                         catch (Exception e1) { LogFileManager.Error(e1.Message, this.GetType(), e1); }
                     }
                 }
+                }
+                catch (Exception ex) { LogFileManager.Error(ex.Message, this.GetType(), ex); }
 
                 File.Delete(nameProcess.FullName);
                 labelDeleteProcess.Dispose();
