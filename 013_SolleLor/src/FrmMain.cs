@@ -1399,7 +1399,7 @@ namespace SolleLor
 
         /// <summary>
         /// The activation page is cached. It is created again when it holds a plugin activation
-        /// child, and that new instance gets none of the three handlers attached here.
+        /// child, and that new instance gets the same three handlers attached here.
         /// </summary>
         private void ShowProductActivation()
         {
@@ -1415,6 +1415,9 @@ namespace SolleLor
                 if (_uctProductActivation.Controls.ContainsKey("uctPluginsActivation"))
                 {
                     _uctProductActivation = new uctProductActivation();
+                    _uctProductActivation.ControlAdded += _uctProductActivation_ControlAdded;
+                    _uctProductActivation.InnerButtonClick += _uctProductActivation_InnerButtonClick;
+                    _uctProductActivation.InnerButtonClickZalriRoPro += _uctProductActivation_InnerButtonClickZalriRoPro;
                 }
                 if (plUCT.Controls.Contains(_uctProductActivation))
                 {
