@@ -89,6 +89,7 @@ namespace SolleLor.WIZARD.ZalriRoToCloud
                 Utility.DeleteOldConfigFiles(OBSConst.WORKFLOWS_FOLDER);
 
                 // Create and Define workflow
+                _error = null;
                 _workflow = new Workflow();
                 _workflow.WorkflowConfiguration.WorkflowPlugins = new List<WorkflowPlugin>();
                 _workflow.Name = OBSConst.PREF_ZalriRo_WF_Name;
@@ -176,7 +177,7 @@ namespace SolleLor.WIZARD.ZalriRoToCloud
                     {
                         _error = I18n._("OBSPluginOutputOBPortal.WebExceptionManager.ServerError");
                     }
-                    if (e.Result.GetType() == typeof(Exception))
+                    if (string.IsNullOrEmpty(_error) && e.Result is Exception)
                     {
                         _error = ((Exception)e.Result).Message;
                     }
@@ -262,11 +263,11 @@ namespace SolleLor.WIZARD.ZalriRoToCloud
                             }
                         }
                         object response = DmsHelper.AddDocumentTypeMetadata(obsIndexModel, _documentTypeObject.id, listId);
-                        // On a WebException or ObException the loop stops without setting
-                        // e.Result, so the completion handler treats the run as a success and
-                        // builds the output from whatever metadata were gathered so far.
+                        // On a WebException or ObException the loop stops and passes the
+                        // exception to the completion handler as the result.
                         if ((response.GetType() == typeof(WebException)) || (response.GetType() == typeof(ObException)))
                         {
+                            e.Result = response;
                             break;
                         }
                         metaId = response.ToString();
@@ -291,6 +292,7 @@ namespace SolleLor.WIZARD.ZalriRoToCloud
                             object response = DmsHelper.AddDocumentTypeMetadata(obsIndexModel, _documentTypeObject.id, listId);
                             if ((response.GetType() == typeof(WebException)) || (response.GetType() == typeof(ObException)))
                             {
+                                e.Result = response;
                                 break;
                             }
                             metaId = response.ToString();
@@ -355,7 +357,7 @@ namespace SolleLor.WIZARD.ZalriRoToCloud
                         {
                             _error = ObExceptionManager.AddDocTypeError((ObException)e.Result);
                         }
-                        if (e.Result.GetType() == typeof(Exception))
+                        if (string.IsNullOrEmpty(_error) && e.Result is Exception)
                         {
                             _error = ((Exception)e.Result).Message;
                         }
