@@ -407,10 +407,10 @@ namespace SolleLor
                             PluginAPI.PluginOutputWindows = plugin;
                             if (Workflow.WorkflowConfiguration.WorkflowPlugins[i].Outputs.Count == 0)
                             {
-                                // This returns from the whole method, not just this iteration.
-                                // Plugins listed after a Windows-folder output with no outputs are
-                                // not loaded into ChoosenPlugins.
-                                return;
+                                // This skips only this plugin. Plugins listed after a
+                                // Windows-folder output with no outputs are still loaded into
+                                // ChoosenPlugins.
+                                continue;
                             }  
                         }
                         if (Workflow.WorkflowConfiguration.WorkflowPlugins[i].Name == "OBSPluginProcessingIndexFromSQL")
@@ -530,7 +530,14 @@ namespace SolleLor
                 {
                     if (i < StartedWorkflowRuntimes.Count)
                     {
-                        StartedWorkflowRuntimes[i].start();
+                        try
+                        {
+                            StartedWorkflowRuntimes[i].start();
+                        }
+                        catch (Exception startEx)
+                        {
+                            LogFileManager.Error("starting workflow", GetType(), startEx);
+                        }
                     }
 
                     Thread.Sleep(2000);
