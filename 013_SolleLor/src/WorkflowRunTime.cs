@@ -358,7 +358,8 @@ namespace SolleLor
                                         {
                                             for (int index = 0, total = queue.Queue.Count; index < total; index++)
                                             {
-                                                DRADEZA.Document doc = queue.Queue.Peek();
+                                                DRADEZA.Document doc = queue.Queue.Dequeue();
+                                                queue.Queue.Enqueue(doc);
                                                 // In the several-outputs case, a document without a
                                                 // model id, or with no matching output, gets no
                                                 // conversion.
@@ -396,6 +397,10 @@ namespace SolleLor
                                                         doc.AddIndexesToKeywords = Boolean.Parse(finalOutput.AddIndexesToKeywords);
                                                         doc.SelectedIndexes = finalOutput.SelectedIndexes;
 
+                                                        // The conversion replaces the head of the queue, so the queue is
+                                                        // turned until this document is its head.
+                                                        for (int k = queue.Queue.Count; k > 0 && !ReferenceEquals(queue.Queue.Peek(), doc); k--)
+                                                            queue.Queue.Enqueue(queue.Queue.Dequeue());
                                                         plugin.start(doc, ref queue);
                                                     }
                                                 }
@@ -409,6 +414,7 @@ namespace SolleLor
                                     catch (Exception ex)
                                     {
                                         LogFileManager.Error("", GetType(), ex);
+                                        plugin = null;
                                         if (!byLot)
                                             DRADEZA.WorkflowAPI.CanIProcessNextDocumentEnable();
                                     }
@@ -549,7 +555,7 @@ namespace SolleLor
                     if (byLot)
                         DRADEZA.WorkflowAPI.CanIProcessNextDocumentDisable();
                     DRADEZA.DocumentQueue docQueueReturn = GetDocumentQueue(documents);
-                    DeleteBlankPagesAndApplyAutoRotation(ref DocumentQueue);
+                    DeleteBlankPagesAndApplyAutoRotation(ref docQueueReturn);
 
                     IgnoredDocument(ref docQueueReturn);
 
@@ -578,6 +584,8 @@ namespace SolleLor
                         if (byLot || DRADEZA.WorkflowAPI.CanIProcessNextDocument)
                             TraiterDocument(doc);
                     }
+                    if (byLot)
+                        DRADEZA.WorkflowAPI.CanIProcessNextDocumentEnable();
 
                     // MustStop is set by RunIndexManager when the index manager reports an error.
                     // It is checked only after the batch loop.
@@ -781,9 +789,9 @@ namespace SolleLor
 
                             tmpCount = 1;
                             // On a name clash, a counter is added before the extension:
-                            // "scan.tif", then "scan1.tif", "scan2.tif". The clash check uses the
-                            // .xps name, even though such files are moved with a .pdf extension.
-                            while (File.Exists(strNewFilename))
+                            // "scan.tif", then "scan1.tif", "scan2.tif". For an .xps file the clash
+                            // check also looks for the .pdf name it is moved to.
+                            while (File.Exists(strNewFilename) || (strNewFilename.ToLower().EndsWith(".xps") && File.Exists(strNewFilename.Remove(strNewFilename.Length - 4, 4) + ".pdf")))
                             {
                                 strNewFilename = dirTemp.FullName + Path.GetFileNameWithoutExtension(docTmp.File.FullName) + tmpCount + docTmp.File.Extension;
                                 tmpCount++;
