@@ -159,7 +159,6 @@ namespace SolleLor
                             puproc.PictureBoxPluginProcessing.Image = backup_img;
                         }
                     }
-                    if (puproc.CheckBoxPluginProcessing.Checked) { GetListOfCompatiblePlugins(puproc.Name); };
                 }
 
                 foreach (uctPluginOutput las in gbxOutputPlugins.Controls)
@@ -176,6 +175,11 @@ namespace SolleLor
                     {
                         las.PictureBoxPluginOutput.Image = backup_img;
                     }
+                }
+
+                foreach (uctPluginProcessing puproc in gbxProcessingPlugins.Controls)
+                {
+                    if (puproc.CheckBoxPluginProcessing.Checked) { GetListOfCompatiblePlugins(puproc.Name); };
                 }
 
                 //A la création d'un workflow, si on vide le WorkflowName, il faut également vider la liste des plugins
@@ -233,7 +237,7 @@ namespace SolleLor
                 {
                     // This mirrors GetListOfCompatiblePlugins. It re-enables only the controls
                     // that the unchecked plugin would have disabled. A control that another
-                    // checked plugin also disabled is enabled again as well.
+                    // checked plugin or the input also excludes is disabled again below.
                     if (!puproc.Enabled && string.Compare(puproc.Name, pluginName, true) != 0 && (string)rawXML.Element(pluginName).Element(puproc.Name) == null)
                     {
                         puproc.Enabled = true;
@@ -248,6 +252,16 @@ namespace SolleLor
                     }
                     k++;
                 }
+
+                foreach (uctPluginProcessing puproc in gbxProcessingPlugins.Controls)
+                {
+                    if (puproc.CheckBoxPluginProcessing.Checked) { GetListOfCompatiblePlugins(puproc.Name); }
+                }
+                foreach (uctPluginOutput puoutput in gbxOutputPlugins.Controls)
+                {
+                    if (puoutput.CheckBoxPluginOutput.Checked) { GetListOfCompatiblePlugins(puoutput.Name); }
+                }
+                if (_pluginInput != null) { GetListOfCompatiblePlugins(_pluginInput.Name); }
             }
             catch (Exception ex)
             {
@@ -1080,7 +1094,7 @@ namespace SolleLor
                         // The WorkflowNameLenght key is matched exactly as spelled, so it must
                         // match the spelling the plugins use in their Constraints. Convert.ToInt32
                         // throws on a non-numeric value, and that exception is caught below, where
-                        // the method returns whatever success held at that moment.
+                        // the method returns false.
                         if (key == "WorkflowNameLenght" && this.WorkflowManager.Workflow.Name.Length > Convert.ToInt32(plug.Constraints["WorkflowNameLenght"]))
                         {
                             errorMessage += "-" + string.Format(I18n._("frmMain.msg.Workflownamelenght"), plug.Constraints["WorkflowNameLenght"]) + "\n";
@@ -1090,7 +1104,7 @@ namespace SolleLor
                 }
 
                 //Validité des plugins entre eux - INPUT
-                if (_pluginInput != null && _pluginInput.Config != null && _pluginInput.Config.Count > 0)
+                if (_pluginInput != null && _pluginInput.Config != null && _pluginInput.Config.ContainsKey("format"))
                 {
                     // A plugin can refuse the input's format. The first plugin that refuses it
                     // stops validation at once, so messages queued after this point are never
@@ -1176,7 +1190,7 @@ namespace SolleLor
             catch (Exception ex)
             {
                 LogFileManager.Error("VerifyConfiguration", this.GetType(), ex);
-                return success;
+                return false;
             }
         }
 
