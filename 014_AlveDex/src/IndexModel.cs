@@ -122,6 +122,7 @@ namespace AlveDex
 			{
 				Results = new ObservableCollection<string>();
 			}
+			Options = new ObservableCollection<Option>();
 			Nom = index.Nom;
 			IsMandatory = index.IsMandatory;
 			KeyWord = index.KeyWord;
