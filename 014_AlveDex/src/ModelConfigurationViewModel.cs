@@ -700,7 +700,6 @@ namespace AlveDex
         private void AbortConfiguredModelChanges()
         {
                 SelectedConfiguredModel.DisplayName = CurrentModel.Nom;
-                SelectedConfiguredModel.FullPath = CurrentModel.DocumentPath;
         
         }
 
