@@ -240,12 +240,13 @@ namespace OBSPluginConfigurationLAD
                 _synchronizer.ImageViewer.Commands.DoCommand(MenuItemEnum.MI_ACTUAL_SIZE, false);
                 _abbyyOcrEngine.GetOCROfDocument();
                 // Closes the wait screen that was opened in DoWork. An exception before this line
-                // skips the call, so the screen is not closed on that path.
+                // skips the call, so the catch below closes the screen on that path.
                 frmWait.CloseForm();
             }
             catch (Exception exception)
             {
                 OPI.LogFileManager.Error("",this.GetType(), exception);
+                frmWait.CloseForm();
             }
             
             
