@@ -315,6 +315,10 @@ namespace AlveDex
             catch (Exception ex)
             {
                 LogFileManager.Error("Une erreur est survenue lors de la simulation du résultat.", this.GetType(), ex);
+                if (_indexModelVisibility != null)
+                {
+                    _indexModelVisibility.LoaderVisibility = Visibility.Collapsed;
+                }
             }
         }
         private void OnReceiveIndexModelVisibility(IndexModelVisibility indexModelVisibility) {
