@@ -291,14 +291,15 @@ namespace AlveDex
                         PositionsVisibility = Visibility.Visible;
 
                         // Unlike the height table elsewhere, this ignores whether a keyword is
-                        // typed. Setting false gives the plain keyword height of 575 / 605.
-                        frmIndex.Height = IsExpertMode ? 725 : 695;
+                        // typed. Setting false gives the plain keyword height of 575 / 605. In
+                        // value search the value heights of 515 / 545 apply instead.
+                        frmIndex.Height = IsSearchByKeyWord ? (IsExpertMode ? 725 : 695) : (IsExpertMode ? 545 : 515);
                     }
                     else
                     {
                         PositionsVisibility = Visibility.Collapsed;
 
-                        frmIndex.Height = IsExpertMode ? 605 : 575;
+                        frmIndex.Height = IsSearchByKeyWord ? (IsExpertMode ? 605 : 575) : (IsExpertMode ? 545 : 515);
                     }
 
                     OnPropertyChanged("ByZoneSearch");
