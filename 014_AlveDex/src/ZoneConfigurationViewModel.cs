@@ -97,9 +97,9 @@ namespace AlveDex
         }
         public bool CanDisableCommand()
         {
-            // Controls stay enabled only while no simulation loader is showing. This throws if the
-            // visibility message has not arrived yet.
-            return (_indexModelVisibility.LoaderVisibility != System.Windows.Visibility.Visible);
+            // Controls stay enabled only while no simulation loader is showing. They also stay
+            // enabled if the visibility message has not arrived yet.
+            return (_indexModelVisibility == null || _indexModelVisibility.LoaderVisibility != System.Windows.Visibility.Visible);
         }
     }
 }
