@@ -250,22 +250,21 @@ namespace OBSPluginProcessingSpoolPrint
         {
             try
             {
-                // A slot that isn't the "new" placeholder is an existing type, so its old file is
-                // removed first; a renamed type then leaves no stale file under its old name. If
-                // DeleteFile returns false nothing is saved, and spoolTypes is reloaded so later
-                // lookups see the folder without that file.
-                if (listBxSpoolTypes.Text.Trim() != OPI.I18n._("FrmSetting.msg.New").Trim())
+                // A slot that isn't the "new" placeholder and has a loaded type is an existing
+                // type. A renamed type must not take the name of another existing type.
+                bool isExisting = CurrentSpool != null && listBxSpoolTypes.Text.Trim() != OPI.I18n._("FrmSetting.msg.New").Trim();
+                if (isExisting)
                 {
-                    if (!Utility.DeleteFile(OBSConst.SPOOLPRINT_FOLDER + "\\" + CurrentSpool.Type + ".setting"))
+                    if (txtSpoolType.Text != CurrentSpool.Type && IsExistSpoolByName(txtSpoolType.Text))
                     {
+                        MessageBox.Show(OPI.I18n._("FrmSettingSpoolPrint.msg.AlreadyExist"), OPI.I18n._("frmMain.msg.Information"),
+                                        MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return;
                     }
-
-                    LoadSpoolTypes();
                 }
                 else
                 {
-                    // Only new entries are checked against the names loaded from disk. The match
+                    // New entries are checked against the names loaded from disk. The match
                     // is exact and case-sensitive, so "Invoice" and "invoice" count as different
                     // names here.
                     if (IsExistSpoolByName(txtSpoolType.Text))
@@ -281,6 +280,19 @@ namespace OBSPluginProcessingSpoolPrint
                     MessageBox.Show(OPI.I18n._("FrmSettingSpoolPrint.msg.Impression"), OPI.I18n._("frmMain.msg.Information"),
                                     MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
+                }
+
+                // An existing type's old file is removed before saving; a renamed type then leaves
+                // no stale file under its old name. If DeleteFile returns false nothing is saved,
+                // and spoolTypes is reloaded so later lookups see the folder without that file.
+                if (isExisting)
+                {
+                    if (!Utility.DeleteFile(OBSConst.SPOOLPRINT_FOLDER + "\\" + CurrentSpool.Type + ".setting"))
+                    {
+                        return;
+                    }
+
+                    LoadSpoolTypes();
                 }
 
                 // A new object is built from the form, so nothing from the previously loaded type
