@@ -294,10 +294,10 @@ namespace OBSPluginProcessingFileName2Index
                         List<Index> lstOfMappedIndexFromFileName = portalOutput.Indexes.FindAll(index => index.PluginProducer == FriendlyName);
                         List<Index> lstOfIndexProducing = PluginAPI.ListIndex.FindAll(index => index.PluginProducer == FriendlyName);
 
-                        // An output passes when at least one produced index name is mapped and the
+                        // An output passes when every produced index name is mapped and the
                         // two counts are equal; when this plugin produces no indexes, Any is false
                         // and every output fails.
-                        bool isOutputValid = lstOfIndexProducing.Any(y => lstOfMappedIndexFromFileName.Any(z => z.Name == y.Name)) && lstOfIndexProducing.Count() == lstOfMappedIndexFromFileName.Count();
+                        bool isOutputValid = lstOfIndexProducing.Any() && lstOfIndexProducing.All(y => lstOfMappedIndexFromFileName.Any(z => z.Name == y.Name)) && lstOfIndexProducing.Count() == lstOfMappedIndexFromFileName.Count();
 
                         portalOutput.IsValide = isOutputValid;
                     }
