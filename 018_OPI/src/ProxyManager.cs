@@ -167,8 +167,8 @@ namespace OPI
             try
             {
                 // Domain credentials need user, password and domain, and without a domain only
-                // user and password are used. Anything else sets empty credentials, which replaces
-                // the default ones from LoadDefaultProxy.
+                // user and password are used. Anything else sets empty credentials, unless the
+                // default ones from LoadDefaultProxy are in place.
                 if (!string.IsNullOrEmpty(PROXY_USER) &&
                     !string.IsNullOrEmpty(PROXY_PWD) &&
                     !string.IsNullOrEmpty(PROXY_DOMAIN))
@@ -181,7 +181,7 @@ namespace OPI
                 {
                     Proxy.Credentials = new System.Net.NetworkCredential(PROXY_USER, PROXY_PWD);
                 }
-                else
+                else if (Proxy.Credentials != System.Net.CredentialCache.DefaultCredentials)
                 {
                     Proxy.Credentials = new System.Net.NetworkCredential();
                 }
