@@ -38,6 +38,7 @@ namespace OPI
         /// This holds the path from the last init call, and every save writes there.
         /// </summary>
         static string _preferencesFile;
+        static bool _preferencesLoadFailed;
 
         // Manager initialisation
         public static void init(string preferencesFile)
@@ -45,6 +46,7 @@ namespace OPI
             try
             {
                 _preferencesFile = preferencesFile;
+                _preferencesLoadFailed = false;
 
                 if (!File.Exists(_preferencesFile))
                 {
@@ -61,6 +63,7 @@ namespace OPI
                 {
                     int _tryTime = 0;
                     bool _resultLoadParameters = false;
+                    Exception lastLoadError = null;
                     while (!_resultLoadParameters && _tryTime < maxTryTimes)
                     {
                         try
@@ -71,15 +74,17 @@ namespace OPI
                         }
                         catch (Exception e)
                         {
+                            lastLoadError = e;
                             LogFileManager.Error(String.Format("Load Preferences file: TryTime =  {0}", _tryTime), typeof(PreferencesManager), e);
                             Thread.Sleep(waitingTimeMs);
                         }
                     }
                     // When every try fails, the manager continues with empty settings so reads
-                    // return null. The unreadable file stays as it is until the next save
-                    // overwrites it.
+                    // return null. A file held by another process is not written until the next
+                    // init; a file that opens but does not parse is rewritten by the next save.
                     if (!_resultLoadParameters)
                     {
+                        _preferencesLoadFailed = lastLoadError is IOException;
                         _preferences = new Preferences();
                         _preferences.PreferencesSettings = new XmlSerializableDictionary<string, string>();
                     }
@@ -99,7 +104,7 @@ namespace OPI
 
             // Before any init there is nothing to save and the call does nothing. When every try
             // fails, the failure is only logged and callers are not told.
-            if (_preferences != null)
+            if (_preferences != null && !_preferencesLoadFailed)
             {
                 while (!_resultSave && _tryTime < maxTryTimes)
                 {
