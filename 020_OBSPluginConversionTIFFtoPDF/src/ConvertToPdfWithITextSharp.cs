@@ -69,6 +69,7 @@ namespace OBSPluginConversionTIFFtoPDF
 
                 doc = new Document();
                 float tif_rotation = 0;
+                int pagesAdded = 0;
 
 
 
@@ -139,6 +140,7 @@ namespace OBSPluginConversionTIFFtoPDF
                             // to the page it opens.
                             doc.NewPage();
                             doc.Add(pdfImage);
+                            pagesAdded = k;
 
 
                         }
@@ -154,7 +156,7 @@ namespace OBSPluginConversionTIFFtoPDF
 
                         path = Path.Combine(TempFolder, "Temp" + fi.Name);
                         //For pour parcourir les pages
-                        for (int i = 0; i < pageCount; i++)
+                        for (int i = pagesAdded; i < pageCount; i++)
                         {
                             bm.SelectActiveFrame(FrameDimension.Page, i);
                             //Save de la page
