@@ -34,9 +34,8 @@ namespace OBSPluginConversionTIFFtoPDF
                 string DocQuality = string.Empty;
 
                 string lang = I18n.ApplicationLang;
-                // Reading Config["DocType"] throws if the key is absent; the catch then returns
-                // null and the OCR pass never runs.
-                if (!Config["DocType"].Equals("Default")) 
+                // A missing DocType key is treated like any value other than Default.
+                if (!Config.ContainsKey("DocType") || !Config["DocType"].Equals("Default")) 
                 {                    
 
 
