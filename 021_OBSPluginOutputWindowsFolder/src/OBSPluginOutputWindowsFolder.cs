@@ -748,11 +748,9 @@ namespace OBSPluginOutputWindowsFolder
                 var fileExt = new FileInfo(path);
                 var fileInfo = new FileInfo(docFile);
                 var destDir = fileExt.DirectoryName.EndsWith(@"\") ? fileExt.DirectoryName : fileExt.DirectoryName + @"\";
-                // The first name probed for the document already carries a "0" suffix
-                // ("Inv420.pdf"), while the XML path starts unsuffixed. The loop therefore stops
-                // at the first name whose XML is free and whose "0"-suffixed document is free, not
-                // the plain document name.
-                var fullDocFilePathName = destDir + Path.GetFileNameWithoutExtension(docFile) + 0 + fileInfo.Extension;
+                // The first names probed are the plain XML and document names. The loop therefore
+                // stops at the first name whose XML and document are both free.
+                var fullDocFilePathName = destDir + Path.GetFileNameWithoutExtension(docFile) + fileInfo.Extension;
                 path = destDir + Path.GetFileNameWithoutExtension(path) + fileExt.Extension;
                 int i = 0;
                 while (System.IO.File.Exists(path) || System.IO.File.Exists(fullDocFilePathName))
