@@ -237,6 +237,7 @@ namespace ABBYYEngine
                     // second renames it so the ".xps" ending becomes the PDF extension; e.g.
                     // "scan.xps" ends up as "scan" plus the PDF extension. Changing the order
                     // would rename the output before it takes the input's place.
+                    Utility.DeleteFile(filePath);
                     file.MoveTo(filePath);
                     file.MoveTo(file.FullName.Remove(file.FullName.Length - 4, 4) + OBSConst.pdfExtension);
                 }
@@ -364,14 +365,15 @@ namespace ABBYYEngine
                 {
                     LogFileManager.Info("Begin Export frDocument to tiff", typeof(AbbyyUtilities), null);
 
-                    // Every page's colour image is written in document order. The writer is only
-                    // released by dropping the reference, not closed explicitly.
+                    // Every page's colour image is written in document order, then the writer is
+                    // closed.
                     MultipageImageWriter multipageImageWriter = EngineLoader.Engine.CreateMultipageImageWriterEx(documentOutputPath, fileFormat, SetTiffExtendedParams());
                     foreach (FRPage frPage in frDocument.Pages)
                     {
                         FREngine.Image img = ((IImageDocument)frPage.ImageDocument).ColorImage;
                         multipageImageWriter.AddPage(img);
                     }
+                    multipageImageWriter.Close();
                     multipageImageWriter = null;
                     LogFileManager.Info("End Export frDocument to tiff", typeof(AbbyyUtilities), null);
                 }
@@ -470,10 +472,17 @@ namespace ABBYYEngine
                 // Split TIFFs always use CCITT Group 4 / LZW, whatever the source format was. Page
                 // indices are passed straight to Pages.Item, so they must be valid for frDocument.
                 MultipageImageWriter multipageImageWriter = EngineLoader.Engine.CreateMultipageImageWriterEx(fileOutputName, ImageFileFormatEnum.IFF_TIFF_CCITT_GROUP_4_LZW, SetTiffExtendedParams());
-                foreach (int pageIndex in listPages)
+                try
                 {
-                    FREngine.Image img = ((IImageDocument)((IFRPage)frDocument.Pages.Item(pageIndex)).ImageDocument).ColorImage;
-                    multipageImageWriter.AddPage(img);
+                    foreach (int pageIndex in listPages)
+                    {
+                        FREngine.Image img = ((IImageDocument)((IFRPage)frDocument.Pages.Item(pageIndex)).ImageDocument).ColorImage;
+                        multipageImageWriter.AddPage(img);
+                    }
+                }
+                finally
+                {
+                    multipageImageWriter.Close();
                 }
                 multipageImageWriter = null;
             }

@@ -789,6 +789,11 @@ namespace FREngine
             _pages++;
         }
 
+        /// <summary>Ends the file. Each AddPage has already written it whole, so nothing is left to flush.</summary>
+        public void Close()
+        {
+        }
+
         private static ImageFormat ImageFormatOf(ImageFileFormatEnum format)
         {
             switch (format)
