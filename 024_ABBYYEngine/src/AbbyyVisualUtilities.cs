@@ -38,7 +38,7 @@ namespace ABBYYEngine
                     region.AddRect((int) zone.X, (int) zone.Y, rectangle.Width, rectangle.Height);
 
                     var imgBlock =
-                        (TextBlock) frDocument.Pages[numPage].Layout.Blocks.AddNew(BlockTypeEnum.BT_Text,
+                        (TextBlock) frDocument.Pages[numPage].Layout.VisualBlocks.AddNew(BlockTypeEnum.BT_Text,
                             region, 0);
                     // The colour and description are stored as user properties on the block, where
                     // the visual components read them for display.
