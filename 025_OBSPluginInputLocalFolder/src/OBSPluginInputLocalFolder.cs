@@ -225,7 +225,7 @@ namespace OBSPluginInputLocalFolder
                     // Files under the Cancel subfolder of the root are skipped before they count
                     // toward the cap.
                     if (!((ofile.FullName).ToLower().
-                        Contains((Path.Combine(dir.FullName, "Cancel").ToLower()))))
+                        Contains((Path.Combine(dir.FullName, "Cancel") + Path.DirectorySeparatorChar).ToLower())))
                     {
                         files.Add(ofile);
                         // The cap is read and parsed again for every file added. A missing or
