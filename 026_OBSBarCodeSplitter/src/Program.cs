@@ -63,6 +63,7 @@ namespace OBSBarCodeSplitter
             catch (Exception ex)
             {
                 LogFileManager.Error("",typeof(Program),ex);
+                System.Environment.ExitCode = 1;
             }
             finally
             {
