@@ -156,6 +156,7 @@ namespace ObsWELDERIAService
                 LogFileManager.Info("StartWorkflow from masterWorker ",typeof(MasterWorker));
                  nameProcess = new FileInfo(OBSConst.WORKFLOWS_FOLDER + wfname + ".wf");
                  WorkflowRunTime wfr = WfManager.WorkflowRunTimes.Find(wr => wr.Workflow.Name == wfname);
+                 if (wfr == null) { LogFileManager.Info("Workflow runtime not found :" + wfname, typeof(MasterWorker)); return; }
                 if (WfManager.StartedWorkflowRuntimes == null) {
                     WfManager.StartedWorkflowRuntimes = new List<WorkflowRunTime>(); }
                 if (!WfManager.StartedWorkflowRuntimes.Exists(wf => wf.Workflow.Name == wfname)) {
