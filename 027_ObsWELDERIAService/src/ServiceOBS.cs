@@ -49,6 +49,7 @@ namespace ObsWELDERIAService
             catch (Exception e)
             {                
                 LogFileManager.Error("RunApplication", typeof(ServiceOBS), e);
+                throw;
             }
            
         }
