@@ -190,7 +190,14 @@ namespace ObsWELDERIAService
                 {
                     if (i < StartedWorkflowRuntimes.Count)
                     {
-                        StartedWorkflowRuntimes[i].start();
+                        try
+                        {
+                            StartedWorkflowRuntimes[i].start();
+                        }
+                        catch (Exception startEx)
+                        {
+                            LogFileManager.Error("starting workflow " + workflowName, GetType(), startEx);
+                        }
                     }
 
                     System.Threading.Thread.Sleep(2000);
@@ -380,7 +387,10 @@ namespace ObsWELDERIAService
                     // own config is copied onto it so that GetSpecificInformation reports this
                     // workflow's settings. This mutates the shared Plugins entry, so the last
                     // workflow processed wins.
-                    plugin.Config = wfTemp.WorkflowConfiguration.WorkflowPlugins[0].Config;
+                    if (plugin != null)
+                    {
+                        plugin.Config = wfTemp.WorkflowConfiguration.WorkflowPlugins[0].Config;
+                    }
 
 
                     // Ajout filtre sur destination ged (IsToGED)
