@@ -292,13 +292,13 @@ namespace ObsWELDERIAService
                                         else
                                         {
                                             int iSize = queueTmp.Queue.Count;
-                                            // Peek never removes the head, so every pass of this
-                                            // loop sees the same first document; the loop count
-                                            // only bounds the passes, and a matching "continue"
-                                            // skips the conversion for it.
+                                            List<Document> docsTmp = queueTmp.Queue.ToList();
+                                            // Each pass takes the next document of a snapshot of
+                                            // the queue taken before conversion; a matching
+                                            // "continue" skips the conversion for it.
                                             for (int j = 0; j < iSize; j++)
                                             {
-                                                Document doc = queueTmp.Queue.Peek();
+                                                Document doc = docsTmp[j];
                                                 if (string.IsNullOrEmpty(doc.IdLadModel) == false)
                                                 {
                                                     output = Plugins[i].Outputs.FirstOrDefault(o => o.IdModel == doc.IdLadModel);
@@ -338,6 +338,10 @@ namespace ObsWELDERIAService
 
                                                         doc.SelectedIndexes = output.SelectedIndexes;
 
+                                                        // The conversion replaces the head of the queue, so the queue is
+                                                        // turned until this document is its head.
+                                                        for (int k = queueTmp.Queue.Count; k > 0 && !ReferenceEquals(queueTmp.Queue.Peek(), doc); k--)
+                                                            queueTmp.Queue.Enqueue(queueTmp.Queue.Dequeue());
                                                         pluginConversion.start(doc, ref queueTmp);
                                                     }
                                                 }
@@ -350,6 +354,7 @@ namespace ObsWELDERIAService
                                     catch (Exception e)
                                     {
                                         OPI.LogFileManager.Error("", GetType(), e);
+                                        pluginConversion = null;
                                         if (byLot == false)
                                             DRADEZA.WorkflowAPI.CanIProcessNextDocumentEnable();
                                     }
@@ -489,9 +494,9 @@ namespace ObsWELDERIAService
                     if (byLot)
                         DRADEZA.WorkflowAPI.CanIProcessNextDocumentDisable();
                     DocumentQueue queue = GetDocumentQueue(documents);
-                    // This works on the field queue, not on the local queue built just above; the
-                    // documents handed on to the processing stages come from the local queue.
-                    DeleteBlankPagesAndApplyAutoRotation(ref this.DocumentQueue);
+                    // This works on the local queue built just above, whose documents are handed
+                    // on to the processing stages.
+                    DeleteBlankPagesAndApplyAutoRotation(ref queue);
                     this.IgnoredDocument(ref queue);
                     
                     for (int i = 0; i < this.Plugins.Count; i++)
@@ -526,6 +531,8 @@ namespace ObsWELDERIAService
                     }
 
                     #endregion
+                    if (byLot)
+                        DRADEZA.WorkflowAPI.CanIProcessNextDocumentEnable();
                     if(MustStop)
                     {
                         LogFileManager.Info("MustStop ", GetType());
@@ -666,10 +673,11 @@ namespace ObsWELDERIAService
                                     ignoreDirectory.Create();
                                 // When the name is taken in Cancel, a counter is appended before
                                 // the extension. For "scan.tif" the tries are "scan.tif",
-                                // "scan1.tif", "scan2.tif".
+                                // "scan1.tif", "scan2.tif". For an .xps file the .pdf name it is stored
+                                // under is checked too.
                                 path = ignoreDirectory.FullName + Path.GetFileNameWithoutExtension(doc.File.FullName) + doc.File.Extension;
                                 i = 1;
-                                while (File.Exists(path))
+                                while (File.Exists(path) || (path.ToLower().EndsWith(".xps") && File.Exists(path.Remove(path.Length - 4, 4) + ".pdf")))
                                 {
                                     path = ignoreDirectory.FullName + Path.GetFileNameWithoutExtension(doc.File.FullName) + i + doc.File.Extension;
                                     ++i;
