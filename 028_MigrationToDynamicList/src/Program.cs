@@ -44,8 +44,8 @@ namespace MigrationToDynamicList
                         AddListe(ObjectXMLSerializer<Liste>.Load(file.FullName));
 
                         // Each file is deleted right after its list is added, so a rerun does not
-                        // insert the same list twice; a failed insert still deletes the file,
-                        // since AddListe only logs its errors.
+                        // insert the same list twice; a failed insert keeps the file, since
+                        // AddListe logs and rethrows its errors.
                         file.Delete();
                     }
 
@@ -108,6 +108,7 @@ namespace MigrationToDynamicList
             catch (Exception ex)
             {
                 LogFileManager.Error("", typeof(Program), ex);
+                throw;
             }
         }
 
