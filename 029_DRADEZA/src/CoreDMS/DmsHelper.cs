@@ -396,10 +396,10 @@ namespace DRADEZA.CoreDMS
                     //cad ajout list sur item de liste parentale 
                     if (isItemToEdit)
                     {
-                        // FirstOrDefault is dereferenced directly here. In item-edit mode
-                        // idParentListFromDMS may be empty, because the resync at line 324 is
-                        // skipped for edits.
-                        var idSubList = portalListsV3.Where(l => l.id == idParentListFromDMS).FirstOrDefault().values.Where(ii => ii.name == oldListName).FirstOrDefault();
+                        // In item-edit mode idParentListFromDMS may be empty, because the resync
+                        // above is skipped for edits; no id is then found and the check below
+                        // resyncs.
+                        var idSubList = portalListsV3.Where(l => l.id == idParentListFromDMS).FirstOrDefault()?.values?.Where(ii => ii.name == oldListName).FirstOrDefault();
                         idSubListOnDMS = idSubList != null ? idSubList.id : string.Empty;
                         idListFromDMS = idSubList != null ? idSubList.idSublist : string.Empty;
                         // The list name is cleared so that EditSubList renames the item only and
@@ -432,9 +432,10 @@ namespace DRADEZA.CoreDMS
                 }
                 else
                 {
-                    // This line requires values to be non-null. The item-edit path passes null but
-                    // always sets oldItemName or listName, and does not reach here without a
-                    // parent only when... so callers must supply values when creating.
+                    // This line requires values to be non-null. The item-edit path passes null, so
+                    // it resyncs instead; callers must supply values when creating.
+                    if (isItemToEdit)
+                        return SynchroniseAll();
                     var valuesO = values.Select(item => new ListValue { name = item }).ToList();
                     res = AddList(listName, valuesO, version);
                 }
