@@ -436,7 +436,7 @@ namespace DRADEZA
                 {
                     try
                     {
-                        messageGrid.Rows.Add();
+                        line = messageGrid.Rows.Add();
                         messageGrid.Rows[line].Cells[1].Value = message.WorkflowName;
                         messageGrid.Rows[line].Cells[2].Value = new System.IO.FileInfo(message.File).Name;
                         messageGrid.Rows[line].Cells[2].ToolTipText = message.File;
