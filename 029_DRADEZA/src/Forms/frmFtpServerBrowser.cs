@@ -174,11 +174,13 @@ namespace DRADEZA.Forms
         #region btnValidate
 
         /// <summary>
-        /// Throws when no node is selected. The stored path is the tree path, which keeps the
+        /// Does nothing when no node is selected. The stored path is the tree path, which keeps the
         /// "Root" prefix and backslash separators.
         /// </summary>
         private void btnValidate_Click(object sender, EventArgs e)
         {
+            if (trvFtp.SelectedNode == null)
+                return;
             _ftpclient.CurrentDirectory = trvFtp.SelectedNode.FullPath;
             Close();
         }
