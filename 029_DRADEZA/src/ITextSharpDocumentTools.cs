@@ -99,11 +99,15 @@ namespace DRADEZA
                     oReader = new PdfReader(fileInfo.FullName);
 
                     // Only keys present in the file overwrite the fields. A file without Keywords
-                    // keeps the keywords of the previous file, and new index values are then
+                    // starts from empty keywords, and new index values are then
                     // appended to them.
                     if (oReader.Info.ContainsKey("Keywords"))
                     {
                         keyWords = oReader.Info["Keywords"].ToString();
+                    }
+                    else
+                    {
+                        keyWords = "";
                     }
                     if (oReader.Info.ContainsKey("Author"))
                     {
@@ -154,6 +158,10 @@ namespace DRADEZA
                     if (oReader.Info.ContainsKey("Keywords"))
                     {
                         keyWords = oReader.Info["Keywords"].ToString();
+                    }
+                    else
+                    {
+                        keyWords = "";
                     }
                     if (oReader.Info.ContainsKey("Author"))
                     {
