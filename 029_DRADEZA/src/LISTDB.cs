@@ -1740,9 +1740,8 @@ namespace DRADEZA
                     if (string.IsNullOrEmpty(myListIndex.Value))
                     {
                         // GetSubListsOrderedByLevel returns null when no index is a sub-list index
-                        // at all, and this call then throws. The error is logged and the check
-                        // answers false.
-                        if (subListsOrderedByLevel.Any(t => !string.IsNullOrEmpty(t.Value)))
+                        // at all, and then there is no level below to check.
+                        if (subListsOrderedByLevel != null && subListsOrderedByLevel.Any(t => !string.IsNullOrEmpty(t.Value)))
                         {
                             MessageBox.Show(string.Format(I18n._("LISTDB.VerifyEmptyparentValues.Msg"), myListIndex.Name));
                             return false;
@@ -1753,6 +1752,10 @@ namespace DRADEZA
                     // The loop starts at level 0, so a filled first sub-level under a filled top
                     // list always passes. Only gaps among the sub-levels are looked for after
                     // that.
+                    if (subListsOrderedByLevel == null || subListsOrderedByLevel.Count == 0)
+                    {
+                        continue;
+                    }
                     int i = 0;
                     int parentIndex = 0;
                     do
