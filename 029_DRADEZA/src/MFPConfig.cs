@@ -445,9 +445,8 @@ namespace DRADEZA
                         FunctionVersion.Setup.List.Sort();
                         foreach (double d in FunctionVersion.Setup.List)
                         {
-                            string str = String.Format("{0:0.0}", d);
-                            FunctionVersion_1.Major = str.Substring(0, str.IndexOf(szSep));
-                            FunctionVersion_1.Minor = str.Substring(str.IndexOf(szSep) + 1);
+                            FunctionVersion_1.Major = GetMajor(d).ToString();
+                            FunctionVersion_1.Minor = GetMinor(d).ToString();
                             if (mcm.IsSupportedFunctionVersion(FunctionVersion_1))
                             {
                                 FunctionVersion.Setup.Highest = d;
