@@ -178,7 +178,7 @@ namespace DRADEZA
 
                     try
                     {
-                        mq.SetPermissions(GetEveryOneGroupName(), System.Messaging.MessageQueueAccessRights.FullControl, System.Messaging.AccessControlEntryType.Allow);
+                        mq.SetPermissions(GetEveryOneGroupName(), System.Messaging.MessageQueueAccessRights.GenericRead | System.Messaging.MessageQueueAccessRights.WriteMessage, System.Messaging.AccessControlEntryType.Allow);
                     }
                     catch (NotImplementedException)
                     {
