@@ -353,7 +353,7 @@ namespace DRADEZA
             Type = indexLad.Type;
             Value = indexLad.Value;
             // The Zone copy constructor reads members of its argument, so this copy throws when
-            // the source has no SearchZone, KeyWordZone or KeyWordSearchZone.
+            // the source has no SearchZone.
             SearchZone = new Zone(indexLad.SearchZone);
             SearchMode = indexLad.SearchMode;
             // ResultZone is shared with the source, not copied, so moving it on one index moves it
@@ -370,8 +370,8 @@ namespace DRADEZA
             Mandatory = indexLad.Mandatory;
             KeyWord = indexLad.KeyWord;
             KeyWordMode = indexLad.KeyWordMode;
-            KeyWordZone = new Zone(indexLad.KeyWordZone);
-            KeyWordSearchZone = new Zone(indexLad.KeyWordSearchZone);
+            KeyWordZone = indexLad.KeyWordZone == null ? null : new Zone(indexLad.KeyWordZone);
+            KeyWordSearchZone = indexLad.KeyWordSearchZone == null ? null : new Zone(indexLad.KeyWordSearchZone);
             //Calculated zone doesn't not have a a copy, it is calculated from the result zones of the identifiers
             CalculatedZone = new Zone();
         }
