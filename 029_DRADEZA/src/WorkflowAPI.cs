@@ -197,7 +197,8 @@ namespace DRADEZA
                     {
                         workflow = new Workflow();
                         workflow = LoadWorkflowFromXMLWithoutChange(file.FullName);
-                        listWorkflow.Add(workflow);
+                        if (workflow != null)
+                            listWorkflow.Add(workflow);
                     }
                 }
             }
@@ -281,13 +282,16 @@ namespace DRADEZA
                 List<Workflow> wfs = WorkflowAPI.LoadWorkflows();
                 foreach (Workflow w in wfs)
                 {
+                    if (w == null || w.WorkflowConfiguration == null || w.WorkflowConfiguration.WorkflowPlugins == null)
+                        continue;
                     foreach (WorkflowPlugin wp in w.WorkflowConfiguration.WorkflowPlugins)
                     {
-                        if (wp.Name.ToUpper() == "ALVEDEX")
+                        if (wp != null && wp.Name != null && wp.Name.ToUpper() == "ALVEDEX")
                         {
-                            string valueType;
+                            string valueType = null;
                             // If the key is absent, valueType stays null and is still passed on.
-                            wp.Config.TryGetValue(OBSConst.TYPE_OF_MODEL, out valueType);
+                            if (wp.Config != null)
+                                wp.Config.TryGetValue(OBSConst.TYPE_OF_MODEL, out valueType);
 
                             if (Utility.GetSelectedModels(valueType).Where(m => m.Id == idModel).Count() != 0)
                             {
