@@ -428,7 +428,7 @@ namespace OBSPluginProcessingIndexManagerPro
                     return;
                 }
 
-                for (int i = 0; i < axDocumentViewer.ActivePage.Layout.VisualBlocks.Count; i++)
+                for (int i = axDocumentViewer.ActivePage.Layout.VisualBlocks.Count - 1; i >= 0; i--)
                 {
                     if (i != e.blockIndex)
                     {
