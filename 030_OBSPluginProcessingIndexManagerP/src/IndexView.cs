@@ -441,6 +441,7 @@ namespace OBSPluginProcessingIndexManagerPro
         {
             try
             {
+                CustomComboBox.CustomComboBox cmb = sender as CustomComboBox.CustomComboBox;
                 if (cmb == null) return;
 
                 //ToolTip
@@ -593,6 +594,7 @@ namespace OBSPluginProcessingIndexManagerPro
                 toolTip1.InitialDelay = 0;
                 toolTip1.ReshowDelay = 0;
                 toolTip1.ShowAlways = false;
+                CustomComboBox.CustomComboBox cmb = sender as CustomComboBox.CustomComboBox;
                 if (cmb != null)
                 {
                     // Set up the ToolTip text for the commobox.
@@ -1381,9 +1383,6 @@ namespace OBSPluginProcessingIndexManagerPro
             try
             {
                 labelLineNumber = 1;
-                // This overload moves the label down by an extra 30 before placing it, unlike the
-                // public overload.
-                locationLabelY += 30;
                 label = new System.Windows.Forms.Label();
                 label.AutoSize = true;
                 label.Location = new System.Drawing.Point(locationLabelX, locationLabelY);
@@ -1457,9 +1456,8 @@ namespace OBSPluginProcessingIndexManagerPro
             // Go through each item in the combo box and find out the biggest width
             foreach (var item in combo.Items)
             {
-                // Every item must be a DBITEM; items added as plain strings by FillComboBoxValue
-                // raise a cast error here.
-                itemWidth = Math.Max(itemWidth, g.MeasureString(((DBITEM)item).NAME.ToString(), combo.Font).Width);
+                // Items added as plain strings by FillComboBoxValue are measured by their own text.
+                itemWidth = Math.Max(itemWidth, g.MeasureString(item is DBITEM ? ((DBITEM)item).NAME.ToString() : item.ToString(), combo.Font).Width);
             }
 
             // 30 pixels are added for the scroll bar and margin; an item 200.4 wide gives 230.
