@@ -23,6 +23,9 @@ namespace OBSPluginProcessingIndexManagerPro
         /// </summary>
         private const string NBR_PAGES_TO_LOAD = "NbrPagesToLoad";
 
+        // Model indexes added to ListIndex for the current document.
+        private readonly List<Index> ladIndexesAdded = new List<Index>();
+
         //Permet le changement du titre de la fenêtre base sur les parametre de conguration
         public delegate void DelegateChangeValue();
         public delegate void LoadForm();
@@ -367,14 +370,17 @@ namespace OBSPluginProcessingIndexManagerPro
         {
             try
             {
-                // A document with no model adds nothing. Each call appends the model's indexes, so
-                // they add up in ListIndex over successive documents.
+                // A document with no model adds nothing. Each call first removes the model indexes
+                // added by the previous call.
+                ListIndex.RemoveAll(i => ladIndexesAdded.Any(a => ReferenceEquals(a, i)));
+                ladIndexesAdded.Clear();
                 if (!string.IsNullOrEmpty(idLadModel))
                 {
                     foreach (var index in Utility.GetModelSettings(idLadModel).IndexesLad)
                     {
                         var indexPro = new Index(index);
                         ListIndex.Add(indexPro);
+                        ladIndexesAdded.Add(indexPro);
                     }
                 }
             }
