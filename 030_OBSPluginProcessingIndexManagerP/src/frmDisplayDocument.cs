@@ -412,19 +412,20 @@ namespace OBSPluginProcessingIndexManagerPro
                         }
                         destDir = destinationDirectory.FullName + Path.GetFileNameWithoutExtension(doc.File.FullName);
 
+                        string targetExtension = string.Equals(doc.File.Extension, ".xps", StringComparison.OrdinalIgnoreCase) ? ".pdf" : doc.File.Extension;
                         //For first file's number
-                        if (System.IO.File.Exists(destDir + doc.File.Extension))
+                        if (System.IO.File.Exists(destDir + targetExtension))
                         {
                             int i = 0;
-                            while (System.IO.File.Exists(destDir + i + doc.File.Extension))
+                            while (System.IO.File.Exists(destDir + i + targetExtension))
                             {
                                 i++;
                             }
-                            destDir = destDir + i + doc.File.Extension;
+                            destDir = destDir + i + targetExtension;
                         }
                         else
                         {
-                            destDir = destDir + doc.File.Extension;
+                            destDir = destDir + targetExtension;
                         }
                         // An .xps target is renamed to .pdf. This changes only the name; the file
                         // content is moved unchanged.
