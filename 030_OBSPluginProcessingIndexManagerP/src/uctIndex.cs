@@ -118,9 +118,9 @@ namespace OBSPluginProcessingIndexManagerPro
                     idx.Type == "text" ||
                     (idx.Type == "SubListIndex" && uctListIndex.ListOfSubcontrols != null && uctListIndex.ListOfSubcontrols.Exists(idx2 => idx2.Properties["PARENT_LIST_NAME"].Equals(idx.Properties["PARENT_LIST_NAME"]))));
 
-                // Drops a SubListIndex entry as soon as ListIndex holds any entry whose Name
-                // differs from that entry's PARENT_LIST_NAME.
-                PluginAPI.ListIndex.RemoveAll(idx => idx.Type == "SubListIndex" && PluginAPI.ListIndex.Exists(idx2 => !idx2.Name.Equals(idx.Properties["PARENT_LIST_NAME"])));
+                // Drops a SubListIndex entry whose PARENT_LIST_NAME matches no list row on
+                // screen.
+                PluginAPI.ListIndex.RemoveAll(idx => idx.Type == "SubListIndex" && !IndexViewList.OfType<uctListIndex>().Any(row => row.indexName.Text.Equals(idx.Properties["PARENT_LIST_NAME"])));
 
                 bool bError = false;
                 // A name repeated among the rows (case-insensitive) or matching a known sub-level
@@ -205,7 +205,12 @@ namespace OBSPluginProcessingIndexManagerPro
                         {
                             /*LISTE DES SOUS LISTES */
                             if (uctListIndex.ListOfSubcontrols == null)        //Je contrôle
+                            {
                                 uctListIndex.FillListOfSubcontrols(idx.Name);//Je récupère
+                                // Sub-levels just loaded replace the ones kept for this list.
+                                if (uctListIndex.ListOfSubcontrols != null && uctListIndex.ListOfSubcontrols.Exists(sub => sub.Properties["PARENT_LIST_NAME"].Equals(idx.Name)))
+                                    PluginAPI.ListIndex.RemoveAll(sub => sub.Type == "SubListIndex" && sub.Properties["PARENT_LIST_NAME"].Equals(idx.Name));
+                            }
 
                             // When no sub-levels could be fetched, the existing SubListIndex
                             // entries of this list are kept and only take on its mandatory flag.
@@ -300,6 +305,7 @@ namespace OBSPluginProcessingIndexManagerPro
                         if (i == 0)
                         {
                             ((uctIndexFormat)IndexViewList[i]).ButtonUp.Visible = false;
+                            ((uctIndexFormat)IndexViewList[i]).ButtonDown.Visible = IndexViewList.Count > 1;
                         }
                         else if (i == IndexViewList.Count - 1)
                         {
@@ -318,6 +324,7 @@ namespace OBSPluginProcessingIndexManagerPro
                         if (i == 0)
                         {
                             ((uctListIndex)IndexViewList[i]).ButtonUp.Visible = false;
+                            ((uctListIndex)IndexViewList[i]).ButtonDown.Visible = IndexViewList.Count > 1;
                         }
                         else if (i == IndexViewList.Count - 1)
                         {
