@@ -67,6 +67,8 @@ namespace OBSPluginProcessingIndexManagerPro
         private void partType_SelectedIndexChanged(object sender, EventArgs e)
         {
             frmEditIndex.partOfIndex += this.partType.Text;
+            while (frmEditIndex.indexParts.Count < this.rangOfPart)
+                frmEditIndex.indexParts.Add("");
 
             //FIGU100.74-051
             if (partType.Text == OPI.I18n._("ControlPartOfIndex.msg.text"))//Alpha
