@@ -734,14 +734,13 @@ namespace OBSPluginProcessingIndexManagerPro
                 int i = 0;
                 for (int row = 0; row < DocumentToDisplay.Indexes.Count; row++)
                 {
-                    if (VerifyIndexType(DocumentToDisplay.Indexes[row]))
+                    if (VerifyIndexType(DocumentToDisplay.Indexes[row])
+                        && listAllControls.Exists(ctl => ctl.Name == DocumentToDisplay.Indexes[row].Name && (ctl is MaskedTextBox || ctl is CustomComboBox.CustomComboBox)))
                     {
                         // valueOfIndex holds only indexes that have a named MaskedTextBox or
                         // CustomComboBox, in DocumentToDisplay.Indexes order. Values are consumed
-                        // only for types accepted by VerifyIndexType, so the two filters must
-                        // select the same indexes in the same order. An extra accepted index
-                        // without a control throws ArgumentOutOfRangeException, and the catch logs
-                        // it without sending.
+                        // only for types accepted by VerifyIndexType that have such a control, so
+                        // both select the same indexes in the same order.
                         DocumentToDisplay.Indexes[row].Value = valueOfIndex[i];
                         i++;
                     }
@@ -952,6 +951,7 @@ namespace OBSPluginProcessingIndexManagerPro
                     // The preference must parse as an integer or the whole index panel is left
                     // empty.
                     int maxDropDownItems = int.Parse(PreferencesManager.GetValueOfAttribute(OBSConst.PREF_OBS_MaxDropDownItems_IndexList));
+                    List<Index> indexesWithoutControl = new List<Index>();
                     foreach (Index currIndex in indexOrdred)
                     {
                         // Only these types get a control. Other types, such as alphanumeric or
@@ -965,6 +965,7 @@ namespace OBSPluginProcessingIndexManagerPro
                             && currIndex.Type.ToUpper() != "SpoolPrint".ToUpper()
                             && currIndex.Type.ToUpper() != "SubListIndex".ToUpper())
                         {
+                            indexesWithoutControl.Add(currIndex);
                             continue;
                         }
 
@@ -1158,6 +1159,10 @@ namespace OBSPluginProcessingIndexManagerPro
                                         // are displayed, and they take the read-only flag.
                                         indexView.AddTextBox(currIndex.Name, this.panelLeft, contextManagerIndex, string.Empty, templateIndex, Commons.ConvertFromTypeIndex(currIndex.Type), currIndex.IsMandatory, ReadOnlyExternalIndexes);
                                     }
+                                    else
+                                    {
+                                        indexesWithoutControl.Add(currIndex);
+                                    }
                                 }
                                 else if (currIndex.Type.ToUpper() == "date".ToUpper() || currIndex.Type.ToUpper() == "formated".ToUpper())
                                 {
@@ -1171,6 +1176,7 @@ namespace OBSPluginProcessingIndexManagerPro
                         }
                     }
 
+                    indexOrdred.RemoveAll(idx => indexesWithoutControl.Contains(idx));
                     LogFileManager.Info("Chargement des index avec succès", this.GetType(), null);
                 }
             }
