@@ -15,8 +15,8 @@ namespace OBSConversionUtility
             try
             {
                 Utility.InitLog();
-                // Exactly eight positional arguments are required; any other count is only logged
-                // as an error and no conversion runs.
+                // Exactly eight positional arguments are required; any other count is logged
+                // as an error, sets a failure exit code, and no conversion runs.
                 if (args.Length == 8)
                 {
                     LogFileManager.Info("Début de l'execution de l'outil de conversion", (typeof(OBSConversionUtility)));
@@ -49,16 +49,18 @@ namespace OBSConversionUtility
                 else
                 {
                     LogFileManager.Error("Arguments de conversion non valides ", (typeof(OBSConversionUtility)));
+                    Environment.ExitCode = 1;
                 }
             }
             catch (Exception ex)
             {
                 LogFileManager.Error("", (typeof(OBSConversionUtility)), ex);
+                Environment.ExitCode = 1;
             }
             finally
             {
-                // Exits with the process's current exit code; nothing in this method sets it, so a
-                // wrong argument count or a caught exception still leaves it unchanged.
+                // Exits with the process's current exit code; a wrong argument count or a caught
+                // exception sets it to a failure value above.
                 Environment.Exit(Environment.ExitCode);
             }
         }
