@@ -492,7 +492,7 @@ namespace OBSPluginProcessingSpoolPrint
                         List<Index> indexCollectionFromSpoolManager = PluginAPI.ListIndex.FindAll(index => index.PluginProducer == "Spool Manager");
 
                         //si la liste d'index de portal match avec la liste d'index de Spool Manager
-                        bool indexValid = indexCollectionFromSpoolManager.Any(y => lstOfMappedIndexFromSpoolManager.Any(z => z.Name == y.Name)) && indexCollectionFromSpoolManager.Count() == lstOfMappedIndexFromSpoolManager.Count();
+                        bool indexValid = indexCollectionFromSpoolManager.Any() && indexCollectionFromSpoolManager.All(y => lstOfMappedIndexFromSpoolManager.Any(z => z.Name == y.Name)) && indexCollectionFromSpoolManager.Count() == lstOfMappedIndexFromSpoolManager.Count();
 
                         output.IsValide = indexValid;
                     }
