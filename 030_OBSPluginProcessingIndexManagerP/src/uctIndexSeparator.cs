@@ -60,8 +60,10 @@ namespace OBSPluginProcessingIndexManagerPro
             // Each selection is appended, so repeated changes accumulate in
             // frmEditIndex.separator.
             frmEditIndex.separator += this.separator.Text;
-            // An existing slot is overwritten. Otherwise the text goes to the end of indexParts,
-            // whatever rangOfSeparator is.
+            // An existing slot is overwritten; earlier empty slots are padded so the text lands
+            // at rangOfSeparator.
+            while (frmEditIndex.indexParts.Count < rangOfSeparator)
+                frmEditIndex.indexParts.Add("");
             if (rangOfSeparator < frmEditIndex.indexParts.Count)
             {
                 frmEditIndex.indexParts[rangOfSeparator] = this.separator.Text;
