@@ -13,8 +13,8 @@ namespace OBSLADSplitter
             {
                 Utility.InitLog();
                 // Exactly four positional arguments are required: input document XML, workflow
-                // XML, output XML path, language code; any other count only logs an error and
-                // exits without output.
+                // XML, output XML path, language code; any other count logs an error and exits
+                // with code 1, without output.
                 if (args.Length == 4)
                 {
                     LogFileManager.Info("Lancement de l'outil Split LAD", typeof(OBSLADSplitter), null);
@@ -45,12 +45,14 @@ namespace OBSLADSplitter
                 else
                 {
                     LogFileManager.Error("Arguments de Split LAD non valides ", typeof(OBSLADSplitter), null);
+                    Environment.ExitCode = 1;
                 }
             }
             catch (Exception exc)
             {
-                // Every failure is only logged; the process still exits normally.
+                // Every failure is logged and the process exits with code 1.
                 LogFileManager.Error("", typeof(OBSLADSplitter), exc);
+                Environment.ExitCode = 1;
             }
         }
     }
