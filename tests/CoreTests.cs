@@ -84,6 +84,26 @@ namespace OBS.Tests
         }
 
         [Fact]
+        public void AFixedDepthListWithoutSubLevelsPassesTheLevelCheck()
+        {
+            PreferencesManager.SetAttributeValue("AddItemToFixeDepthList", "true");
+            try
+            {
+                Func<string, bool> check = value => LISTDB.VerifyIfParentLevelIsEmpty(new List<Index>
+                {
+                    new Index("Pays", value, "list") { Properties = new XmlSerializableDictionary<string, string> { { "FIXED_DEPTH", "true" } } },
+                });
+
+                Assert.True(check("France"));
+                Assert.True(check(""));
+            }
+            finally
+            {
+                PreferencesManager.SetAttributeValue("AddItemToFixeDepthList", "false");
+            }
+        }
+
+        [Fact]
         public void DocumentIsSentToTheMessageQueue()
         {
             string queue = @".\private$\obstest" + Guid.NewGuid().ToString("N").Substring(0, 6);

@@ -291,5 +291,23 @@ namespace OBS.Tests
             Assert.False(File.Exists(Path.Combine(root, "batch.txt")));
             Assert.Equal(new[] { "Cancel/scan.pdf", "scan.pdf" }, Files(input));
         }
+
+        [Fact]
+        public void PostOfficeWithoutItsBatchFileSendsTheDocumentToCancel()
+        {
+            string stage = Path.Combine(root, "stage");
+            Directory.CreateDirectory(stage);
+            string configXml, configBat;
+            PostOfficeFiles(stage, out configXml, out configBat);
+            File.Delete(configBat);
+            FentaVik plugin = NewPlugin();
+            plugin.Outputs = new List<Output> { Output(true, "", configXml, configBat) };
+            DocumentQueue queue = Queue(Scan("scan.pdf", new Index("Client", "Dupont", "text"), new Index("Facture", "F042", "text")));
+
+            plugin.start(ref queue);
+
+            Assert.Empty(Files(stage));
+            Assert.Equal(new[] { "Cancel/scan.pdf", "scan.pdf" }, Files(input));
+        }
     }
 }

@@ -90,7 +90,11 @@ namespace OBS.Tests
         /// </summary>
         private DocumentQueue RunIndexingScreen(List<string> messages, params Action<frmDisplayDocument>[] steps)
         {
-            List<Index> indexes = ManualIndexes();
+            return RunIndexingScreen(messages, ManualIndexes(), steps);
+        }
+
+        private DocumentQueue RunIndexingScreen(List<string> messages, List<Index> indexes, params Action<frmDisplayDocument>[] steps)
+        {
             var plugin = new OBSPluginProcessingIndexManagerPro.OBSPluginProcessingIndexManagerPro { ExecutionUserInterfaceTitle = "WF" };
             plugin.createExecutionUI();
             plugin.ListIndex = indexes;
@@ -172,6 +176,24 @@ namespace OBS.Tests
             Document doc = sent.Queue.Single();
             Assert.False(doc.IsIgnored);
             Assert.Equal(new[] { "Dupont", "12/03/2024", "12,50" }, doc.Indexes.Select(i => i.Value));
+        }
+
+        [Fact]
+        public void AnIndexWithoutAFieldKeepsTheTypedValuesOnTheirOwnIndexes()
+        {
+            var messages = new List<string>();
+            List<Index> indexes = ManualIndexes();
+            indexes.Insert(0, new Index { Name = "Ref", Type = "alphanumeric", PluginProducer = "LAD Manager", Value = "X1", Properties = new XmlSerializableDictionary<string, string>() });
+            DocumentQueue sent = RunIndexingScreen(messages, indexes, screen =>
+            {
+                Type(screen, "Client", "Dupont");
+                Type(screen, "Date", "12/03/2024");
+                Type(screen, "Montant", "12,50");
+                Next(screen);
+            });
+
+            Assert.Empty(messages.Where(m => !m.Contains("?")));
+            Assert.Equal(new[] { "X1", "Dupont", "12/03/2024", "12,50" }, sent.Queue.Single().Indexes.Select(i => i.Value));
         }
 
         [Fact]

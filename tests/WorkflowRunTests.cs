@@ -219,6 +219,12 @@ namespace OBS.Tests
 
             Assert.Equal(new[] { "Cancel/Dupont.tif", "notes.pdf" }, Files(input));
             Assert.Equal(new[] { "Martin/F043.tif" }, Files(output));
+
+            // A file whose name only begins like the Cancel folder is taken.
+            Drop("Cancellation_F044.tif");
+            RunOnce(workflow);
+
+            Assert.Equal(new[] { "Cancellation/F044.tif", "Martin/F043.tif" }, Files(output));
         }
 
         [Fact]
@@ -246,6 +252,21 @@ namespace OBS.Tests
             Assert.Equal(new[] { "Dupont_F042.pdf", "Martin_F043.pdf" }, queue.Queue.Select(d => d.File.Name).OrderBy(n => n));
             Assert.All(queue.Queue, d => Assert.True(d.File.Exists && !d.IsIgnored));
             Assert.Equal(new[] { "Bad_F041.tif" }, Directory.GetFiles(Path.Combine(input, "Cancel")).Select(Path.GetFileName));
+        }
+
+        [Fact]
+        public void AnIgnoredXpsWhosePdfNameIsTakenInCancelGoesThereUnderTheNextName()
+        {
+            Directory.CreateDirectory(Path.Combine(input, "Cancel"));
+            File.WriteAllText(Path.Combine(input, "Cancel", "Scan.pdf"), "earlier");
+            DocumentQueue queue = new DocumentQueue();
+            queue.Queue.Enqueue(new Document(new FileInfo(Drop("Scan.xps"))) { IsIgnored = true, WorkflowName = "WF" });
+            MSMQConfigurationManager.LoadSettings();
+
+            new SolleLor.WorkflowRunTime().IgnoredDocument(ref queue);
+
+            Assert.Equal(new[] { "Cancel/Scan.pdf", "Cancel/Scan1.pdf" }, Files(input));
+            Assert.Equal("earlier", File.ReadAllText(Path.Combine(input, "Cancel", "Scan.pdf")));
         }
 
         [Fact]
@@ -288,6 +309,16 @@ namespace OBS.Tests
 
             Assert.Equal("newer", File.ReadAllText(Path.Combine(output, "Dupont", "F042.tif")));
             Assert.Equal(4, Files(output).Length);
+
+            // A document name taken without its index file: both take the next free name.
+            Directory.CreateDirectory(Path.Combine(output, "Martin"));
+            File.WriteAllText(Path.Combine(output, "Martin", "F043.tif"), "old");
+            Drop("Martin_F043.tif", "new");
+
+            RunOnce(keep);
+
+            Assert.Equal(new[] { "Martin/F043.tif", "Martin/F0430.tif", "Martin/F0430.xml" }, Files(output).Where(f => f.StartsWith("Martin/")));
+            Assert.Equal("new", File.ReadAllText(Path.Combine(output, "Martin", "F0430.tif")));
         }
 
         // ---------- 016: the file name split ----------
@@ -313,6 +344,29 @@ namespace OBS.Tests
             Assert.Equal(new[] { "Dupont", "x", "F042" }, split("-", "Dupont--F042-extra.pdf"));
             Assert.Equal(new[] { "Dupont", "x", "F042" }, split("", "Dupont F042.pdf"));
             Assert.Null(split("-", "Dupont F042.pdf"));
+        }
+
+        [Fact]
+        public void APortalOutputIsValidOnlyWhenEveryFileNameIndexIsMapped()
+        {
+            PluginAPI.ListIndex = new List<Index> { new Index("Client", "", "FileToIndex", FileName2Index), new Index("Facture", "", "FileToIndex", FileName2Index) };
+            Func<string[], bool> valid = mapped =>
+            {
+                PortalOutput portalOutput = new PortalOutput { Indexes = mapped.Select(name => new Index(name, "", "FileToIndex", FileName2Index)).ToList() };
+                PluginAPI.PluginOutputOBPortal = new OBSPluginOutputOBPortal.OBSPluginOutputOBPortal { Outputs = new List<Output> { portalOutput } };
+                new OBSPluginProcessingFileName2Index.OBSPluginProcessingFileName2Index().ValidateObsPluginOutputObPortal();
+                return portalOutput.IsValide;
+            };
+            try
+            {
+                Assert.True(valid(new[] { "Client", "Facture" }));
+                // "Facture" renamed while the output still maps the old name.
+                Assert.False(valid(new[] { "Client", "Ancien" }));
+            }
+            finally
+            {
+                PluginAPI.PluginOutputOBPortal = null;
+            }
         }
 
         // ---------- 015: the spool keywords ----------
