@@ -161,19 +161,19 @@ namespace SolleLor
                     }
                 }
 
-                foreach (uctPluginOutput las in gbxOutputPlugins.Controls)
+                foreach (uctPluginOutput puoutput in gbxOutputPlugins.Controls)
                 {
-                    las.Enabled = true;
+                    puoutput.Enabled = true;
                     //Récupération de l'image selon s'il est configuré ou non
-                    Bitmap backup_img = (Bitmap)las.PictureBoxPluginOutput.Image;
+                    Bitmap backup_img = (Bitmap)puoutput.PictureBoxPluginOutput.Image;
 
-                    if (las.CheckBoxPluginOutput.Checked == false)
+                    if (puoutput.CheckBoxPluginOutput.Checked == false)
                     {
-                        las.PictureBoxPluginOutput.Image = Image.FromFile(OBSConst.lblCross24BackgroundImage);
+                        puoutput.PictureBoxPluginOutput.Image = Image.FromFile(OBSConst.lblCross24BackgroundImage);
                     }
                     else
                     {
-                        las.PictureBoxPluginOutput.Image = backup_img;
+                        puoutput.PictureBoxPluginOutput.Image = backup_img;
                     }
                 }
 

@@ -216,10 +216,10 @@ namespace OBSPluginProcessingIndexManagerPro
                             // entries of this list are kept and only take on its mandatory flag.
                             if (uctListIndex.ListOfSubcontrols == null)
                             {
-                                foreach (var melbeRo in PluginAPI.ListIndex)
+                                foreach (var existingIndex in PluginAPI.ListIndex)
                                 {
-                                    if (melbeRo.Type == "SubListIndex" && melbeRo.Properties["PARENT_LIST_NAME"].Equals(idx.Name))
-                                        melbeRo.IsMandatory = idx.IsMandatory;
+                                    if (existingIndex.Type == "SubListIndex" && existingIndex.Properties["PARENT_LIST_NAME"].Equals(idx.Name))
+                                        existingIndex.IsMandatory = idx.IsMandatory;
                                 }
                             }
                             else

@@ -379,9 +379,9 @@ namespace DRADEZA.CoreDMS
                 {
                     // This scans every portal list's values for the one whose sublist id matches,
                     // which gives the value that the edited sublist hangs under.
-                    foreach (var eva in portalListsV3.Select(l => l.values).ToList())
+                    foreach (var listValues in portalListsV3.Select(l => l.values).ToList())
                     {
-                        idSubListOnDMS = eva.Find(ii => ii.idSublist == idListFromDMS) != null ? eva.Find(ii => ii.idSublist == idListFromDMS).id : null;
+                        idSubListOnDMS = listValues.Find(ii => ii.idSublist == idListFromDMS) != null ? listValues.Find(ii => ii.idSublist == idListFromDMS).id : null;
                         if (idSubListOnDMS != null)
                             break;
                     }
