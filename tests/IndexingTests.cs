@@ -20,7 +20,7 @@ using Index = DRADEZA.Index;
 namespace OBS.Tests
 {
     /// <summary>
-    /// Issue 10: the manual indexing screen (030), the barcode split plugin and its settings
+    /// The manual indexing screen (030), the barcode split plugin and its settings
     /// (017), the LAD plugin and the LAD model configuration's view model (014). The plugins are
     /// constructed directly (the licence refuses the paid ones), except in the barcode workflow the desktop
     /// runtime runs on the plugins the plugin manager loads; the splitters run as the plugins

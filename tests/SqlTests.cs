@@ -17,7 +17,7 @@ using Xunit;
 namespace OBS.Tests
 {
     /// <summary>
-    /// Issue 8: 005 Index from SQL run against MariaDB over ODBC (DSN OBS_MariaDB of
+    /// 005 Index from SQL run against MariaDB over ODBC (DSN OBS_MariaDB of
     /// scripts/mariadb.sh), the central lists database on PostgreSQL ("SQL Server" in the
     /// preferences, GenericSql's SqlServer provider pointed at Npgsql by the exe .config;
     /// scripts/postgres.sh: database OBSListe, user obs/obs) and 028 MigrationToDynamicList.
