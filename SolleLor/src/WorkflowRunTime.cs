@@ -292,7 +292,7 @@ namespace SolleLor
                                             // and surrounding spaces. Conversion is skipped only
                                             // when the formats match and DocType is "Default" or
                                             // empty.
-                                            if (((Dictionary<string, string>)pluginInput.Config)["format"].ToLower().Trim().Equals(finalOutput.DocFormat.ToLower().Trim()))
+                                            if (pluginInput.Config["format"].ToLower().Trim().Equals(finalOutput.DocFormat.ToLower().Trim()))
                                             {
                                                 if (finalOutput.DocType.ToLower().Equals("Default".ToLower()) || String.IsNullOrEmpty(finalOutput.DocType))
                                                 {
@@ -300,7 +300,7 @@ namespace SolleLor
                                                 }
                                                 else
                                                 {
-                                                    plugin = LicenceManager.GetAppropriateConversionPlugin(((Dictionary<string, string>)pluginInput.Config)["format"], finalOutput.DocFormat);
+                                                    plugin = LicenceManager.GetAppropriateConversionPlugin(pluginInput.Config["format"], finalOutput.DocFormat);
                                                     foreach (DRADEZA.Document doc in queue.Queue)
                                                     {
                                                         // Boolean.Parse accepts only "true" or "false"
@@ -313,7 +313,7 @@ namespace SolleLor
                                             }
                                             else
                                             {
-                                                plugin = LicenceManager.GetAppropriateConversionPlugin(((Dictionary<string, string>)pluginInput.Config)["format"], finalOutput.DocFormat);
+                                                plugin = LicenceManager.GetAppropriateConversionPlugin(pluginInput.Config["format"], finalOutput.DocFormat);
                                                 foreach (DRADEZA.Document doc in queue.Queue)
                                                 {
                                                     doc.AddIndexesToKeywords = Boolean.Parse(finalOutput.AddIndexesToKeywords);
@@ -369,7 +369,7 @@ namespace SolleLor
 
                                                     if (finalOutput != null)
                                                     {
-                                                        if (((Dictionary<string, string>)pluginInput.Config)["format"].ToLower().Trim().Equals(finalOutput.DocFormat.ToLower().Trim()))
+                                                        if (pluginInput.Config["format"].ToLower().Trim().Equals(finalOutput.DocFormat.ToLower().Trim()))
                                                         {
                                                             if (finalOutput.DocType.ToLower().Equals("Default".ToLower()) || String.IsNullOrEmpty(finalOutput.DocType))
                                                             {
@@ -377,7 +377,7 @@ namespace SolleLor
                                                                 continue;
                                                             }
                                                         }
-                                                        plugin = LicenceManager.GetAppropriateConversionPlugin(((Dictionary<string, string>)pluginInput.Config)["format"], finalOutput.DocFormat);
+                                                        plugin = LicenceManager.GetAppropriateConversionPlugin(pluginInput.Config["format"], finalOutput.DocFormat);
 
                                                         plugin.Config = new XmlSerializableDictionary<string, string>();
                                                         if (!String.IsNullOrEmpty(finalOutput.DocQuality))

@@ -812,7 +812,7 @@ namespace SolleLor
                             if (ctrlPluginProcessing.CheckBoxPluginProcessing.Checked)
                             {
                                 Plugin processingLAD = this.WorkflowManager.getPluginByName("AlveDex");
-                                if (((Dictionary<string, string>)processingLAD.Config).ContainsKey(OBSConst.TYPE_OF_MODEL))
+                                if (processingLAD.Config.ContainsKey(OBSConst.TYPE_OF_MODEL))
                                     plugin.SelectedModelsLad = processingLAD.Config[OBSConst.TYPE_OF_MODEL];
                             }
                             else
@@ -822,8 +822,8 @@ namespace SolleLor
                 }
                 else
                 {
-                    if (((Dictionary<string, string>)plugin.Config).ContainsKey("InputType"))
-                        ((Dictionary<string, string>)plugin.Config)["InputType"] = plugin.InputType;
+                    if (plugin.Config.ContainsKey("InputType"))
+                        plugin.Config["InputType"] = plugin.InputType;
                 }
 
                 if (plugin is PluginProcessing && plugin.Name.Trim() == "OBSPluginProcessingIndexFromSQL")
@@ -832,7 +832,7 @@ namespace SolleLor
                     if (ocrPlugin != null && ocrPlugin.CheckBoxPluginProcessing.Checked)
                     {
                         Plugin processingLAD = this.WorkflowManager.getPluginByName("AlveDex");
-                        if (((Dictionary<string, string>)processingLAD.Config).ContainsKey(OBSConst.TYPE_OF_MODEL))
+                        if (processingLAD.Config.ContainsKey(OBSConst.TYPE_OF_MODEL))
                             plugin.SelectedModelsLad = processingLAD.Config[OBSConst.TYPE_OF_MODEL];
                     }
                     else
