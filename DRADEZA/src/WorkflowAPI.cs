@@ -195,7 +195,6 @@ namespace DRADEZA
                 {
                     if (!OBS_ISOBSXPRESS || (Path.GetFileNameWithoutExtension(file.FullName).Trim().ToLower() == OPI.PreferencesManager.GetValueOfAttribute("WF_FACTURES FOURNISSEURS").Trim().ToLower()))
                     {
-                        workflow = new Workflow();
                         workflow = LoadWorkflowFromXMLWithoutChange(file.FullName);
                         if (workflow != null)
                             listWorkflow.Add(workflow);
@@ -226,7 +225,6 @@ namespace DRADEZA
                     Utility.CopyFileWithOverrite(file, OBSConst.WORKFLOWS_FOLDER_BACKUP);
                     if (!OBS_ISOBSXPRESS || (Path.GetFileNameWithoutExtension(file.FullName).Trim().ToLower() == OPI.PreferencesManager.GetValueOfAttribute("WF_FACTURES FOURNISSEURS").Trim().ToLower()))
                     {
-                        workflow = new Workflow();
                         workflow = LoadWorkflowFromXMLWithoutChange(file.FullName);
                         listWorkflow.Add(workflow);
                     }

@@ -114,8 +114,7 @@ namespace ObsWELDERIAService
                 WfManager = new WorkflowManager();
                 foreach (FileInfo fileInfo in new DirectoryInfo(OBSConst.WORKFLOWS_FOLDER).GetFiles("*.wf"))
                 {
-                    Workflow wf = new Workflow();
-                    wf = ObjectXMLSerializer<Workflow>.Load(fileInfo.FullName);
+                    Workflow wf = ObjectXMLSerializer<Workflow>.Load(fileInfo.FullName);
                     workflowlist.Add(wf);
                 }
             }

@@ -318,8 +318,7 @@ namespace SolleLor
                 
 
                 frmMain.UctListWorkflows.Cursor = Cursors.WaitCursor;
-                Workflow wf = new Workflow();
-                wf = WorkflowAPI.LoadWorkflowFromXML(this.nameProcess.FullName);
+                Workflow wf = WorkflowAPI.LoadWorkflowFromXML(this.nameProcess.FullName);
 
                 frmMain.UctWorkflowCreation.WorkflowManager.UpdatePlugins();
 
