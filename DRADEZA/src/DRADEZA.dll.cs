@@ -444,7 +444,6 @@ namespace DRADEZA
                         messageGrid.Rows[line].Cells[4].Value = message.LastSendDate;
                         // Known error codes are shown as translated text.
                         messageGrid.Rows[line].Cells[5].Value = GetErrorMsg(message.ErrorMsg);
-                        line++;
                     }
                     catch
                     { }

@@ -280,7 +280,7 @@ namespace DRADEZA
                 List<Workflow> wfs = WorkflowAPI.LoadWorkflows();
                 foreach (Workflow w in wfs)
                 {
-                    if (w == null || w.WorkflowConfiguration == null || w.WorkflowConfiguration.WorkflowPlugins == null)
+                    if (w.WorkflowConfiguration == null || w.WorkflowConfiguration.WorkflowPlugins == null)
                         continue;
                     foreach (WorkflowPlugin wp in w.WorkflowConfiguration.WorkflowPlugins)
                     {

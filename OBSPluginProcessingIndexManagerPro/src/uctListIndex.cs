@@ -209,8 +209,7 @@ namespace OBSPluginProcessingIndexManagerPro
                 frmChoiceTypeOfIndex.list.Checked = true;
                 // FillListOfSubcontrols() method works on WorkflowConfiguration object who create datas for the
                 // first time when the method is called
-                if (ListOfSubcontrols == null || !ListOfSubcontrols.Exists(index => (index.Type == "SubListIndex") && index.Properties["PARENT_LIST_NAME"].Equals(indexName.Text)))
-                     FillListOfSubcontrols(indexName.Text);
+                FillListOfSubcontrols(indexName.Text);
                 frmChoiceTypeOfIndex.ShowDialog();
 
                 // FindAll returns a new list, so removing from and adding to ListOfSubcontrols
