@@ -476,6 +476,39 @@ namespace OBS.Tests
         }
 
         [Fact]
+        public void AnEditedPrinterSavedWithoutAnAliasKeepsItsSettings()
+        {
+            string mfpFolder = OBSConst.MFP_FOLDER;
+            OBSConst.MFP_FOLDER = Path.Combine(Path.GetTempPath(), "obsmfp" + Guid.NewGuid().ToString("N").Substring(0, 8)) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(OBSConst.MFP_FOLDER);
+            string file = OBSConst.MFP_FOLDER + "PrinterTestsKept.setting";
+            ObjectXMLSerializer<Mfp>.Save(new Mfp("PrinterTestsKept", "127.0.0.2", "", "", "None", "None"), file);
+            try
+            {
+                // The saved printer is selected as the form opens; its alias is cleared and saved.
+                List<string> messages = AnsweringMessageBoxes(() =>
+                {
+                    using (OBSPluginInputOpenAPI.FrmSetting form = new OBSPluginInputOpenAPI.FrmSetting())
+                    {
+                        form.Show();
+                        Assert.Equal("PrinterTestsKept", form.Controls.Find("txtMFPAlias", true)[0].Text);
+                        form.Controls.Find("txtMFPAlias", true)[0].Text = "";
+                        ((Button)form.Controls.Find("cmdValider", true)[0]).PerformClick();
+                        form.Close();
+                    }
+                });
+
+                Assert.Empty(messages);
+                Assert.Equal("127.0.0.2", ObjectXMLSerializer<Mfp>.Load(file).IpAdress);
+            }
+            finally
+            {
+                Directory.Delete(OBSConst.MFP_FOLDER, true);
+                OBSConst.MFP_FOLDER = mfpFolder;
+            }
+        }
+
+        [Fact]
         public void ScanDroppedInTheWebDavFolderEntersTheQueueWithItsIndexes()
         {
             Workflow workflow = WorkflowAPI.LoadWorkflows().Single(w => w.Name == WorkflowName);
@@ -483,8 +516,10 @@ namespace OBS.Tests
             folder.Create();
             string ours = "SCAN" + Guid.NewGuid().ToString("N").Substring(0, 8);
             string other = "SCAN" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string unread = "SCAN" + Guid.NewGuid().ToString("N").Substring(0, 8);
             // What the printer writes: the scan, its date and index control files, then the .end file.
-            foreach (string[] scan in new[] { new[] { ours, WorkflowName }, new[] { other, "AutreRegle" } })
+            // The third scan's control file has more values than the workflow has indexes.
+            foreach (string[] scan in new[] { new[] { ours, WorkflowName, "" }, new[] { other, "AutreRegle", "" }, new[] { unread, WorkflowName, "<_9>a</_9><_10>b</_10>" } })
             {
                 File.WriteAllText(Path.Combine(folder.FullName, scan[0] + ".PDF"), "%PDF-1.4");
                 File.WriteAllText(Path.Combine(folder.FullName, scan[0] + "_1.kmcf"), "<ControlFile1 />");
@@ -492,7 +527,7 @@ namespace OBS.Tests
                     "<ControlFile2><CustomValue><ValueListList><ValueList><ArraySize>6</ArraySize>"
                     + "<WorkflowName>" + scan[1] + "</WorkflowName><_5>Dupont</_5><_6>12.50</_6>"
                     + "<ID" + _printer.PaysList + ">" + _printer.FranceItem + "</ID" + _printer.PaysList + "><ValID" + _printer.PaysList + ">France#Paris</ValID" + _printer.PaysList + ">"
-                    + "<_8>2026,03,07,,,,</_8></ValueList></ValueListList></CustomValue></ControlFile2>");
+                    + "<_8>2026,03,07,,,,</_8>" + scan[2] + "</ValueList></ValueListList></CustomValue></ControlFile2>");
                 File.WriteAllText(Path.Combine(folder.FullName, scan[0] + ".end"), "");
             }
 

@@ -205,15 +205,10 @@ namespace OBSPluginInputOpenAPI
                 // the file that has to be replaced when the alias is renamed.
                 if (lbxMFP.Text != I18n._("FrmSetting.msg.New"))
                 {
-                    // Editing an existing entry deletes its file before validation and then
-                    // reloads listMfp. Without the reload, CheckMfpData would find the entry's own
-                    // alias and reject it. If a later check fails, the old file is already gone
-                    // and the entry disappears from the list.
-                    if (!Utility.DeleteFile(OBSConst.MFP_FOLDER + @"\" + lbxMFP.Text + ".setting"))
-                    {
-                        return;
-                    }
+                    // The edited entry is left out of listMfp, so CheckMfpData does not find its
+                    // own alias. Its file is replaced only when the new settings are saved.
                     LoadListMfp();
+                    listMfp.RemoveAll(mfp => mfp.Alias == lbxMFP.Text);
                 }
                 else
                 {
@@ -242,7 +237,7 @@ namespace OBSPluginInputOpenAPI
                 CurrentMfp.Password = Utility.EncryptString(txtMFPPassword.Text);
 
                 // If the device cannot be reached, the user can still keep the settings. Answering
-                // No leaves an edited entry with its old file already deleted.
+                // No leaves an edited entry as it was saved.
                 if (!MFPManager.MfpExist(txtMFPAdress.stringIP))
                 {
                     if (MessageBox.Show(I18n._("OpenAPIFrmSetting.msg.MFPindisponible"),
@@ -259,6 +254,7 @@ namespace OBSPluginInputOpenAPI
 
                 else
                 {
+                    Utility.DeleteFile(OBSConst.MFP_FOLDER + @"\" + lbxMFP.Text + ".setting");
                     ObjectXMLSerializer<Mfp>.Save(CurrentMfp, OBSConst.MFP_FOLDER + @"\" + CurrentMfp.Alias + ".setting");
                 }
 

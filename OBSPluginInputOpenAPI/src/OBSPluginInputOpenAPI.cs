@@ -554,7 +554,7 @@ namespace OBSPluginInputOpenAPI
 							// Every kept control-file node advances countValueList by one, so the
 							// workflow indexes must line up with the ValueList nodes in the same
 							// order. Extra nodes run past the end of listIndex and throw, and the
-							// outer catch then returns an empty list.
+							// outer catch then returns an empty list and leaves the scan unsent.
 							if (listIndex[countValueList].Type == "list")
 							{
 								if (index.Name.StartsWith(OBSConst.VALUELIST))
@@ -693,6 +693,7 @@ namespace OBSPluginInputOpenAPI
 			catch (Exception ex)
 			{
                 OPI.LogFileManager.Error("get list index plugin OpenAPI error :" + ex.Message, GetType(), ex);
+				trueDoc = false;
 				return new List<Index>();
 			}
 		}//end OBSPluginInputOpenAPI::getListIndexes
