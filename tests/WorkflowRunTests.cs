@@ -252,6 +252,17 @@ namespace OBS.Tests
             Assert.Equal(new[] { "Dupont_F042.pdf", "Martin_F043.pdf" }, queue.Queue.Select(d => d.File.Name).OrderBy(n => n));
             Assert.All(queue.Queue, d => Assert.True(d.File.Exists && !d.IsIgnored));
             Assert.Equal(new[] { "Bad_F041.tif" }, Directory.GetFiles(Path.Combine(input, "Cancel")).Select(Path.GetFileName));
+
+            // The "Default" type, as the scan wizard sets it on a PDF output, converts too.
+            string tif = Path.Combine(input, "Durand_F044.tif");
+            using (Bitmap page = new Bitmap(300, 100))
+                page.Save(tif, System.Drawing.Imaging.ImageFormat.Tiff);
+            queue = new DocumentQueue();
+            queue.Queue.Enqueue(new Document(new FileInfo(tif)) { WorkflowName = "Lot" });
+            conversion.Config = Dict("DocType", "Default");
+            conversion.start(ref queue);
+            Assert.Equal("Durand_F044.pdf", queue.Queue.Single().File.Name);
+            Assert.False(queue.Queue.Single().IsIgnored);
         }
 
         [Fact]
@@ -438,6 +449,16 @@ namespace OBS.Tests
                 Assert.True(plugin.IsConfigured);
                 Assert.Equal(Dict("SpoolType", type, "SpoolSeparator", "#"), plugin.Config);
                 Assert.Equal(new[] { "Numero", "Client" }, PluginAPI.ListIndex.Where(i => i.Type == "SpoolPrint").Select(i => i.Name));
+
+                // Opened again and validated with no type chosen: refused, and the saved type stays.
+                OBSPluginProcessingSpoolPrint.OBSPluginProcessingSpoolPrint reopened = new OBSPluginProcessingSpoolPrint.OBSPluginProcessingSpoolPrint { Config = plugin.Config };
+                reopened.FillAdminUI();
+                reopened.AdminUI.Show();
+                Assert.True(reopened.frmSpoolPrint.radioBtns.Single(r => r.Text == type).Checked);
+                reopened.frmSpoolPrint.radioBtns.ForEach(r => r.Checked = false);
+                ReleaseApiTests.WhenShown<Form>(reopened.frmSpoolPrint.btnValidate.PerformClick, message => message.Close(), f => f.Modal);
+                Assert.Equal(Dict("SpoolType", type, "SpoolSeparator", "#"), reopened.Config);
+                reopened.AdminUI.Close();
             }
             finally
             {

@@ -34,12 +34,10 @@ namespace OBSPluginConversionTIFFtoPDF
                 string DocQuality = string.Empty;
 
                 string lang = I18n.ApplicationLang;
-                // A missing DocType key is treated like any value other than Default.
-                if (!Config.ContainsKey("DocType") || !Config["DocType"].Equals("Default")) 
-                {                    
-
-
-                    if (Config.ContainsKey("DocType"))
+                // "Default" (or no DocType) is passed on empty, which the utility converts as image
+                // on text.
+                {
+                    if (Config.ContainsKey("DocType") && !Config["DocType"].Equals("Default"))
                     {
                         DocType = Config["DocType"].Replace("\"", "");
                     }

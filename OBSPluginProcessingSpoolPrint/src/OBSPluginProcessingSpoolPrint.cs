@@ -382,7 +382,6 @@ namespace OBSPluginProcessingSpoolPrint
                 IsConfigured = false;
                 bool isSelected = false;
                 // on récupère le type de spool sélectionné
-                Config = new XmlSerializableDictionary<string, string>();
                 _spoolType = new SpoolType();
                 foreach (RadioButton radioBtn in frmSpoolPrint.radioBtns)
                 {
@@ -428,6 +427,8 @@ namespace OBSPluginProcessingSpoolPrint
                             }
                             else
                             {
+                                // Config is replaced only here, so a refused choice keeps the saved one.
+                                Config = new XmlSerializableDictionary<string, string>();
                                 Config.Add("SpoolType", _spoolType.Type);
                                 // Separator is stored as text; GetSeparatorChar needs it to be a
                                 // single character.
