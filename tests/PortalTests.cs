@@ -363,7 +363,7 @@ namespace OBS.Tests
         [Fact]
         public void BelowVersion661TheUploadIsV2AndANewListValueIsAddedToThePortalList()
         {
-            foreach (string version in new[] { "6.5.0", "6.10.5" })
+            foreach (string version in new[] { "6.5.0", "6.10.5", "7.0" })
             {
                 PortalServerProcess server = StartServer(version);
                 Connect(server);

@@ -46,7 +46,7 @@ namespace OBSPluginOutputOBPortal
         #region FIELD
 
         private ObWsRequest _obWsRequest;
-        public const int PortalVersion62 = 620;
+        public const int PortalVersion62 = 60200;
         public string LastError { get; set; }
 
         /// <summary>
@@ -334,15 +334,15 @@ document2, GetSHA256HashFromFile(currentFile.FullName), ObChecksumAlgo.Sha256, s
         #region PORTAL UTILITY
 
         /// <summary>
-        /// Removes the dots and reads the rest as one integer, so "6.2.0" becomes 620, matching
-        /// PortalVersion62. Any failure returns -1.
+        /// Reads the version by its parts, two digits each for minor and build, so "6.2.0" becomes
+        /// 60200, matching PortalVersion62, and "6.10.5" 61005. Any failure returns -1.
         /// </summary>
         public int GetVersion()
         {
             try
             {
-                return int.Parse(WSRestV2Facade.Version(new ObRequestVersion(ObWsRequest))
-                                              .Version.app.version.Replace(".", ""));
+                Version version = new Version(WSRestV2Facade.Version(new ObRequestVersion(ObWsRequest)).Version.app.version);
+                return version.Major * 10000 + version.Minor * 100 + Math.Max(version.Build, 0);
             }
             catch (Exception ex)
             {

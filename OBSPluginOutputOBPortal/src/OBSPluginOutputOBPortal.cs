@@ -194,7 +194,7 @@ namespace OBSPluginOutputOBPortal
                         OBPortalManager.oOBPSetting = OBPortalManager.LoadOBPSettings();
 
                     // The portal version decides both list handling and which add call is used.
-                    // Versions 661 and above use AddDocumentV3.
+                    // Versions 6.6.1 (60601) and above use AddDocumentV3.
                     int portalVersion = _dmsManager.GetVersion();
                     if (string.IsNullOrEmpty(type))
                     {
@@ -248,7 +248,7 @@ namespace OBSPluginOutputOBPortal
                                     {
                                         //On crée la liste au cas où ces elements n'existes pas.
                                         string listID = _dmsManager.GetIdIndexList(type, id);
-                                        if (portalVersion >= 661)
+                                        if (portalVersion >= 60601)
                                             values.Add(id, value);
                                         else
                                         {
@@ -324,7 +324,7 @@ namespace OBSPluginOutputOBPortal
                     }
                     // V3 uploads the file object; V2 takes its full path. Both use the file name
                     // without its extension as the title.
-                    return portalVersion >= 661 ? _dmsManager.AddDocumentV3(document.File, values, type, Path.GetFileNameWithoutExtension(document.File.Name), "") :
+                    return portalVersion >= 60601 ? _dmsManager.AddDocumentV3(document.File, values, type, Path.GetFileNameWithoutExtension(document.File.Name), "") :
                         _dmsManager.AddDocumentV2("", Path.GetFileNameWithoutExtension(document.File.Name), document.File.FullName, values, string.Empty, string.Empty, type);
                 }
                 _dmsManager.LastError = "GESCOMCommon.Portal.PortalRest.DocumentTypeNotMapped";
