@@ -361,7 +361,7 @@ namespace OBS.Tests
             plugin.ListIndex = new List<Index> { new Index("Client", "", "text") };
             plugin.FillAdminUI();
             string[] listed = null;
-            string saved = null;
+            string saved = null, prompt = null;
             ReleaseApiTests.WhenShown<OBSPluginOutputFtp.frmFtpOutPutSetting>(() => plugin.AdminUI.ShowDialog(), form =>
             {
                 uctFtpServerSettings settings = form.uctFtpServerSettings;
@@ -384,12 +384,26 @@ namespace OBS.Tests
                     saved = message.Text;
                     message.Close();
                 }, f => f != form && f.Modal); // not the tray balloon an earlier upload may have left
+                // Document naming turned on and named (as its dialog does), folder naming off:
+                // closing asks to save it, and the box closed keeps the window open.
+                string named = form.UctDocFolderNaming.DocNaming;
+                form.UctDocFolderNaming.HasDocNaming = true;
+                form.UctDocFolderNaming.DocNaming = "Client";
+                ReleaseApiTests.WhenShown<Form>(form.Close, message =>
+                {
+                    prompt = message.Text;
+                    message.Close();
+                }, f => f != form && f.Modal);
+                Assert.True(form.Visible);
+                form.UctDocFolderNaming.HasDocNaming = false;
+                form.UctDocFolderNaming.DocNaming = named;
                 // Saved: closing asks nothing more.
                 form.Close();
             });
 
             Assert.Equal(new[] { "archive", "scans" }, listed);
             Assert.Equal(I18n._("frmMain.msg.Information"), saved);
+            Assert.Equal(I18n._("Confirmation"), prompt);
             Assert.True(plugin.IsConfigured);
             FTPOutput output = (FTPOutput)Assert.Single(plugin.Outputs);
             Assert.Equal("/archive/", output.RootFolder);

@@ -351,14 +351,12 @@ namespace OBSPluginOutputFtp
         {
             try
             {
-                // Both naming checks test HasFolderNaming and compare the document-naming text,
-                // and the fallback reads FolderNaming.
-                if (((frmFtpOutPutSetting)AdminUI).UctDocFolderNaming.HasFolderNaming)
+                if (((frmFtpOutPutSetting)AdminUI).UctDocFolderNaming.HasDocNaming)
                 {
                     return frmDocumentNaming.HasChanges || !Utility.GetDocFormattedName(_currentOutput.DocumentNaming, this._listAllIndex).Equals(((frmFtpOutPutSetting)AdminUI).UctDocFolderNaming.DocNaming);
                 }
 
-                return !_currentOutput.FolderNaming.Value.Equals(((frmFtpOutPutSetting)AdminUI).UctDocFolderNaming.FolderNaming);
+                return !_currentOutput.DocumentNaming.Value.Equals(((frmFtpOutPutSetting)AdminUI).UctDocFolderNaming.DocNaming);
             }
             catch (Exception)
             {
