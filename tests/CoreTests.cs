@@ -122,6 +122,13 @@ namespace OBS.Tests
             Assert.Equal("WF1", sent.WorkflowName);
             Assert.Equal("OBSPluginOutputFtp", sent.SourceOwner);
             Assert.Equal(1, sent.TryTimes);
+
+            // A queue that can't be opened (preferences without its name) falls back to the default one.
+            PreferencesManager.DeleteAttribute("OBS_QUEUE", false);
+            System.Messaging.MessageQueue fallback = new System.Messaging.MessageQueue(@".\private$\OBSQueue");
+            Assert.True(new MSMQsender().SendDocumentToMSMQ(document, "OBSPluginOutputFtp", "FTP_ERROR"));
+            fallback.Formatter = new System.Messaging.XmlMessageFormatter(new[] { typeof(string) });
+            Assert.Equal("WF1", ObjectXMLSerializer<MSQDocument>.XmlToObject(fallback.Receive(TimeSpan.FromSeconds(5)).Body.ToString()).WorkflowName);
         }
 
         [Fact]

@@ -21,7 +21,7 @@ namespace DRADEZA
             try
             {
                 MSMQConfigurationManager.LoadSettings();
-                 mq = CreateQueue(MSMQConfigurationManager.oMSMQSettings.QueueName);
+                 mq = CreateQueue(MSMQConfigurationManager.oMSMQSettings.QueueName) ?? CreateQueue(".\\private$\\OBSQueue");
                  maxTryTimes = MSMQConfigurationManager.oMSMQSettings.MaxTryTimes;
             }
             catch (Exception)
