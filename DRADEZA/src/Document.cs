@@ -56,6 +56,8 @@ namespace DRADEZA
             this.IdLadModel = document.IdLadModel;
             this.AddIndexesToKeywords = document.AddIndexesToKeywords;
             this.SelectedIndexes = document.SelectedIndexes;
+            this.MSQLastTimeSent = document.MSQLastTimeSent;
+            this.IsPDFText = document.IsPDFText;
             
             // RelatedFiles is copied item by item into the list from the field initializer, so the
             // two lists are independent.
@@ -212,7 +214,8 @@ namespace DRADEZA
 
         /// <summary>
         /// Shallow copy. File, Properties, SelectedIndexes and each Index object are shared with
-        /// the source; only the Indexes list itself is new.
+        /// the source; only the Indexes list itself is new. RelatedFiles stays empty: the
+        /// splitters add the source's related files to each copy themselves.
         /// </summary>
         public Document(Document document)
         {
@@ -231,11 +234,16 @@ namespace DRADEZA
             this.IdLadModel = document.IdLadModel;
             this.AddIndexesToKeywords = document.AddIndexesToKeywords;
             this.SelectedIndexes = document.SelectedIndexes;
+            this.MSQLastTimeSent = document.MSQLastTimeSent;
+            this.IsPDFText = document.IsPDFText;
+            this.automatiqueRotation = document.automatiqueRotation;
+            this.deleteblankpages = document.deleteblankpages;
         }
 
         /// <summary>
         /// Rebuilds a Document from its XML form. new FileInfo throws when the stored path is null
-        /// or empty. Index objects are shared, not copied.
+        /// or empty. Index objects are shared, not copied. RelatedFiles stays empty: the callers
+        /// add the stored related files themselves.
         /// </summary>
         public Document(SerializableDocument document)
         {
@@ -252,6 +260,10 @@ namespace DRADEZA
             this.IsToDelete = document.IsToDelete;
             this.Properties = document.Properties;
             this.IdLadModel = document.IdLadModel;
+            this.AddIndexesToKeywords = document.AddIndexesToKeywords;
+            this.SelectedIndexes = document.SelectedIndexes;
+            this.MSQLastTimeSent = document.MSQLastTimeSent;
+            this.IsPDFText = document.IsPDFText;
         }
 
         /// <summary>
@@ -450,9 +462,8 @@ namespace DRADEZA
                                     // The separator is taken from position 2, which assumes a
                                     // two-digit day. "dd.mm.yyyy" splits into three parts and
                                     // becomes "yyyy-mm-dd"; a two-digit year stays two digits. A
-                                    // value under three characters throws, is logged, and the
-                                    // partial list is returned.
-                                    string[] DateParts = index.Value.Split(index.Value[2]);
+                                    // value under three characters is kept as it is.
+                                    string[] DateParts = index.Value.Length > 2 ? index.Value.Split(index.Value[2]) : new string[0];
                                     if (DateParts.Length >= 3)
                                         listIndex.Add(DateParts[2] + "-" + DateParts[1] + "-" + DateParts[0]);
                                     else
