@@ -330,7 +330,9 @@ namespace AlveDex
         public void DoViewCommand()
         {
             // RunWorkerAsync throws if the worker is already busy. The disabled state of the
-            // command while the loader is visible is what prevents a second start.
+            // command while the loader is visible is what prevents a second start, so the loader
+            // is shown here, on the UI thread, before the worker starts.
+            LoaderVisibility = Visibility.Visible;
             _backgroundWorker.RunWorkerAsync();
         }
 

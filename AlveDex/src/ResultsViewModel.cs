@@ -72,7 +72,8 @@ namespace AlveDex
         public void DoViewCommand()
         {
             // RunWorkerAsync throws if a run is still active. CanViewCommand guards against this
-            // only through LoaderVisibility.
+            // only through LoaderVisibility, so the loader is shown here, on the UI thread.
+            _indexModelVisibility.LoaderVisibility = Visibility.Visible;
             this._backgroundWorker.RunWorkerAsync();
         }
         public bool CanViewCommand()
