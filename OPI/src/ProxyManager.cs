@@ -89,7 +89,7 @@ namespace OPI
             try
             {
                 Proxy = new WebProxy();
-                Proxy = (WebProxy)System.Net.WebRequest.DefaultWebProxy;
+                Proxy = WebProxy.GetDefaultProxy();
                 // The system proxy is used with the credentials of the current process user.
                 Proxy.Credentials = System.Net.CredentialCache.DefaultCredentials;
             }
